@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Renrebex.ColorSwitch.LevelEditor
+{
+	[System.Serializable]
+	public class LevelData : SaveableData
+	{
+	}
+}

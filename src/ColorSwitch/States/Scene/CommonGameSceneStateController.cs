@@ -1,0 +1,99 @@
+using System.Collections;
+using Renrebex.ColorSwitch.GameLogic.Board;
+using Renrebex.ColorSwitch.States.Dialogs;
+using Renrebex.Logic;
+using UnityEngine;
+
+namespace Renrebex.ColorSwitch.States.Scene
+{
+	public class CommonGameSceneStateController<T, D> : CommonSceneStateController<T, D> where T : StateControllerUiBehaviour where D : SceneStatePersistentData, new()
+	{
+		[SerializeField]
+		protected GameManager GameManager;
+
+		/// <summary>
+		/// Ids not listed fall through to the base handler.
+		/// </summary>
+		public override bool OnMessageEvent(MessageEvent msgEvent)
+		{
+			switch (msgEvent.EventId)
+			{
+			case 607335648:
+				BackToLevelTree(true);
+				return false;
+			case -1335339684:
+				Manager<SceneStateManager>.Instance.SetParameterIntTrigger(16, 12, new MenuDialogStateData(true));
+				return true;
+			case -1335205300:
+			{
+				bool flag = GameManager.OnGameQuit();
+				if (flag)
+				{
+					// The quit trigger fires only if GameManager.OnGameQuit returns true; the
+					// event still counts as handled either way.
+					Manager<SceneStateManager>.Instance.SetParameterIntTrigger(14, 5, msgEvent.UserData);
+				}
+				return true;
+			}
+			case 97232849:
+			case 933907312:
+			case 1184338539:
+				return true;
+			case -266730294:
+			case 1545117083:
+				BackToLevelTree();
+				return true;
+			default:
+				return base.OnMessageEvent(msgEvent);
+			}
+		}
+
+		/// <summary>
+		/// Block and sequence pools are emptied only when the next state is the level tree; other
+		/// transitions keep them.
+		/// </summary>
+		protected override void OnStateExit(System.Type nextStateType)
+		{
+			base.OnStateExit(nextStateType);
+			if (nextStateType == typeof(LevelTreeSceneStateController))
+			{
+				Manager<Main>.Instance.Pools.BlocksPoolManager.PushAll();
+				Manager<Main>.Instance.Pools.SequencesPoolManager.PushAll();
+			}
+		}
+
+		public void BackToLevelTree(bool fromMenu = false)
+		{
+			LevelTreeSceneStateControllerData levelTreeData = new LevelTreeSceneStateControllerData(new GameLogic.CompleteLevelInfo(), GameManager.IsCurrentLevel(), GameManager);
+			// While moves are resolving, this call only fast-forwards. No scene trigger fires and
+			// levelTreeData is dropped, so the transition needs a later call.
+			if (GameManager.IsResolvingMoves)
+			{
+				GameManager.FastForward();
+			}
+			else if (fromMenu)
+			{
+				Manager<SceneStateManager>.Instance.SetParameterIntTrigger(16, 1, null);
+				StartCoroutine(ShowContinueToPlayAfterDelay(levelTreeData));
+			}
+			else
+			{
+				Manager<SceneStateManager>.Instance.SetParameterIntTrigger(16, 7, levelTreeData);
+			}
+		}
+
+		protected void ChangeDBGTab(bool enter)
+		{
+		}
+
+		/// <summary>
+		/// Runs on this behaviour: disabling it within 0.1 s stops the second trigger.
+		/// WaitForSeconds uses scaled time, so with Time.timeScale at 0 the trigger never fires.
+		/// </summary>
+		private IEnumerator ShowContinueToPlayAfterDelay(LevelTreeSceneStateControllerData levelTreeData)
+		{
+			yield return new WaitForSeconds(0.1f);
+			Manager<SceneStateManager>.Instance.SetParameterIntTrigger(16, 7, levelTreeData);
+		}
+	}
+}

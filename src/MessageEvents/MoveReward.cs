@@ -1,0 +1,13 @@
+using Renrebex.Logic;
+using Renrebex.UI;
+
+namespace Renrebex.MessageEvents
+{
+	/// <summary>
+	/// Event id sent when this sequence ends.
+	/// </summary>
+	public class MoveReward
+	{
+		public const int OnSequenceEnd = 1489224844;
+	}
+}
