@@ -55,7 +55,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 		/// The field has no initializer, so this always creates a default timing config. Serialized
 		/// values assigned afterwards replace it.
 		/// </summary>
-		public CSUniverseData()
+		public CSUniverseData() : base()
 		{
 			if (BlockTimingConfigs == null)
 			{
