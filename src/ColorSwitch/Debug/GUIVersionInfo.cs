@@ -2,10 +2,10 @@ using UnityEngine;
 using Renrebex.ColorSwitch.GameLogic;
 using Renrebex.Common;
 using Renrebex.Logic;
-using UnityEngine.UI;
 
 namespace Renrebex.ColorSwitch.Debug
 {
+    using UnityEngine.UI;
     [RequireComponent(typeof (TextMesh))]
     public class GUIVersionInfo : MonoBehaviour
     {

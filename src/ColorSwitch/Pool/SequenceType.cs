@@ -40,5 +40,13 @@ namespace Renrebex.ColorSwitch.Pool
         PopLineBlock,
         BigComboBurst,
         FlyOutColor,
+        RockStopLanding,
+        ButtonPinInking,
+        ButtonEnterMatchingArea,
+        AirBlocksEnterMatchingArea,
+        AirBlocksPinInking,
+        IceCubeEnterMatchingArea,
+        IceCubePinInking,
+        PinInking,
     }
 }

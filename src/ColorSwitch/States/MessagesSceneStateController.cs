@@ -9,8 +9,6 @@ using Renrebex.ColorSwitch.Gameplay;
 using UnityEngine;
 using Renrebex.ColorSwitch.GameLogic;
 using Renrebex.ColorSwitch.States.Dialogs;
-using Renrebex.ColorSwitch.Logic.Message;
-using Renrebex.ColorSwitch.Util;
 using System.Collections;
 using Renrebex.Gameplay.Messaging;
 using Renrebex.Util;

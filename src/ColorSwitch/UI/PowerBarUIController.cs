@@ -12,6 +12,7 @@ using Object = UnityEngine.Object;
 
 namespace Renrebex.ColorSwitch.UI
 {
+	using UnityEngine.UI;
 	/// <summary>
 	/// Shows the power bar from shared panel data, polled each frame; SetData must be called before
 	/// the first Update.

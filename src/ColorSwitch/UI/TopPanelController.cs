@@ -13,6 +13,7 @@ using Starlite.Raven;
 
 namespace Renrebex.ColorSwitch.UI
 {
+	using UnityEngine.UI;
 	/// <summary>
 	/// Top bar: score, moves and goals, polled each frame from TopPanelData so updates from game
 	/// logic only take effect in Update.

@@ -12,6 +12,7 @@ using Renrebex.ColorSwitch.Ui;
 
 namespace Renrebex.ColorSwitch.States.Dialogs
 {
+	using UnityEngine.UI;
 	/// <summary>
 	/// UI controller.
 	/// </summary>

@@ -1,5 +1,6 @@
 using Renrebex.ColorSwitch.GameLogic;
 using Renrebex.ColorSwitch.GameLogic.Scoring;
+using Renrebex.ColorSwitch.Gameplay.Audio;
 using Renrebex.ColorSwitch.Promo.News;
 using Renrebex.ColorSwitch.States.Dialogs;
 using Renrebex.ColorSwitch.UI;

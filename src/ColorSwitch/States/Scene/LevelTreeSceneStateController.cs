@@ -7,6 +7,8 @@ using Renrebex.ColorSwitch.Promo.News;
 using Renrebex.ColorSwitch.States;
 using Renrebex.ColorSwitch.States.Dialogs;
 using Renrebex.ColorSwitch.Tutorial;
+using Renrebex.ColorSwitch.UI.LevelTree;
+using Renrebex.ColorSwitch.Utils;
 using Renrebex.Common;
 using Renrebex.Event;
 using Renrebex.Grid.Iap;

@@ -20,6 +20,7 @@ using Renrebex.ColorSwitch.UI.Button;
 
 namespace Renrebex.ColorSwitch.States.Scene
 {
+	using UnityEngine.UI;
 	/// <summary>
 	/// Menu UI: sets the version label and opens the legal and info links from serialized URLs.
 	/// </summary>

@@ -10,6 +10,7 @@ using UnityEngine.UI;
 
 namespace Renrebex.ColorSwitch.UI.Controller.Iap
 {
+    using UnityEngine.UI;
     /// <summary>
     /// Fills one in-app purchase bundle card with its art, title, price, coin value and item rows.
     /// SetUi must be called before the purchase button is used, because it hands the pack to the

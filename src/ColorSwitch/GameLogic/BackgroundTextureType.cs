@@ -1,0 +1,7 @@
+namespace Renrebex.ColorSwitch.GameLogic
+{
+	public enum BackgroundTextureType
+	{
+		A
+	}
+}

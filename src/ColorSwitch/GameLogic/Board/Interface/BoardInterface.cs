@@ -1,0 +1,4 @@
+// The board event files import this namespace; it holds no type yet.
+namespace Renrebex.ColorSwitch.GameLogic.Board.Interface
+{
+}

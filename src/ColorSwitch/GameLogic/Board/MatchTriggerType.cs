@@ -1,0 +1,7 @@
+namespace Renrebex.ColorSwitch.GameLogic.Board
+{
+	public enum MatchTriggerType
+	{
+		None
+	}
+}

@@ -1,0 +1,3 @@
+namespace Renrebex.ColorSwitch.Gameplay.Particles
+{
+}

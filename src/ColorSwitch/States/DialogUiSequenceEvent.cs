@@ -1,0 +1,5 @@
+namespace Renrebex.ColorSwitch.States {
+    public enum DialogUiSequenceEvent {
+        CHANGE_TO_FRIENDS_INVITE = 1
+    }
+}

@@ -1,0 +1,9 @@
+namespace Renrebex.ColorSwitch.States.Dialogs
+{
+	/// <summary>
+	/// Payload that opens the restore progress dialog.
+	/// </summary>
+	public class RestoreDialogStateData
+	{
+	}
+}

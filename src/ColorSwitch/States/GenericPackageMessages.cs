@@ -1,0 +1,5 @@
+namespace Renrebex.ColorSwitch.States {
+    public static class GenericPackageMessages {
+        public const int INVITE_FRIENDS_MESSAGE = MessageId.INVITE_BUTTON;
+    }
+}

@@ -1,0 +1,89 @@
+using System;
+using UnityEngine;
+using Renrebex.Logic;
+
+namespace Renrebex.ColorSwitch.States.Scene
+{
+	using UnityEngine.UI;
+
+	/// <summary>
+	/// Level tree UI: the world shown, the level vote and the messages button.
+	/// </summary>
+	public class LevelTreeSceneStateUiController : StateControllerUiBehaviour
+	{
+		[SerializeField]
+		private int WorldCount = 1;
+		[SerializeField]
+		private int DefaultVote = 0;
+
+		[SerializeField, Header("Messages")]
+		private GameObject MessagesButton;
+		[SerializeField]
+		private GameObject MessagesBadge;
+		[SerializeField]
+		private Text MessagesCountText;
+
+		public LevelTreeSceneStateControllerData Data { get; set; }
+
+		/// <summary>
+		/// Index of the world shown, from 0 to WorldCount - 1.
+		/// </summary>
+		public int WorldIndex { get; private set; }
+
+		public bool IsVoting { get; private set; }
+
+		public int Vote { get; private set; }
+
+		/// <summary>
+		/// The highest level the player has unlocked; buttons up to it are playable.
+		/// </summary>
+		public int CurrentDisplayLevel
+		{
+			get { return Manager<Main>.Instance.LevelManager.GetDisplayCurrentLevel(); }
+		}
+
+		public void Previous()
+		{
+			WorldIndex = Math.Max(WorldIndex - 1, 0);
+		}
+
+		public void Next()
+		{
+			WorldIndex = Math.Min(WorldIndex + 1, WorldCount - 1);
+		}
+
+		public void ToggleVoting(bool voting)
+		{
+			IsVoting = voting;
+		}
+
+		public void OnVoteChanged(int vote)
+		{
+			Vote = vote;
+		}
+
+		public void SetDefaultVote()
+		{
+			Vote = DefaultVote;
+		}
+
+		public void OnSocialUsersReload()
+		{
+			throw new NotImplementedException("issue 6");
+		}
+
+		/// <summary>
+		/// The badge shows the count and is hidden when there are no messages.
+		/// </summary>
+		public void SetMessagesCount(int count)
+		{
+			MessagesCountText.text = count.ToString();
+			MessagesBadge.SetActive(count > 0);
+		}
+
+		public void SetMessagesVisibility(bool visible)
+		{
+			MessagesButton.SetActive(visible);
+		}
+	}
+}

@@ -1,0 +1,5 @@
+namespace Renrebex.ColorSwitch.States {
+    public enum ScenePublicProperty {
+        STATE_SWITCH_EVENT = MainSmController.Type
+    }
+}

@@ -1,0 +1,82 @@
+// Stands in for the Unity engine's rendering assets and components, as plain data holders (nothing is drawn).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Mesh : Object
+    {
+        private Vector2[] uvInternal = new Vector2[0];
+
+        public Vector3[] vertices { get; set; } = new Vector3[0];
+        public int[] triangles { get; set; } = new int[0];
+
+        /// <summary>Like Unity, the getter hands out a copy.</summary>
+        public Vector2[] uv {
+            get => (Vector2[]) uvInternal.Clone ();
+            set => uvInternal = (Vector2[]) value.Clone ();
+        }
+
+        public void RecalculateNormals () { }
+
+        internal override Object CloneObject ()
+        {
+            var copy = (Mesh) base.CloneObject ();
+            copy.vertices = (Vector3[]) vertices.Clone ();
+            copy.triangles = (int[]) triangles.Clone ();
+            return copy;
+        }
+    }
+
+    public class MeshFilter : Component
+    {
+        public Mesh mesh { get; set; }
+    }
+
+    public class Renderer : Component
+    {
+        public bool enabled { get; set; } = true;
+    }
+
+    public class MeshRenderer : Renderer { }
+
+    public class Texture : Object
+    {
+        public int width { get; set; }
+        public int height { get; set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D (int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+        }
+    }
+
+    public class RenderTexture : Texture
+    {
+        public RenderTexture (int width, int height, int depth)
+        {
+            this.width = width;
+            this.height = height;
+        }
+    }
+
+    /// <summary>A region of a texture.</summary>
+    public class Sprite : Object
+    {
+        public Rect rect { get; internal set; }
+    }
+
+    /// <summary>Keeps the textures set on it by property name.</summary>
+    public class Material : Object
+    {
+        private readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture> ();
+
+        public void SetTexture (string propertyName, Texture texture) => textures[propertyName] = texture;
+        public Texture GetTexture (string propertyName) => textures.TryGetValue (propertyName, out Texture t) ? t : null;
+    }
+
+    public class TextMesh : Component { }
+}
