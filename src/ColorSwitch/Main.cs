@@ -78,6 +78,8 @@ namespace Renrebex.ColorSwitch
             LevelManager = new LevelManager();
             BoosterManager = new BoosterManager { LevelManager = LevelManager, CurrencyManager = CurrencyManager };
             MainGameLogic = new MainGameLogic { PurchaseHelper = PurchaseHelper };
+            PurchaseHelper.CurrencyManager = CurrencyManager;
+            PurchaseHelper.MainGameLogic = MainGameLogic;
             RewardDataQueue = new RewardDataQueue();
 
             LevelStatsManager = new LevelStatsManager();

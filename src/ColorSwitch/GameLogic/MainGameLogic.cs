@@ -65,5 +65,48 @@ namespace Renrebex.ColorSwitch.GameLogic
         /// Raised with the new life count.
         /// </summary>
         public event Action<int> OnLifeChange;
+
+        /// <summary>
+        /// Adds lives up to MaxLives.
+        /// </summary>
+        public void AddLives(int amount)
+        {
+            SetLives(Math.Min(Lives + amount, MaxLives));
+        }
+
+        /// <summary>
+        /// Takes one life unless lives are unlimited now or none are left.
+        /// </summary>
+        public void UseLife()
+        {
+            if (!IsUnlimitedLivesActivated && Lives > 0)
+            {
+                SetLives(Lives - 1);
+            }
+        }
+
+        /// <summary>
+        /// Lives are unlimited from now for the duration; a running period is extended.
+        /// </summary>
+        public void ActivateUnlimitedLives(TimeSpan duration)
+        {
+            DateTime start = IsUnlimitedLivesActivated ? UserPrefs.GetDateTime(UnlimitedLivesEndKey, DateTime.UtcNow) : DateTime.UtcNow;
+            UserPrefs.SetDateTime(UnlimitedLivesEndKey, start + duration);
+            UserPrefs.SaveDelayed();
+            if (OnLifeChange != null)
+            {
+                OnLifeChange(Lives);
+            }
+        }
+
+        private void SetLives(int lives)
+        {
+            UserPrefs.SetInt(LivesKey, lives);
+            UserPrefs.SaveDelayed();
+            if (OnLifeChange != null)
+            {
+                OnLifeChange(lives);
+            }
+        }
     }
 }

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using Renrebex.ColorSwitch.GameLogic;
+using Renrebex.ColorSwitch.States;
 using Renrebex.Grid.Iap;
+using Renrebex.Logic;
 using Renrebex.Purchase;
 
 namespace Renrebex.ColorSwitch.Purchasing
@@ -15,7 +18,16 @@ namespace Renrebex.ColorSwitch.Purchasing
 
 		private static readonly IapPack[] CoinIapPacks = new IapPack[] {IapPacks.AFewCoins, IapPacks.AFewCoinsCheaper, IapPacks.CoinPurse, IapPacks.PartyPurse, IapPacks.Bag, IapPacks.ShoppingBag, IapPacks.Suitcase};
 
+		private const string LivesCurrencyId = "life";
+
+		/// <summary>
+		/// The currencies a pack can give besides lives.
+		/// </summary>
+		private static readonly string[] GrantedCurrencyIds = new string[] {CoinsCurrencyId, CsProductIds.Booster1, CsProductIds.Booster2, CsProductIds.Booster3, CsProductIds.PowerUp2, CsProductIds.PowerUp3};
+
 		public AbstractPurchaseManager PurchaseManager { private get; set; }
+		public CSCurrencyManager CurrencyManager { private get; set; }
+		public MainGameLogic MainGameLogic { private get; set; }
 		public GridIapPackManager GridIapPackManager { private get; set; }
 
 		#region Pack contents
@@ -127,9 +139,53 @@ namespace Renrebex.ColorSwitch.Purchasing
 			return CSCurrencyManager.GetBalance(CoinsCurrencyId) >= GetPriceInCoins(pack.GridPack);
 		}
 
+		/// <summary>
+		/// A pack priced in coins takes its price at once and gives its contents. A store product
+		/// goes to the store; only a paid one gives its contents and posts IAP_SUCCESS.
+		/// </summary>
 		public void ProcessPurchase(PurchasePack pack)
 		{
-			throw new NotImplementedException("issue 5");
+			if (pack.IapPack.StoreProduct)
+			{
+				PurchaseManager.Purchase(pack, OnStorePurchaseResult);
+				return;
+			}
+			CurrencyManager.TakeCurrency(CoinsCurrencyId, GetPriceInCoins(pack.GridPack), "purchase", pack.IapPack.Id);
+			GivePackContents(pack);
+		}
+
+		private void OnStorePurchaseResult(PurchasePack pack, bool paid)
+		{
+			if (paid)
+			{
+				GivePackContents(pack);
+				Manager<MessageEventManager>.Instance.Post(MessageId.IAP_SUCCESS, 0);
+			}
+		}
+
+		/// <summary>
+		/// Lives go to the main game logic (up to the maximum), a duration makes lives unlimited
+		/// for that long, and every other currency of the pack goes to the currency manager.
+		/// </summary>
+		private void GivePackContents(PurchasePack pack)
+		{
+			int lives = pack.GridPack.GetAmount(LivesCurrencyId);
+			if (lives > 0)
+			{
+				MainGameLogic.AddLives(lives);
+			}
+			foreach (string currencyId in GrantedCurrencyIds)
+			{
+				int amount = pack.GridPack.GetAmount(currencyId);
+				if (amount > 0)
+				{
+					CurrencyManager.GotFreeCurrency(currencyId, amount, "purchase", pack.IapPack.Id);
+				}
+			}
+			if (GetDuration(pack.GridPack) > TimeSpan.Zero)
+			{
+				MainGameLogic.ActivateUnlimitedLives(GetDuration(pack.GridPack));
+			}
 		}
 	}
 }

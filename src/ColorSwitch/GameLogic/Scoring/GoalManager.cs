@@ -462,7 +462,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Scoring
 
         public void DebugReachFireLine()
         {
-            DidReachGameOverLine = false;
+            DidReachGameOverLine = true;
         }
 
         public void DebugSetCleanInkGoal()
