@@ -14,8 +14,13 @@ namespace Renrebex.ColorSwitch.Host
             Console.WriteLine (Commands.Run ("frames 1"));
             string line;
             while ((line = Console.ReadLine ()) != null) {
-                if (line.Trim ().Length > 0) {
+                if (line.Trim ().Length == 0) {
+                    continue;
+                }
+                try {
                     Console.WriteLine (Commands.Run (line));
+                } catch (Exception e) {
+                    Console.WriteLine ("error: " + e.Message);
                 }
             }
         }

@@ -3,15 +3,23 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Renrebex.Audio;
+using Renrebex.Common;
 using Renrebex.ColorSwitch.GameLogic;
+using Renrebex.ColorSwitch.GameLogic.Block;
+using Renrebex.ColorSwitch.GameLogic.Block.Controllers;
 using Renrebex.ColorSwitch.GameLogic.Board;
 using Renrebex.ColorSwitch.Gameplay.Audio;
 using Renrebex.ColorSwitch.Pool;
+using Renrebex.ColorSwitch.States.Dialogs;
 using Renrebex.ColorSwitch.States.Scene;
 using Renrebex.ColorSwitch.Tutorial;
+using Renrebex.ColorSwitch.UI;
+using Renrebex.ColorSwitch.UI.Controller.Iap;
 using Renrebex.Graphics.Util.Pool;
+using Renrebex.UI;
 using Renrebex.Logic;
 using Renrebex.Util;
+using Starlite.Raven;
 using UnityEngine;
 
 namespace Renrebex.ColorSwitch.Host
@@ -31,20 +39,29 @@ namespace Renrebex.ColorSwitch.Host
         public const float CameraSize = 10f;
 
         const int WireDepth = 4;
+        const int SpriteSize = 32;
+        /// <summary>
+        /// Placeholder sprites are made for pin, box and undertile counts up to this.
+        /// </summary>
+        const int MaxLayers = 5;
         const int ArrayLength = 3;
 
         static readonly Dictionary<Type, Component> Shared = new Dictionary<Type, Component> ();
+        static BlockTextures Art;
         static Transform Prefabs;
 
         /// <summary>
-        /// Empties the world and the user prefs, builds the scene and runs frames until the menu
-        /// shows.
+        /// Empties the world and the user prefs, starts offline, builds the scene and runs frames
+        /// until the menu shows.
         /// </summary>
         public static void Build ()
         {
             EngineHost.Reset ();
             UserPrefs.Clear ();
             Shared.Clear ();
+            Commands.Shown.Clear ();
+            AppPlugin.IsNetworkAvailable = false;
+            AppPlugin.IsInBackground = false;
 
             var scene = new GameObject ("Scene");
             scene.SetActive (false);
@@ -54,9 +71,10 @@ namespace Renrebex.ColorSwitch.Host
 
             var managers = new GameObject ("Main");
             managers.transform.SetParent (scene.transform, false);
-            foreach (Type type in new[] { typeof (SceneStateManager), typeof (MessageEventManager), typeof (PoolManager), typeof (GameAudioManager), typeof (TutorialManager), typeof (AudioEventManager), typeof (Main) }) {
+            foreach (Type type in new[] { typeof (SceneStateManager), typeof (MessageEventManager), typeof (GameAudioManager), typeof (TutorialManager), typeof (AudioEventManager), typeof (Main) }) {
                 managers.AddComponent (type);
             }
+            Add<PoolManager> (scene.transform, "PoolManager");
 
             Camera camera = Add<Camera> (scene.transform, "Main Camera");
             camera.gameObject.tag = "MainCamera";
@@ -81,19 +99,82 @@ namespace Renrebex.ColorSwitch.Host
                 }
             }
 
+            // The shop has a slot for each of the seven coin packs, and its bundle card a row for
+            // each of the six kinds of bundle item.
+            var shop = managers.GetComponentInChildren<IapDialogStateUiController> (true);
+            Set (shop, "IapOptionControllers", Slots<IapOptionController> (shop, "IapOptionControllers", 7));
+            var bundle = (IapBundleController) Create (shop, "IapBundleController", typeof (IapBundleController), 0);
+            Set (bundle, "BundleItemLabels", Slots<RichText> (bundle, "BundleItemLabels", 6));
+            Set (shop, "IapBundleController", bundle);
+
             foreach (Component component in Shared.Values.ToArray ().Concat (managers.GetComponentsInChildren<Component> (true))) {
                 Wire (component, 0);
             }
+
+            CSPoolManager pools = managers.GetComponent<Main> ().Pools;
+            Set (pools.BlocksPoolManager, "BlocksProps", typeof (Main).Assembly.GetTypes ().Where (t => typeof (AbstractBlockController).IsAssignableFrom (t) && !t.IsAbstract)
+                .Select (t => new BlockControllersProps { BlockPrefab = (AbstractBlockController) Create (pools, t.Name, t, 0) }).ToArray ());
+            Set (pools.SequencesPoolManager, "SequencesPrefabProps", Enum.GetValues<SequenceType> ().Select (type => {
+                var holder = (RavenSequenceHolder) Create (pools, type.ToString (), typeof (RavenSequenceHolder), 0);
+                holder.SequenceType = type;
+                return new RavenSequenceHolderProps { SequencePrefab = holder };
+            }).ToArray ());
+            PlaceholderArt (scene.transform);
+
+            // The moves sequence's event track shows the moves left.
+            TopPanelController topPanel = ((GameUiController) Shared[typeof (GameUiController)]).TopPanelController;
+            var moves = (RavenSequence) typeof (TopPanelController).GetField ("MovesSequence", BindingFlags.Instance | BindingFlags.NonPublic).GetValue (topPanel);
+            moves.e_OnEndDelegate = sequence => topPanel.SeqUpdateMoves ();
 
             scene.SetActive (true);
             for (int i = 0; i < 10 && !(Manager<SceneStateManager>.Instance.GetActiveStateBehaviour (0) is MenuSceneStateController); i++) {
                 EngineHost.RunFrame (1f / 30f);
             }
+            // The level tree pages through every world of the universe that Main loaded.
+            Set (managers.GetComponentInChildren<LevelTreeSceneStateUiController> (true), "WorldCount", Manager<Main>.Instance.LevelManager.Universe.Worlds.Count);
+        }
+
+        /// <summary>
+        /// The block art stands in as a blank atlas with one cell for each sprite name that
+        /// BlockTextures looks up, and a quad mesh; every block renderer gets both.
+        /// </summary>
+        static void PlaceholderArt (Transform root)
+        {
+            var names = new List<string> (Enum.GetNames<ExtraSpriteType> ());
+            foreach (BlockType block in Enum.GetValues<BlockType> ()) {
+                names.AddRange (Enum.GetValues<ColorType> ().Select (color => block + (color == ColorType.None ? "" : color.ToString ())));
+            }
+            for (int n = 0; n <= MaxLayers; n++) {
+                names.AddRange (new[] { "Undertile" + n, "Pin" + n, "Box" + n });
+            }
+            int perRow = (int) Math.Ceiling (Math.Sqrt (names.Count));
+            var atlas = new Texture2D (perRow * SpriteSize, perRow * SpriteSize);
+            Sprite[] sprites = names.Select ((name, i) => {
+                Sprite sprite = Sprite.Create (atlas, new Rect (i % perRow * SpriteSize, i / perRow * SpriteSize, SpriteSize, SpriteSize), new Vector2 (0.5f, 0.5f));
+                sprite.name = name;
+                return sprite;
+            }).ToArray ();
+            Art = new BlockTextures { Atlas = atlas, GlowAtlas = atlas, Sprites = sprites, GlowSprites = sprites };
+            var quad = new Mesh { uv = new Vector2[4] };
+            foreach (BlockRenderer renderer in root.GetComponentsInChildren<BlockRenderer> (true)) {
+                Set (renderer, "BlockTextures", Art);
+                Set (renderer, "SourceMesh", quad);
+            }
+        }
+
+        /// <summary>
+        /// The name of the placeholder sprite whose UVs the renderer's mesh holds.
+        /// </summary>
+        public static string SpriteShown (BlockRenderer renderer)
+        {
+            Vector4 uvs = renderer.GetMeshUVs ();
+            float width = Art.Atlas.width;
+            return Art.Sprites.First (sprite => Math.Abs (sprite.rect.x / width - uvs.x) < 1e-4f && Math.Abs (sprite.rect.y / width - uvs.z) < 1e-4f).name;
         }
 
         static bool IsState (Type type)
         {
-            return typeof (SceneStateBehaviour).IsAssignableFrom (type) && !type.IsAbstract && !type.ContainsGenericParameters;
+            return typeof (SceneStateBehaviour).IsAssignableFrom (type) && type.Namespace.StartsWith ("Renrebex.ColorSwitch") && !type.IsAbstract && !type.ContainsGenericParameters;
         }
 
         /// <summary>
@@ -121,6 +202,11 @@ namespace Renrebex.ColorSwitch.Host
             Component component = type == typeof (Transform) ? go.transform : go.AddComponent (type);
             Shared.TryAdd (type, component);
             return component;
+        }
+
+        static T[] Slots<T> (Component owner, string name, int count) where T : Component
+        {
+            return Enumerable.Range (0, count).Select (i => (T) Create (owner, name + i, typeof (T), 0)).ToArray ();
         }
 
         static void Set (object target, string field, object value)
@@ -157,8 +243,14 @@ namespace Renrebex.ColorSwitch.Host
             }
         }
 
+        /// <summary>
+        /// Unity objects, and the [Serializable] plain classes that Unity's serializer fills in.
+        /// </summary>
         static bool CanCreate (Type type)
         {
+            if (type.IsDefined (typeof (SerializableAttribute), false) && type.IsClass && !type.IsArray && type != typeof (string) && !typeof (UnityEngine.Object).IsAssignableFrom (type)) {
+                return !type.IsAbstract && !type.IsGenericType && type.GetConstructor (Type.EmptyTypes) != null;
+            }
             return typeof (UnityEngine.Object).IsAssignableFrom (type) && !type.IsAbstract && !typeof (ScriptableObject).IsAssignableFrom (type)
                 && (typeof (Component).IsAssignableFrom (type) || type == typeof (GameObject) || type.GetConstructor (Type.EmptyTypes) != null);
         }
@@ -181,6 +273,10 @@ namespace Renrebex.ColorSwitch.Host
             var child = new GameObject (name);
             child.transform.SetParent (parent, false);
             Component component = type == typeof (Transform) ? child.transform : child.AddComponent (type);
+            // A type with a static Instance is one object in the scene.
+            if (type.GetMember ("Instance", BindingFlags.Public | BindingFlags.Static).Length > 0) {
+                Shared.TryAdd (type, component);
+            }
             Wire (component, depth + 1);
             return component;
         }

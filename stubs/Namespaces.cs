@@ -6,7 +6,6 @@ namespace DG.Tweening { }
 namespace com.renrebex.tomcs.Gameplay.UI { }
 namespace Renrebex.AdsAndAnalytics { }
 namespace Renrebex.Feel.Enum { }
-namespace Renrebex.Gameplay.Messaging { }
 namespace Renrebex.Log { }
 namespace Renrebex.Logging { }
 namespace Renrebex.Music.Engine { }

@@ -59,6 +59,11 @@ namespace Renrebex.ColorSwitch
         public bool FacebookLoginRewarded
         {
             get { return UserPrefs.GetInt(FacebookLoginRewardedKey, 0) != 0; }
+            set
+            {
+                UserPrefs.SetInt(FacebookLoginRewardedKey, value ? 1 : 0);
+                UserPrefs.SaveDelayed();
+            }
         }
     }
 }

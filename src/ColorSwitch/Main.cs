@@ -7,9 +7,13 @@ using Renrebex.ColorSwitch.Purchasing;
 using Renrebex.ColorSwitch.Rewards;
 using Renrebex.ColorSwitch.Social;
 using Renrebex.ColorSwitch.Social.Network;
+using Renrebex.ColorSwitch.States;
+using Renrebex.ColorSwitch.States.Dialogs;
+using Renrebex.ColorSwitch.States.Scene;
 using Renrebex.ColorSwitch.User;
 using Renrebex.Common;
 using Renrebex.Event;
+using Renrebex.Gameplay.Messaging;
 using Renrebex.Grid;
 using Renrebex.Grid.Iap;
 using Renrebex.Logic;
@@ -84,12 +88,12 @@ namespace Renrebex.ColorSwitch
 
             LevelStatsManager = new LevelStatsManager();
             HrleEngine = new HrleEngine { EventBus = EventBus, GridManager = GridManager, HrleWorker = new HrleWorker(), BqTracker = BqTracker };
-            UserStateRestoreHelper = new UserStateRestoreHelper();
+            UserStateRestoreHelper = new UserStateRestoreHelper { LevelStatsManager = LevelStatsManager };
 
             SocialNetwork = new SocialNetwork();
-            FacebookHelper = new CsFacebookHelper { SocialNetwork = SocialNetwork };
+            FacebookHelper = new CsFacebookHelper { SocialNetwork = SocialNetwork, EventBus = EventBus, CurrencyManager = CurrencyManager, GridIapPackManager = GridIapPackManager, RewardDataQueue = RewardDataQueue };
             SocialUserManager = new CsSocialUserManager { LevelStatsManager = LevelStatsManager };
-            MessagingManager = new CsMessagingManager();
+            MessagingManager = new CsMessagingManager { Server = new MessagingServer(), EventBus = EventBus, MainGameLogic = MainGameLogic };
 
             NewsPlugin = new NewsPlugin();
             ManualNewsManager = new ManualNewsManager(NewsPlugin);
@@ -112,6 +116,81 @@ namespace Renrebex.ColorSwitch
             VideoOffersBqEventHelper = new VideoOffersBqEventHelper { BqTracker = BqTracker };
             PushManager = new PushManager();
             UiManager = new UiManager();
+        }
+
+        /// <summary>
+        /// Loads the saved and served data, registers the scene states that the scene placed
+        /// under this object with the triggers that show them, and enters the menu.
+        /// </summary>
+        private void Start()
+        {
+            LevelManager.Init();
+            LevelStatsManager.Init();
+            GridManager.Load();
+            HrleEngine.Init();
+            FacebookLoginPopupManager.Init();
+            FacebookHelper.Init();
+            MessagingManager.SyncMessages();
+            Pools.Init();
+
+            const int scene = (int)SceneStateManager.StateStackValues.SCENE;
+            const int dialogs = (int)SceneStateManager.StateStackValues.DIALOGS;
+            const int mainScene = MainSmController.Type, gameScene = SceneState.Game, dialog = DialogStates.STATES_PREFIX;
+            const int notification = (int)SceneStatePublicProperty.NOTIFICATION_DIALOG_STATE_SWITCH_EVENT;
+            const int iap = (int)SceneStatePublicProperty.IAP_DIALOG_STATE_SWITCH_EVENT, popUp = StateMachineParameters.CURRENT_POPUP;
+
+            Register<MenuSceneStateController>(scene, mainScene, 1);
+            Register<LegalTermsSceneStateController>(scene, mainScene, 2);
+            Register<LevelTreeSceneStateController>(scene, mainScene, 5, mainScene, 10);
+            Register<WatchVideoSceneStateController>(scene, mainScene, 7);
+            Register<PreGameSceneStateController>(scene, mainScene, 8, gameScene, 8);
+            Register<SettingsSceneStateController>(scene, mainScene, 9);
+            Register<MessagesSceneStateController>(scene, mainScene, 12);
+            Register<GamePlaySceneStateController>(scene, gameScene, 1);
+            Register<BeautifulSceneStateController>(scene, gameScene, 2);
+            Register<ResolvingSceneStateController>(scene, gameScene, 3);
+            Register<PostGameSceneStateController>(scene, gameScene, 4);
+            Register<GameLostSceneStateController>(scene, gameScene, 5);
+            Register<MoveRewardSceneStateController>(scene, gameScene, 6);
+            Register<AnimatingSceneStateController>(scene, gameScene, 7);
+            Register<BoosterPurchaseSceneStateController>(scene, dialog, 3);
+
+            Register<RestoreStateDialogStateController>(dialogs, dialog, 2);
+            Register<LifePurchaseDialogStateController>(dialogs, dialog, 4);
+            Register<LoginDialogStateController>(dialogs, dialog, 5);
+            Register<InviteFriendsDialogStateController>(dialogs, dialog, 6);
+            Register<ExitAppDialogStateController>(dialogs, dialog, 7);
+            Register<RouletteDialogStateController>(dialogs, dialog, 9);
+            Register<ShareDialogStateController>(dialogs, dialog, 10);
+            Register<QuickPlayDialogStateController>(dialogs, dialog, 11);
+            Register<MenuDialogStateController>(dialogs, dialog, 12);
+            Register<UpdateBannerDialogStateController>(dialogs, SceneStates.STATES_PREFIX_GENERAL, GeneralStates.UPDATE_BANNER_STATE);
+            Register<IapDialogStateController>((int)SceneStateManager.StateStackValues.IAP, iap, 1);
+            Register<NewsPopUpSceneController>((int)SceneStateManager.StateStackValues.POPUP, dialog, 8, popUp, 1);
+            Register<RewardPopUpSceneStateController>((int)SceneStateManager.StateStackValues.POPUP, popUp, 2);
+            Register<NotificationDialogStateController>((int)SceneStateManager.StateStackValues.NOTIFICATION, notification, 3);
+
+            SceneStateManager states = Manager<SceneStateManager>.Instance;
+            states.RegisterTransition(dialog, (int)DialogsStates.NO_DIALOG, dialogs);
+            states.RegisterTransition(iap, 2, (int)SceneStateManager.StateStackValues.IAP);
+            states.RegisterTransition(popUp, (int)StateMachineParameters.CurrentPopUp.None, (int)SceneStateManager.StateStackValues.POPUP);
+            states.RegisterTransition(notification, (int)DialogStateSwitchEvent.EXIT, (int)SceneStateManager.StateStackValues.NOTIFICATION);
+
+            states.SetParameterIntTrigger(mainScene, (int)MainSmController.MainSmTriggerType.Menu, null);
+        }
+
+        /// <summary>
+        /// Shows the state of type T found under this object on the layer, for each (parameter,
+        /// value) pair given.
+        /// </summary>
+        private void Register<T>(int layer, params int[] pairs) where T : SceneStateBehaviour
+        {
+            SceneStateManager states = Manager<SceneStateManager>.Instance;
+            states.RegisterState(layer, GetComponentInChildren<T>(true));
+            for (int i = 0; i < pairs.Length; i += 2)
+            {
+                states.RegisterTransition(pairs[i], pairs[i + 1], typeof(T));
+            }
         }
     }
 }

@@ -67,6 +67,9 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Rect rect { get; internal set; }
+
+        /// <summary>A sprite over the rect of the texture (the host makes placeholder art with it).</summary>
+        public static Sprite Create (Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { rect = rect };
     }
 
     /// <summary>Keeps the textures set on it by property name.</summary>

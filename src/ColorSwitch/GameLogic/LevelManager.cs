@@ -1,6 +1,10 @@
 using System;
 using Renrebex.ColorSwitch.GameLogic.Board;
+using Renrebex.ColorSwitch.GameLogic.Data;
+using Renrebex.Logic;
 using Renrebex.Util;
+using SimpleJSON;
+using UnityEngine;
 
 namespace Renrebex.ColorSwitch.GameLogic
 {
@@ -46,9 +50,86 @@ namespace Renrebex.ColorSwitch.GameLogic
             Universe = LoadUniverse();
         }
 
+        /// <summary>
+        /// Reads the universe from Resources/Levels.json: worlds of stages of levels, each stage with
+        /// its test variants. A level's board is given row by row from the top: '.' empty, '*' a
+        /// rainbow block, '#' a button, otherwise the first letter of a colour (K for pink).
+        /// </summary>
         private static CSUniverseData LoadUniverse()
         {
-            throw new NotImplementedException("issue 4");
+            JSONNode universeJ = JSONNode.Parse(Resources.Load<TextAsset>("Levels").text);
+            CSUniverseData universe = ScriptableObject.CreateInstance<CSUniverseData>();
+            universe.LevelVariants = universeJ["levelVariants"].AsInt;
+            universe.ScoreConfigs = new ScoreConfigs();
+            universe.LogicConfigs = new LogicConfigs();
+            universe.PowerBarPointsConfigs = new PowerBarPointsConfigs();
+            // The blocks' fall acceleration in rows per second squared.
+            universe.BlockTimingConfigs.Gravity = universeJ["gravity"].AsFloat;
+            JSONArray worldsJ = universeJ["worlds"].AsArray;
+            for (int w = 0; w < worldsJ.Count; w++)
+            {
+                CSWorldData world = ScriptableObject.CreateInstance<CSWorldData>();
+                JSONArray stagesJ = worldsJ[w]["stages"].AsArray;
+                for (int s = 0; s < stagesJ.Count; s++)
+                {
+                    CSStageData stage = ScriptableObject.CreateInstance<CSStageData>();
+                    stage.Parent = world;
+                    JSONArray levelsJ = stagesJ[s]["levels"].AsArray;
+                    for (int l = 0; l < levelsJ.Count; l++)
+                    {
+                        stage.AddLevel(LoadLevel(levelsJ[l]));
+                    }
+                    JSONArray variantsJ = stagesJ[s]["variants"].AsArray;
+                    for (int v = 0; variantsJ != null && v < variantsJ.Count; v++)
+                    {
+                        for (int l = 0; l < variantsJ[v].Count; l++)
+                        {
+                            stage.SetLevel(LoadLevel(variantsJ[v][l]), l, v + 1);
+                        }
+                    }
+                    world.Stages.Add(stage);
+                }
+                universe.Worlds.Add(world);
+            }
+            return universe;
+        }
+
+        private static CSLevelData LoadLevel(JSONNode levelJ)
+        {
+            const string colorLetters = ".RYGBPOK";
+            CSLevelData level = ScriptableObject.CreateInstance<CSLevelData>();
+            level.BlockData = new BlockDataContainer();
+            level.Rows = levelJ["rows"].AsInt;
+            level.Columns = levelJ["cols"].AsInt;
+            level.Colors = levelJ["colors"].AsInt;
+            level.Moves = levelJ["moves"].AsInt;
+            level.LimitTrash = true;
+            JSONNode goalsJ = levelJ["goals"];
+            level.Goal1 = (GoalType)Enum.Parse(typeof(GoalType), goalsJ[0].Value);
+            level.Goal2 = goalsJ.Count > 1 ? (GoalType)Enum.Parse(typeof(GoalType), goalsJ[1].Value) : GoalType.None;
+            JSONNode starsJ = levelJ["stars"];
+            level.ScoreGoalsStar = new[] { starsJ[0].AsInt, starsJ[1].AsInt, starsJ[2].AsInt };
+            level.ClearBlocksGoal = levelJ["clear"].AsInt;
+            JSONNode boardJ = levelJ["board"];
+            for (int row = 0; row < boardJ.Count; row++)
+            {
+                string line = boardJ[row].Value;
+                for (int column = 0; column < line.Length; column++)
+                {
+                    PositionIndex index = new PositionIndex(row, column);
+                    char cell = line[column];
+                    if (cell == '#')
+                    {
+                        level.BlockData.Blocks.Add(new EditorBlockData(BlockType.Button, index, 0, 0, ColorType.None));
+                    }
+                    else if (cell != '.')
+                    {
+                        ColorType color = cell == '*' ? ColorType.Rainbow : (ColorType)colorLetters.IndexOf(cell);
+                        level.BlockData.Blocks.Add(new EditorBlockData(BlockType.Color, index, 0, 0, color));
+                    }
+                }
+            }
+            return level;
         }
 
         public void SetDefaultTestVariant()
@@ -56,9 +137,14 @@ namespace Renrebex.ColorSwitch.GameLogic
             SelectedVariant = AbTestVariant;
         }
 
+        /// <summary>
+        /// The level carries the difficulty level that the difficulty engine gives it.
+        /// </summary>
         public CSLevelData Level(int world, int stage, int level)
         {
-            return Universe.Worlds[world].Stages[stage].GetLevel(level, (int)SelectedVariant);
+            CSLevelData levelData = Universe.Worlds[world].Stages[stage].GetLevel(level, (int)SelectedVariant);
+            levelData.HrleLevel = Manager<Main>.Instance.HrleEngine.FindLevelWithPossibleRandomizedDifficulty(world, stage, level);
+            return levelData;
         }
 
         /// <summary>
@@ -105,6 +191,42 @@ namespace Renrebex.ColorSwitch.GameLogic
                 }
             }
             return displayLevel;
+        }
+
+        /// <summary>
+        /// Called for a won level: when it is the highest unlocked level, unlocks the next one (the
+        /// next level of its stage, else the first of the next stage, else of the next world) and
+        /// tells which boundaries that crossed. Past the last level nothing changes.
+        /// </summary>
+        public CompleteLevelInfo CompleteLevel(GameData gameData)
+        {
+            CompleteLevelInfo info = new CompleteLevelInfo();
+            if (gameData.CustomLevel || gameData.DisplayLevel != GetDisplayCurrentLevel())
+            {
+                return info;
+            }
+            int world = gameData.WorldIndex;
+            int stage = gameData.StageIndex;
+            int level = gameData.LevelIndex + 1;
+            if (level >= Universe.Worlds[world].Stages[stage].LevelCount)
+            {
+                level = 0;
+                stage++;
+                info.StageUp = true;
+                if (stage >= Universe.Worlds[world].Stages.Count)
+                {
+                    stage = 0;
+                    world++;
+                    info.WorldUp = true;
+                    if (world >= Universe.Worlds.Count)
+                    {
+                        return new CompleteLevelInfo();
+                    }
+                }
+            }
+            info.LevelUp = true;
+            SetCurrentLevel(world, stage, level);
+            return info;
         }
 
         /// <summary>

@@ -6,6 +6,7 @@ using Renrebex.ColorSwitch.Hrle.Data;
 using Renrebex.Common;
 using Renrebex.Util;
 using SimpleJSON;
+using UnityEngine;
 
 namespace Renrebex.ColorSwitch.Hrle
 {
@@ -17,6 +18,7 @@ namespace Renrebex.ColorSwitch.Hrle
     {
         private const string SegmentationModelPrefKey = "HrleWorker.SegmentationModel";
         private const string ConfigPrefKey = "HrleWorker.Config";
+        private const string ShippedConfigPath = "HrleConfig";
 
         private const string SaveMeTypesKey = "saveMeTypes";
         private const string DifficultyPackagesKey = "difficultyPackages";
@@ -53,11 +55,16 @@ namespace Renrebex.ColorSwitch.Hrle
         }
 
         /// <summary>
-        /// The config of the last download; before any, a config with no tables.
+        /// The config of the last download; before any, the one shipped with the game.
         /// </summary>
         public HrleConfig LoadConfig()
         {
-            return ConfigFromJson(UserPrefs.GetJson(ConfigPrefKey, null));
+            JSONNode configJ = UserPrefs.GetJson(ConfigPrefKey, null);
+            if (configJ == null)
+            {
+                configJ = JSONNode.Parse(Resources.Load<TextAsset>(ShippedConfigPath).text);
+            }
+            return ConfigFromJson(configJ);
         }
 
         /// <summary>
@@ -87,11 +94,6 @@ namespace Renrebex.ColorSwitch.Hrle
         /// </summary>
         private static HrleConfig ConfigFromJson(JSONNode configJ)
         {
-            if (configJ == null)
-            {
-                return new HrleConfig(null, null, null, null);
-            }
-
             Dictionary<string, HrleSaveMeType> saveMeTypes = null;
             JSONArray saveMeTypesJ = configJ[SaveMeTypesKey].AsArray;
             if (saveMeTypesJ != null)

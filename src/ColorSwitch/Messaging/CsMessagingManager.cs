@@ -1,5 +1,8 @@
-using System;
 using System.Collections.Generic;
+using Renrebex.ColorSwitch.GameLogic;
+using Renrebex.Event;
+using Renrebex.Gameplay.Messaging;
+using SimpleJSON;
 
 namespace Renrebex.ColorSwitch.Messaging
 {
@@ -10,19 +13,46 @@ namespace Renrebex.ColorSwitch.Messaging
     {
         public IList<CsMessage> Messages { get; private set; } = new List<CsMessage>();
 
+        public MessagingServer Server { private get; set; }
+        public EventBus EventBus { private get; set; }
+        public MainGameLogic MainGameLogic { private get; set; }
+
+        /// <summary>
+        /// Replaces Messages with a new list of the server's messages and fires messagesReceived
+        /// with it.
+        /// </summary>
         public void SyncMessages()
         {
-            throw new NotImplementedException("issue 6");
+            List<CsMessage> messages = new List<CsMessage>();
+            foreach (JSONNode message in Server.GetMessages())
+            {
+                messages.Add(new CsMessage(message["id"].Value, message["type"].Value));
+            }
+            Messages = messages;
+            EventBus.FireEvent(CsMessagingEvents.messagesReceived, Messages);
         }
 
+        /// <summary>
+        /// Takes the life the message carries; MainGameLogic keeps lives at most MaxLives.
+        /// </summary>
         public void AcceptLife(CsMessage message)
         {
-            throw new NotImplementedException("issue 6");
+            Answer(message);
+            MainGameLogic.AddLives(1);
         }
 
+        /// <summary>
+        /// Sends the friend the life they asked for.
+        /// </summary>
         public void SendLife(CsMessage message)
         {
-            throw new NotImplementedException("issue 6");
+            Answer(message);
+        }
+
+        private void Answer(CsMessage message)
+        {
+            Server.Answer(message.Id);
+            Messages.Remove(message);
         }
     }
 }

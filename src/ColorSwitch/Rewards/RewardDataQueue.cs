@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using Renrebex.ColorSwitch.States;
+using Renrebex.Logic;
 
 namespace Renrebex.ColorSwitch.Rewards
 {
@@ -9,9 +11,17 @@ namespace Renrebex.ColorSwitch.Rewards
     {
         private readonly List<RewardData> Pending = new List<RewardData>();
 
+        /// <summary>
+        /// Shows the oldest waiting reward at once unless a pop-up is open; a reward that waits is
+        /// shown by a later Enqueue.
+        /// </summary>
         public void Enqueue(RewardData reward)
         {
             Pending.Add(reward);
+            if (!Manager<SceneStateManager>.Instance.IsLayerActive((int)SceneStateManager.StateStackValues.POPUP))
+            {
+                Manager<SceneStateManager>.Instance.SetParameterIntTrigger(StateMachineParameters.CURRENT_POPUP, (int)StateMachineParameters.CurrentPopUp.Reward, Pending[0]);
+            }
         }
 
         public void ConfirmReward(RewardData reward)

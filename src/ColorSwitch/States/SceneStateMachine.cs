@@ -9,6 +9,7 @@ namespace Renrebex.ColorSwitch.States {
         }
 
         public const int SettingsScene = 9;
+        public const int LegalTermsScene = 2;
         public const int NotificationDialogScene = (int)DialogStateSwitchEvent.OPEN_NOTIFICATION_DIALOG;
     }
 }

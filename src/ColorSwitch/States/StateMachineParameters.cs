@@ -9,7 +9,11 @@ namespace Renrebex.ColorSwitch.States {
             /// <summary>
             /// Closes the pop-up.
             /// </summary>
-            None
+            None,
+            /// <summary>
+            /// Shows the reward pop-up; userData: the RewardData.
+            /// </summary>
+            Reward = 2
         }
     }
 }

@@ -1,4 +1,4 @@
-using System;
+using Renrebex.ColorSwitch.GameLogic;
 using Renrebex.ColorSwitch.States.Dialogs;
 
 namespace Renrebex.ColorSwitch.User
@@ -14,6 +14,8 @@ namespace Renrebex.ColorSwitch.User
 		/// </summary>
 		public RestoreDialogStateData PendingRestore { private get; set; }
 
+		public LevelStatsManager LevelStatsManager { private get; set; }
+
 		public bool IsRestoreReady
 		{
 			get { return PendingRestore != null; }
@@ -24,9 +26,13 @@ namespace Renrebex.ColorSwitch.User
 			return PendingRestore;
 		}
 
+		/// <summary>
+		/// Puts the saved level results back in place of the current ones and drops the offer.
+		/// </summary>
 		public void RestoreState()
 		{
-			throw new NotImplementedException("issue 6");
+			LevelStatsManager.RestoreData(PendingRestore.LevelStats);
+			PendingRestore = null;
 		}
 
 		/// <summary>

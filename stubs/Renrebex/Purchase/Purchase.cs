@@ -89,10 +89,14 @@ namespace Renrebex.Purchase
 		}
 
 		/// <summary>
-		/// The store's listing of the product (from data/store.json), or null when it has none.
+		/// The store's listing of the product (from data/store.json), or null when it has none or
+		/// the network is off.
 		/// </summary>
 		public StorePack GetStorePack (string productId)
 		{
+			if (!AppPlugin.IsNetworkAvailable) {
+				return null;
+			}
 			JSONNode products = JSONNode.Parse (DataFolder.ReadText ("store.json"))["products"];
 			for (int i = 0; i < products.Count; i++) {
 				if (products[i]["id"].Value == productId) {

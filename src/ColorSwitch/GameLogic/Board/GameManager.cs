@@ -1,8 +1,11 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Renrebex.ColorSwitch.GameLogic.Board.Events;
 using Renrebex.ColorSwitch.GameLogic.Scoring;
+using Renrebex.ColorSwitch.States;
+using Renrebex.ColorSwitch.States.Dialogs;
 using Renrebex.ColorSwitch.States.Scene;
 using Renrebex.Logic;
 using UnityEngine;
@@ -25,7 +28,14 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 		/// </summary>
 		public Action<bool> OnBucketShowEventHandler;
 
+		private const string CoinsCurrencyId = "gc";
+
 		private readonly List<GameBoosterType> EnabledGameBoosters = new List<GameBoosterType>();
+
+		/// <summary>
+		/// What the level tree shows after the won level: what its completion unlocked.
+		/// </summary>
+		private LevelTreeSceneStateControllerData WinLevelTreeData;
 
 		public GameData GameData { get; private set; }
 		public CSLevelData LevelData => GameData.LevelData;
@@ -40,6 +50,11 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 		/// True while the moves left at the end of a won level are played out.
 		/// </summary>
 		public bool IsResolvingMoves { get; private set; }
+
+		/// <summary>
+		/// The level's goals, without the unused slot.
+		/// </summary>
+		private IEnumerable<GoalType> Goals => new[] { LevelData.Goal1, LevelData.Goal2 }.Where(goal => goal != GoalType.None);
 
 		/// <summary>
 		/// While true, touches and the per-frame game update are skipped.
@@ -65,7 +80,41 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 		/// </summary>
 		public void Init(GameData gameData, ColorType[] colors, bool resetExtraMoves)
 		{
-			throw new NotImplementedException("issue 4");
+			GameData = gameData;
+			GameUiController ui = GameUiController.Instance;
+			ui.ResetUI();
+			CSUniverseData universe = LevelManager.Universe;
+			EnabledGameBoosters.Clear();
+			GameplayTime = 0;
+			PowerBarsUsed = 0;
+			IsResolvingMoves = false;
+
+			PowerUpManager = new PowerUpManager();
+			PowerUpManager.OnPowerBarUpdateEventHandler += ui.BottomPanelController.UpdatePowerBarProgress;
+			PowerUpManager.OnPowerUpActivatedEventHandler += ui.OnPowerUpActivatedCallback;
+			PowerUpManager.OnPowerUpUpdateEventHandler += ui.OnPowerUpUpdateCallback;
+			PowerUpManager.Init(LevelData);
+
+			var scoreManager = new CSScoreManager();
+			scoreManager.OnScoreUpdate += ui.UpdateScore;
+			scoreManager.OnMoveMade += ui.UpdateMoves;
+			BoardLogic = new CSBoardLogic(LevelData, scoreManager, PowerUpManager, universe, LevelManager.SelectedVariant, colors);
+			BoardLogic.GoalManager.Init(BoardLogic, scoreManager, LevelData);
+			Board.ShowBlocks(LevelData);
+			scoreManager.Init(LevelData.ScoreGoalsStar, LevelData.Moves, universe.ScoreConfigs, universe.PowerBarPointsConfigs, gameData.DisplayLevel);
+			scoreManager.Reset();
+
+			LevelStatsManager levelStatsManager = Manager<Main>.Instance.LevelStatsManager;
+			LevelStatsData = levelStatsManager.GetLevelStatsData(gameData) ?? levelStatsManager.CreateLevelStatsData(gameData);
+
+			OnBucketShowEventHandler = ui.OnShowBucketCallback;
+			ui.UpdateLevel(gameData.DisplayLevel);
+			ui.UpdateGameMode(LevelData.Goal1, LevelData.Goal2);
+			foreach (GoalType goal in Goals)
+			{
+				ui.SetGoalValue(goal, BoardLogic.GoalManager.GoalValue(goal), BoardLogic.GoalManager.IsGoalAchived(goal));
+			}
+			ui.UpdateBucketBlock(BoardLogic.Bucket);
 		}
 
 		/// <summary>
@@ -106,7 +155,65 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 		/// </summary>
 		public BoardEvents ResolveBoosters()
 		{
-			throw new NotImplementedException("issue 4");
+			var boardEvents = new BoardEvents();
+			foreach (GameBoosterType booster in EnabledGameBoosters)
+			{
+				boardEvents.AddRange(BoardLogic.ApplyBooster(booster));
+			}
+			EnabledGameBoosters.Clear();
+			OnBucketShowEventHandler(true);
+			ShowBoardChanges(boardEvents);
+			return boardEvents;
+		}
+
+		/// <summary>
+		/// Plays a touch in the column; once its board animations have ended the game ends if
+		/// GoalManager says it is over: a win when every goal is achieved, else a loss.
+		/// </summary>
+		public void Touch(int column)
+		{
+			BoardEvents boardEvents = BoardLogic.Touch(column);
+			StartCoroutine(EndTouchAfterAnimations(boardEvents));
+		}
+
+		private IEnumerator EndTouchAfterAnimations(BoardEvents boardEvents)
+		{
+			PlaceAnimationInProgress = true;
+			foreach (BoardEventData boardEvent in boardEvents)
+			{
+				Board.SetAnimEndTimestamp(boardEvent.Duration);
+			}
+			ShowBoardChanges(boardEvents);
+			while (Time.time < Board.AnimEndTimestamp)
+			{
+				yield return null;
+			}
+			PlaceAnimationInProgress = false;
+			GoalManager goalManager = BoardLogic.GoalManager;
+			if (goalManager.IsGameOver)
+			{
+				if (goalManager.AreAllGoalsAchieved)
+				{
+					TriggerGameWin();
+				}
+				else
+				{
+					TriggerEndGame();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Hands the board events to the board's listeners and shows the bucket and goals.
+		/// </summary>
+		private void ShowBoardChanges(BoardEvents boardEvents)
+		{
+			Board.OnBoardEvents?.Invoke(boardEvents);
+			GameUiController.Instance.UpdateBucketBlock(BoardLogic.Bucket);
+			foreach (GoalType goal in Goals)
+			{
+				UpdateGoal(goal);
+			}
 		}
 
 		public void AddPowerBarsUsed(int count)
@@ -144,38 +251,129 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 
 		public void StartHinting()
 		{
-			throw new NotImplementedException("issue 4");
+			Board.SetHinting(true);
 		}
 
 		public void StopHinting()
 		{
-			throw new NotImplementedException("issue 4");
+			Board.SetHinting(false);
 		}
 
 		/// <summary>
-		/// Finishes the running board animations at once.
+		/// Finishes the running board animations at once, and the moves left that are being
+		/// resolved.
 		/// </summary>
 		public void FastForward()
 		{
-			throw new NotImplementedException("issue 4");
+			Board.FastForward();
+			while (IsResolvingMoves && ScoreManager.CanMakeMove)
+			{
+				ResolveMoveLeft();
+			}
 		}
 
 		/// <summary>
-		/// Returns true when the game may be left; leaving counts as a loss.
+		/// Returns true when the game may be left; leaving counts as a loss. A game that is over
+		/// is on its way to its end screen and is not left.
 		/// </summary>
 		public bool OnGameQuit()
 		{
-			throw new NotImplementedException("issue 4");
+			if (BoardLogic.GoalManager.IsGameOver)
+			{
+				return false;
+			}
+			if (ScoreManager.MovesMade > 0)
+			{
+				RecordLoss();
+			}
+			return true;
 		}
 
+		/// <summary>
+		/// Unlocks the next level and plays the end animation, which leads to resolving the moves
+		/// left and then to post-game.
+		/// </summary>
 		public void TriggerGameWin()
 		{
-			throw new NotImplementedException("issue 4");
+			StopHinting();
+			bool isCurrentLevel = IsCurrentLevel();
+			WinLevelTreeData = new LevelTreeSceneStateControllerData(LevelManager.CompleteLevel(GameData), isCurrentLevel, this);
+			// The game scene's end animation state; its data tells whether moves are left to resolve.
+			Manager<SceneStateManager>.Instance.SetParameterIntTrigger((int)SceneStateActions.GAMEPLAY_SCENE_TRIGGER_ID, 2, ScoreManager.CanMakeMove);
 		}
 
+		/// <summary>
+		/// Each move left scores as an auto-triggered burst, one every
+		/// ResolveMovesLeftDelayBetweenSpawns seconds; then the win is recorded and post-game shows.
+		/// </summary>
+		public void ResolveMovesLeft(bool resolve)
+		{
+			IsResolvingMoves = resolve;
+			StartCoroutine(ResolveMovesLeftOneByOne());
+		}
+
+		private IEnumerator ResolveMovesLeftOneByOne()
+		{
+			while (IsResolvingMoves && ScoreManager.CanMakeMove)
+			{
+				yield return new WaitForSeconds(LevelManager.Universe.BlockTimingConfigs.ResolveMovesLeftDelayBetweenSpawns);
+				if (ScoreManager.CanMakeMove)
+				{
+					ResolveMoveLeft();
+				}
+			}
+			IsResolvingMoves = false;
+			RecordWin();
+		}
+
+		private void ResolveMoveLeft()
+		{
+			ScoreManager.ApplyAutoTriggerScore(new MatchInfo(BoardLogic.Bucket.PrimaryBlockData, 0));
+			ScoreManager.DidMove();
+		}
+
+		/// <summary>
+		/// Records score and stars in the level stats, pays the rewards of the stars reached for
+		/// the first time and shows post-game.
+		/// </summary>
+		private void RecordWin()
+		{
+			int score = ScoreManager.Score;
+			int stars = CalculateAchievedStarCount(score, LevelData.ScoreGoalsStar);
+			int coins = 0;
+			for (int star = LevelStatsData.AchievedStarCount; star < stars; star++)
+			{
+				coins += LevelManager.Universe.StarRewards[star];
+			}
+			if (LevelStatsData.ChangeLevelSuccess(score, stars, true))
+			{
+				Manager<Main>.Instance.LevelStatsManager.UpdateLevelStatsData(GameData, LevelStatsData);
+			}
+			if (coins > 0)
+			{
+				Manager<Main>.Instance.CurrencyManager.GotFreeCurrency(CoinsCurrencyId, coins, "reward", "stars");
+			}
+			// The game scene's post-game state.
+			Manager<SceneStateManager>.Instance.SetParameterIntTrigger((int)SceneStateActions.GAMEPLAY_SCENE_TRIGGER_ID, 4, new PostGameDialogStateData(GameData, score, stars, WinLevelTreeData));
+		}
+
+		/// <summary>
+		/// Records the failure, costs a life and shows the lost goals.
+		/// </summary>
 		public void TriggerEndGame()
 		{
-			throw new NotImplementedException("issue 4");
+			StopHinting();
+			RecordLoss();
+			var levelTreeData = new LevelTreeSceneStateControllerData(new CompleteLevelInfo(), IsCurrentLevel(), this);
+			// The game scene's game lost state.
+			Manager<SceneStateManager>.Instance.SetParameterIntTrigger((int)SceneStateActions.GAMEPLAY_SCENE_TRIGGER_ID, 5, BoardLogic.GoalManager.GetGameLostStateData(GameData, levelTreeData));
+		}
+
+		private void RecordLoss()
+		{
+			LevelStatsData.ChangeLevelSuccess(ScoreManager.Score, 0, false);
+			Manager<Main>.Instance.LevelStatsManager.UpdateLevelStatsData(GameData, LevelStatsData);
+			Manager<Main>.Instance.MainGameLogic.UseLife();
 		}
 	}
 }

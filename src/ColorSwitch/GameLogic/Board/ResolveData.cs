@@ -1,10 +1,13 @@
+using System.Collections.Generic;
+
 namespace Renrebex.ColorSwitch.GameLogic.Board
 {
 	/// <summary>
-	/// Data of one resolve step of the board; used to calculate the move path of line and area
-	/// blocks.
+	/// Data of one resolve step of the board: the size of each burst in the order of its combo
+	/// step.
 	/// </summary>
 	public class ResolveData
 	{
+		public readonly List<int> BurstSizes = new List<int>();
 	}
 }

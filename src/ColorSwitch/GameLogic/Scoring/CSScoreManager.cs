@@ -22,9 +22,30 @@ namespace Renrebex.ColorSwitch.GameLogic.Scoring
             IgnitionCounter = 0;
         }
 
+        /// <summary>
+        /// Each burst of the resolve fills the power bar by its size's SizeOfBurst points, and each
+        /// burst after the first (a combo) adds its ComboTwines points; nothing fills once the game
+        /// is over.
+        /// </summary>
         public override void ApplyPowerBarProgress (ResolveData resolveData, PowerUpManager PowerUpManager, LevelManager.TestVariant selectedVariant, bool gameOver = false)
         {
-            throw new NotImplementedException ("issue 4");
+            if (gameOver)
+            {
+                return;
+            }
+            int points = 0;
+            for (int i = 0; i < resolveData.BurstSizes.Count; i++)
+            {
+                int[] sizes = PowerBarPointsConfigs.SizeOfBurst;
+                points += sizes[Math.Min (resolveData.BurstSizes[i], sizes.Length - 1)];
+                if (i > 0)
+                {
+                    int[] combos = PowerBarPointsConfigs.ComboTwines;
+                    points += combos[Math.Min (i - 1, combos.Length - 1)];
+                }
+            }
+            PowerUpManager.OnPowerBarProgressUpdateCallback (points);
+            PowerUpManager.OnPowerBarProgressUiUpdateCallback (PowerUpManager.PowerBarProgress);
         }
 
         public override void ApplyMatchTriggerScore (MatchInfo matchInfo)

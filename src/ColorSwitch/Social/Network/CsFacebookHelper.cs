@@ -1,3 +1,9 @@
+using Renrebex.ColorSwitch.Messaging;
+using Renrebex.ColorSwitch.Purchasing;
+using Renrebex.ColorSwitch.Rewards;
+using Renrebex.ColorSwitch.States;
+using Renrebex.Event;
+using Renrebex.Grid.Iap;
 using Renrebex.Social.Network;
 using Renrebex.Util;
 
@@ -5,12 +11,17 @@ namespace Renrebex.ColorSwitch.Social.Network
 {
     /// <summary>
     /// The game's view of the social network login, and whether the player ever invited a friend.
+    /// The first login is rewarded with the coins of the FacebookLogin pack.
     /// </summary>
     public class CsFacebookHelper
     {
         private const string HasEverInvitedAnyoneKey = "CsFacebookHelper.HasEverInvitedAnyone";
 
         public SocialNetwork SocialNetwork { private get; set; }
+        public EventBus EventBus { private get; set; }
+        public CSCurrencyManager CurrencyManager { private get; set; }
+        public GridIapPackManager GridIapPackManager { private get; set; }
+        public RewardDataQueue RewardDataQueue { private get; set; }
 
         public bool Available
         {
@@ -30,9 +41,34 @@ namespace Renrebex.ColorSwitch.Social.Network
             get { return UserPrefs.GetInt(HasEverInvitedAnyoneKey, 0) != 0; }
         }
 
+        /// <summary>
+        /// Starts following the social network's login.
+        /// </summary>
+        public void Init()
+        {
+            SocialNetwork.SocialHelper.OnLoginStateChanged += OnLoginStateChanged;
+        }
+
         public void LogIn()
         {
             SocialNetwork.SocialHelper.LogIn();
+        }
+
+        /// <summary>
+        /// Pays the login reward once, then tells the game that the login changed and that the
+        /// friends were loaded again.
+        /// </summary>
+        private void OnLoginStateChanged()
+        {
+            if (LoggedIn && !CurrencyManager.CurrencyState.FacebookLoginRewarded)
+            {
+                int amount = CsPurchaseHelper.GetCurrencyAmount(IapPacks.FacebookLogin, GridIapPackManager.GetPack(IapPacks.FacebookLogin.Id));
+                CurrencyManager.GotFreeCurrency(IapPacks.FacebookLogin.CurrencyId, amount, "reward", "social-login");
+                CurrencyManager.CurrencyState.FacebookLoginRewarded = true;
+                RewardDataQueue.Enqueue(new IapRewardData(IapPacks.FacebookLogin, amount));
+            }
+            EventBus.FireEvent((int)EventName.ON_LOGIN_STATE_CHANGE, LoggedIn);
+            EventBus.FireEvent(CsPackageEvents.SocialUsersReloaded);
         }
     }
 }

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using Renrebex.ColorSwitch.GameLogic;
+
 namespace Renrebex.ColorSwitch.States.Dialogs
 {
 	/// <summary>
@@ -5,5 +8,9 @@ namespace Renrebex.ColorSwitch.States.Dialogs
 	/// </summary>
 	public class RestoreDialogStateData
 	{
+		/// <summary>
+		/// The saved level results that a restore puts back.
+		/// </summary>
+		public ICollection<LevelStatsData> LevelStats { get; set; }
 	}
 }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
+using Renrebex.ColorSwitch.Social;
 using Renrebex.Logic;
 
 namespace Renrebex.ColorSwitch.States.Scene
@@ -67,9 +69,14 @@ namespace Renrebex.ColorSwitch.States.Scene
 			Vote = DefaultVote;
 		}
 
+		/// <summary>
+		/// Friends shown on the map at the level they reached.
+		/// </summary>
+		public List<CsSocialUser> Friends { get; private set; }
+
 		public void OnSocialUsersReload()
 		{
-			throw new NotImplementedException("issue 6");
+			Friends = Manager<Main>.Instance.SocialUserManager.Friends;
 		}
 
 		/// <summary>

@@ -290,6 +290,7 @@ namespace Renrebex.ColorSwitch.States.Scene
 
 			Manager<SceneStateManager>.Instance.SetParameterIntTrigger(SceneState.Game, GameController.GoToLoadState, 
 				boardEvents);
+			Manager<Main>.Instance.HrleEngine.CreateUserFeaturesAnalyticsEvent(GameManager.GameData);
 
 			UiController.PlayGameStartSfx();
 		}

@@ -10,7 +10,8 @@ namespace Renrebex.ColorSwitch.States.Scene
 	{
 		protected override void OnStateEnter(System.Type previousStateType, object userData)
 		{
-			throw new System.NotImplementedException("issue 4");
+			base.OnStateEnter(previousStateType, userData);
+			GameManager.ResolveMovesLeft((bool)userData);
 		}
 	}
 }

@@ -1,45 +1,40 @@
-// Stands in for the maker framework's news plugin (Renrebex.Promo.News): it has no news to show;
-// an opened news view stays empty until back is pressed, which closes it.
+// Stands in for the maker framework's news plugin (Renrebex.Promo.News): it has no news to show,
+// so a news view that is asked to open closes at once.
 using System;
 
 namespace Renrebex.Promo.News
 {
 	public class NewsPlugin
 	{
-		public const string AutoPlacement = "AUTO";
-
 		/// <summary>
-		/// The placement of the open news view, null while none is open.
-		/// </summary>
-		public string OpenPlacement { get; private set; }
-
-		/// <summary>
-		/// Raised when an open news view closes; true for auto news.
+		/// Raised when a news view closes; true for auto news.
 		/// </summary>
 		public event Action<bool> OnNewsClosed;
 
 		public void OpenManualNews ()
 		{
-			OpenPlacement = "DEFAULT";
+			Close (false);
 		}
 
 		public void OpenManualNewsOnPlacement (string placement)
 		{
-			OpenPlacement = placement;
+			Close (false);
 		}
 
 		public void OpenAutoNews ()
 		{
-			OpenPlacement = AutoPlacement;
+			Close (true);
 		}
 
+		/// <summary>
+		/// No news view stays open, so there is nothing to close.
+		/// </summary>
 		public void OnBackPressed ()
 		{
-			if (OpenPlacement == null) {
-				return;
-			}
-			bool auto = OpenPlacement == AutoPlacement;
-			OpenPlacement = null;
+		}
+
+		void Close (bool auto)
+		{
 			if (OnNewsClosed != null) {
 				OnNewsClosed (auto);
 			}

@@ -1,6 +1,8 @@
 // Stands in for the maker framework's social sign-in (Renrebex.Social.Network): the plugin is
 // available but nobody is logged in; a login attempt is only counted, and only a test's own
 // SignIn call logs a user in.
+using System;
+
 namespace Renrebex.Social.Network
 {
 	public class SocialFriend
@@ -36,6 +38,11 @@ namespace Renrebex.Social.Network
 		public int InviteCount { get; private set; }
 
 		/// <summary>
+		/// Raised when a user logs in.
+		/// </summary>
+		public event Action OnLoginStateChanged;
+
+		/// <summary>
 		/// Starts a login that this stand-in never completes.
 		/// </summary>
 		public void LogIn ()
@@ -49,6 +56,9 @@ namespace Renrebex.Social.Network
 		public void SignIn (SocialFriend user)
 		{
 			User = user;
+			if (OnLoginStateChanged != null) {
+				OnLoginStateChanged ();
+			}
 		}
 
 		public void InviteFriends ()

@@ -47,6 +47,13 @@ namespace Renrebex.ColorSwitch.GameLogic.Block.Controllers {
 		}
 
 		/// <summary>
+		/// The framework's update bucket runs OnPreUpdate every frame.
+		/// </summary>
+		private void Update() {
+			OnPreUpdate(Time.deltaTime);
+		}
+
+		/// <summary>
 		/// Shows the current Data.
 		/// </summary>
 		public virtual void OnDataUpdate() {

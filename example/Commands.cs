@@ -1,0 +1,203 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using Renrebex.ColorSwitch.GameLogic;
+using Renrebex.ColorSwitch.GameLogic.Block.Controllers;
+using Renrebex.ColorSwitch.GameLogic.Board;
+using Renrebex.ColorSwitch.GameLogic.Scoring;
+using Renrebex.ColorSwitch.Model;
+using Renrebex.ColorSwitch.States;
+using Renrebex.ColorSwitch.States.Scene;
+using Renrebex.ColorSwitch.UI;
+using Renrebex.ColorSwitch.UI.LevelTree;
+using Renrebex.Logic;
+using Renrebex.UI;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+namespace Renrebex.ColorSwitch.Host
+{
+    /// <summary>
+    /// Turns one input line into what a player's tap would do, runs frames and tells what the
+    /// screen shows:
+    /// <c>Class.Member [n]</c> posts that message id (n: the level button of display level n, or
+    /// on the pre-game and game screens the n-th booster, on the messages screen the n-th message,
+    /// in the shop the n-th coin pack; also the message's IntData0);
+    /// <c>&lt;number&gt;</c> posts that literal id; <c>touch &lt;column&gt;</c> touches the board;
+    /// <c>frames &lt;n&gt;</c> runs n frames.
+    /// </summary>
+    public static class Commands
+    {
+        public const float FrameTime = 1f / 30f;
+        const int FramesPerLine = 30;
+
+        static readonly string[] LayerNames = Enum.GetNames (typeof (SceneStateManager.StateStackValues));
+        internal static Dictionary<string, string> Shown = new Dictionary<string, string> ();
+
+        public static string Run (string line)
+        {
+            string[] words = line.Trim ().Split (new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            int arg = words.Length > 1 ? int.Parse (words[1], CultureInfo.InvariantCulture) : 0;
+            int frames = FramesPerLine;
+            int literal;
+            if (words[0] == "frames") {
+                frames = arg;
+            } else if (words[0] == "touch") {
+                Touch (arg);
+            } else if (int.TryParse (words[0], out literal)) {
+                Manager<MessageEventManager>.Instance.Post (literal, arg);
+            } else {
+                Manager<MessageEventManager>.Instance.Post (MessageIdOf (words[0]), arg, 0, 0f, 0f, null, words.Length > 1 ? DataFor (arg) : null);
+            }
+            for (int i = 0; i < frames; i++) {
+                EngineHost.RunFrame (FrameTime);
+            }
+            return Screen ();
+        }
+
+        /// <summary>
+        /// The id named Class.Member: a constant or enum member of a game type of that simple name.
+        /// </summary>
+        public static int MessageIdOf (string name)
+        {
+            int dot = name.LastIndexOf ('.');
+            string typeName = name.Substring (0, dot), member = name.Substring (dot + 1);
+            foreach (Type type in typeof (Main).Assembly.GetTypes ().Where (t => t.Name == typeName || t.FullName.Replace ('+', '.').EndsWith ("." + typeName))) {
+                FieldInfo field = type.GetField (member, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static);
+                if (field != null) {
+                    return Convert.ToInt32 (field.GetValue (null));
+                }
+            }
+            throw new ArgumentException ("no message id " + name);
+        }
+
+        /// <summary>
+        /// The n-th coin pack while the shop shows, the n-th booster of the pre-game or game
+        /// screen, the n-th message cell of the messages screen, nothing on the legal terms screen,
+        /// else the level button of display level n.
+        /// </summary>
+        static object DataFor (int n)
+        {
+            if (Manager<SceneStateManager>.Instance.IsLayerActive ((int) SceneStateManager.StateStackValues.IAP)) {
+                return Manager<Main>.Instance.PurchaseHelper.CoinPacks[n];
+            }
+            BoosterManager boosters = Manager<Main>.Instance.BoosterManager;
+            SceneStateBehaviour scene = Manager<SceneStateManager>.Instance.GetActiveStateBehaviour (0);
+            if (scene is PreGameSceneStateController) {
+                return boosters.PreGameBoosters[n];
+            }
+            if (scene is GamePlaySceneStateController) {
+                return boosters.PowerUps[n];
+            }
+            if (scene is MessagesSceneStateController) {
+                return scene.GetComponentInChildren<ScrollViewController> (true)[n];
+            }
+            if (scene is LegalTermsSceneStateController) {
+                return null;
+            }
+            CSUniverseData universe = Manager<Main>.Instance.LevelManager.Universe;
+            int display = 0;
+            for (int w = 0; w < universe.Worlds.Count; w++) {
+                List<CSStageData> stages = universe.Worlds[w].Stages;
+                for (int s = 0; s < stages.Count; s++) {
+                    for (int l = 0; l < stages[s].LevelCount; l++) {
+                        if (++display == n) {
+                            return new LevelButtonData (w, s, l, null, null, n, l == stages[s].LevelCount - 1, stages[s].Levels[l].ScoreGoalsStar);
+                        }
+                    }
+                }
+            }
+            throw new ArgumentException ("no level " + n);
+        }
+
+        /// <summary>
+        /// A touch at the middle of the board's column, as the player's finger lifts.
+        /// </summary>
+        static void Touch (int column)
+        {
+            GameManager game = GameManager.Instance;
+            Vector3 point = game.Board.transform.position + new Vector3 (column + 0.5f - game.LevelData.Columns / 2f, 0f, 0f);
+            float pixelsPerUnit = UnityEngine.Screen.height / (2f * SceneSetup.CameraSize);
+            Vector3 camera = Camera.main.transform.position;
+            var eventData = new PointerEventData (null) {
+                position = new Vector2 (UnityEngine.Screen.width / 2f + (point.x - camera.x) * pixelsPerUnit, UnityEngine.Screen.height / 2f + (point.y - camera.y) * pixelsPerUnit)
+            };
+            Manager<Main>.Instance.UiManager.TouchUiMapper.TouchUp (eventData);
+        }
+
+        /// <summary>
+        /// What the game's HUD shows: the top panel's score, moves and goals, the bucket's block
+        /// and the power bar's progress.
+        /// </summary>
+        static string Hud (GameManager game)
+        {
+            TopPanelController top = GameUiController.Instance.TopPanelController;
+            return "score " + ((UnityEngine.UI.Text) Field (top, "ScoreNumberText")).text + ", moves " + ((UnityEngine.UI.Text) Field (top, "MovesText")).text
+                + ", goals " + string.Join (" ", new[] { game.LevelData.Goal1, game.LevelData.Goal2 }.Where (g => g != GoalType.None).Select (g => g + "=" + top.GetGoalValue (g)))
+                + ", bucket " + SceneSetup.SpriteShown (((BucketController) Field (GameUiController.Instance.BottomPanelController, "BucketController")).BlockCurrent)
+                + ", power bar " + Field (PowerBarUiController.Instance, "ProgressValue");
+        }
+
+        /// <summary>
+        /// The board as its block controllers show it, row by row from the top: '.' no block,
+        /// '#' a button, '*' a rainbow, else the first letter of the colour (K for pink).
+        /// </summary>
+        static string Blocks (GameManager game)
+        {
+            var rows = new List<string> ();
+            for (int row = 0; row < game.LevelData.Rows; row++) {
+                var line = new StringBuilder ();
+                for (int column = 0; column < game.LevelData.Columns; column++) {
+                    AbstractBlockController block = game.Board.GetBlockController (new PositionIndex (row, column));
+                    line.Append (block == null ? '.' : block.BlockType == BlockType.Button ? '#' : block.Data.ColorType == ColorType.Rainbow ? '*' : ".RYGBPOK"[(int) block.Data.ColorType]);
+                }
+                rows.Add (line.ToString ());
+            }
+            return string.Join (" ", rows);
+        }
+
+        static object Field (object target, string name)
+        {
+            return target.GetType ().GetField (name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue (target);
+        }
+
+        /// <summary>
+        /// The state on each active layer, then the values that changed since the last line.
+        /// </summary>
+        static string Screen ()
+        {
+            var text = new StringBuilder ();
+            SceneStateManager states = Manager<SceneStateManager>.Instance;
+            for (int layer = 0; layer < LayerNames.Length; layer++) {
+                if (states.IsLayerActive (layer)) {
+                    text.Append (LayerNames[layer]).Append (": ").Append (states.GetActiveStateBehaviour (layer).GetType ().Name).Append ("  ");
+                }
+            }
+            var values = new Dictionary<string, string> ();
+            values["lives"] = Manager<Main>.Instance.MainGameLogic.Lives.ToString ();
+            values["coins"] = CSCurrencyManager.GetBalance ("gc").ToString ();
+            values["messages"] = Manager<Main>.Instance.MessagingManager.Messages.Count.ToString ();
+            GameManager game = GameManager.Instance;
+            if (game != null && game.GameData != null && game.BoardLogic != null) {
+                values["level"] = game.GameData.DisplayLevel.ToString ();
+                values["score"] = game.ScoreManager.Score.ToString ();
+                values["moves"] = game.ScoreManager.MovesLeft.ToString ();
+                GoalManager goals = game.BoardLogic.GoalManager;
+                values["goals"] = string.Join (",", new[] { game.LevelData.Goal1, game.LevelData.Goal2 }.Where (g => g != GoalType.None).Select (g => g + "=" + goals.GoalValue (g) + "/" + goals.IsGoalAchived (g)));
+                values["hud"] = Hud (game);
+                values["board"] = Blocks (game);
+            }
+            foreach (KeyValuePair<string, string> value in values) {
+                string before;
+                if (!Shown.TryGetValue (value.Key, out before) || before != value.Value) {
+                    text.Append ("\n  ").Append (value.Key).Append (" = ").Append (value.Value);
+                }
+            }
+            Shown = values;
+            return text.ToString ().TrimEnd ();
+        }
+    }
+}

@@ -1,0 +1,172 @@
+using System;
+using System.Reflection;
+using System.Threading;
+using Renrebex.ColorSwitch.GameLogic;
+using Renrebex.ColorSwitch.Host;
+using Renrebex.ColorSwitch.Model;
+using Renrebex.ColorSwitch.Purchasing;
+using Renrebex.ColorSwitch.States.Dialogs;
+using Renrebex.ColorSwitch.States.Scene;
+using Renrebex.ColorSwitch.UI.Controller.Iap;
+using Renrebex.Common;
+using Renrebex.Logic;
+using UnityEngine;
+using Xunit;
+using Assert = Xunit.Assert;
+
+namespace Renrebex.ColorSwitch.Tests
+{
+    /// <summary>
+    /// Lives, coins, boosters, the shop and the life dialog, driven as the host drives them.
+    /// </summary>
+    public class EconomyTests
+    {
+        static Main Main {
+            get { return Manager<Main>.Instance; }
+        }
+
+        static int Coins {
+            get { return CSCurrencyManager.GetBalance ("gc"); }
+        }
+
+        static SceneStateBehaviour Shown (SceneStateManager.StateStackValues layer)
+        {
+            SceneStateManager states = Manager<SceneStateManager>.Instance;
+            return states.IsLayerActive ((int) layer) ? states.GetActiveStateBehaviour ((int) layer) : null;
+        }
+
+        static void GiveCoins (int amount)
+        {
+            Main.CurrencyManager.GotFreeCurrency ("gc", amount, "test", "test");
+        }
+
+        static T Field<T> (object target, string name)
+        {
+            return (T) target.GetType ().GetField (name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue (target);
+        }
+
+        [Fact]
+        public void PreGameBoosterBoughtForCoinsIsPickedAndSpentOnPlay ()
+        {
+            SceneSetup.Build ();
+            Commands.Run ("Menu.Play");
+            Commands.Run ("LevelTree.PlayLevel 1");
+            BoosterData booster = Main.BoosterManager.PreGameBoosters[0];
+
+            Commands.Run ("PreGame.EquipBooster 0");
+            Assert.IsType<BoosterPurchaseSceneStateController> (Shown (SceneStateManager.StateStackValues.SCENE));
+            // Too few coins: the shop opens over the dialog.
+            Commands.Run ("BoosterPurchase.Buy");
+            Assert.IsType<IapDialogStateController> (Shown (SceneStateManager.StateStackValues.IAP));
+            Commands.Run ("Iap.Close");
+
+            GiveCoins (150);
+            Commands.Run ("BoosterPurchase.Buy");
+            Assert.IsType<PreGameSceneStateController> (Shown (SceneStateManager.StateStackValues.SCENE));
+            Assert.Equal (50, Coins);
+            Assert.Equal (1, booster.Amount);
+            Assert.True (booster.IsBoosterUsed);
+
+            Commands.Run ("Game.Play");
+            Assert.IsType<GamePlaySceneStateController> (Shown (SceneStateManager.StateStackValues.SCENE));
+            Assert.Equal (0, booster.Amount);
+        }
+
+        [Fact]
+        public void ShopShowsCoinPacksOnlineAndAStorePurchaseStaysUnpaid ()
+        {
+            SceneSetup.Build ();
+            Commands.Run ("Menu.Play");
+            Commands.Run ("LevelTree.Coins");
+            var shop = (IapDialogStateController) Shown (SceneStateManager.StateStackValues.IAP);
+            Assert.True (Field<GameObject> (shop.UiController, "NoConnectionPanel").activeSelf);
+            Commands.Run ("Iap.Close");
+            Assert.Null (Shown (SceneStateManager.StateStackValues.IAP));
+
+            AppPlugin.IsNetworkAvailable = true;
+            Commands.Run ("LevelTree.Coins");
+            Assert.True (Field<GameObject> (shop.UiController, "IapPanel").activeSelf);
+            IapOptionController firstPack = Field<IapOptionController[]> (shop.UiController, "IapOptionControllers")[0];
+            Assert.Equal ("$0.99", Field<UnityEngine.UI.Text> (firstPack, "PriceText").text);
+            Assert.Equal ("$2.99", Field<UnityEngine.UI.Text> (Field<IapBundleController> (shop.UiController, "IapBundleController"), "RewardBundlePrice").text);
+            Commands.Run ("Common.Buy 0");
+            Assert.Same (shop, Shown (SceneStateManager.StateStackValues.IAP));
+            Assert.Equal (0, Coins);
+            Commands.Run ("Iap.Close");
+            Assert.Null (Shown (SceneStateManager.StateStackValues.IAP));
+        }
+
+        [Fact]
+        public void LifeDialogRefillsLivesForCoins ()
+        {
+            SceneSetup.Build ();
+            GiveCoins (100);
+            Main.MainGameLogic.UseLife ();
+            Main.MainGameLogic.UseLife ();
+            Commands.Run ("Menu.Play");
+            Commands.Run ("LevelTree.Energy");
+            Assert.IsType<LifePurchaseDialogStateController> (Shown (SceneStateManager.StateStackValues.DIALOGS));
+
+            Commands.Run ("LifePurchase.Buy");
+            Assert.Equal (5, Main.MainGameLogic.Lives);
+            Assert.Equal (10, Coins);
+        }
+
+        [Fact]
+        public void BoosterManagerSpendsAndGrantsThroughTheCurrencyBalance ()
+        {
+            SceneSetup.Build ();
+            BoosterManager boosters = Main.BoosterManager;
+            Assert.False (boosters.HasAnyBoostersWithId (2, BoosterManager.BoosterType.PowerUp));
+
+            boosters.RewardedBoostersWithId (2, 3, BoosterManager.BoosterType.PowerUp);
+            boosters.UsedBoostersWithId (2, 1, BoosterManager.BoosterType.PowerUp);
+            Assert.Equal (2, boosters.GetBoosterAmount (2, BoosterManager.BoosterType.PowerUp));
+            Assert.Equal (2, CSCurrencyManager.GetBalance (CsProductIds.PowerUp3));
+            // The same id names another item in the booster list.
+            Assert.Equal (0, boosters.GetBoosterAmount (2, BoosterManager.BoosterType.Booster));
+        }
+
+        [Fact]
+        public void TooFewCoinsForLivesOpenTheShopAndAPaidCoinPackCompletesThePurchase ()
+        {
+            SceneSetup.Build ();
+            AppPlugin.IsNetworkAvailable = true;
+            Commands.Run ("Menu.Play");
+            Commands.Run ("LevelTree.Energy");
+            Commands.Run ("LifePurchase.Buy 1");
+            Assert.IsType<IapDialogStateController> (Shown (SceneStateManager.StateStackValues.IAP));
+            Assert.False (Main.MainGameLogic.IsUnlimitedLivesActivated);
+
+            Main.PurchaseManager.ApprovePayment (IapPacks.CoinPurse.Id);
+            Commands.Run ("Common.Buy 2");
+            Assert.Null (Shown (SceneStateManager.StateStackValues.IAP));
+            Assert.True (Main.MainGameLogic.IsUnlimitedLivesActivated);
+            Assert.Equal (550 - 300, Coins);
+        }
+
+        [Fact]
+        public void LivesStayWithinTheMaximumAndUnlimitedLivesExpire ()
+        {
+            SceneSetup.Build ();
+            MainGameLogic lives = Main.MainGameLogic;
+            GiveCoins (100);
+            Commands.Run ("Menu.Play");
+            Commands.Run ("LevelTree.Energy");
+            // A refill at full lives buys nothing.
+            Commands.Run ("LifePurchase.Buy");
+            Assert.Equal (100, Coins);
+            lives.UseLife ();
+            lives.AddLives (3);
+            Assert.Equal (lives.MaxLives, lives.Lives);
+
+            lives.ActivateUnlimitedLives (TimeSpan.FromMilliseconds (300));
+            lives.UseLife ();
+            Assert.Equal (lives.MaxLives, lives.Lives);
+            Thread.Sleep (400);
+            Assert.False (lives.IsUnlimitedLivesActivated);
+            lives.UseLife ();
+            Assert.Equal (lives.MaxLives - 1, lives.Lives);
+        }
+    }
+}

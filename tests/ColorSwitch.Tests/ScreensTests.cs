@@ -1,0 +1,197 @@
+using System.Collections.Generic;
+using Renrebex.ColorSwitch.GameLogic;
+using Renrebex.ColorSwitch.Gameplay.Audio;
+using Renrebex.ColorSwitch.Host;
+using Renrebex.ColorSwitch.States;
+using Renrebex.ColorSwitch.States.Dialogs;
+using Renrebex.ColorSwitch.States.Scene;
+using Renrebex.Common;
+using Renrebex.Logic;
+using UnityEngine;
+using Xunit;
+using Assert = Xunit.Assert;
+
+namespace Renrebex.ColorSwitch.Tests
+{
+    public class ScreensTests
+    {
+        static Main Main => Manager<Main>.Instance;
+
+        static SceneStateBehaviour Shown (SceneStateManager.StateStackValues layer)
+        {
+            return Manager<SceneStateManager>.Instance.GetActiveStateBehaviour ((int) layer);
+        }
+
+        static SceneStateBehaviour Scene => Shown (SceneStateManager.StateStackValues.SCENE);
+        static SceneStateBehaviour Dialog => Shown (SceneStateManager.StateStackValues.DIALOGS);
+
+        /// <summary>
+        /// Job 1: the menu shows its version; back asks to exit, no keeps the menu; play opens the
+        /// level tree, and the messages button the messages.
+        /// </summary>
+        [Fact]
+        public void MenuShowsVersionAsksBeforeExitAndOpensTreeAndMessages ()
+        {
+            SceneSetup.Build ();
+            Assert.IsType<MenuSceneStateController> (Scene);
+            Assert.Equal ("1.0", Scene.GetComponentInChildren<UnityEngine.UI.Text> (true).text);
+
+            Commands.Run ("MessageId.BACK_BUTTON");
+            Assert.IsType<ExitAppDialogStateController> (Dialog);
+            Commands.Run ("ExitAppDialog.Continue");
+            Assert.Null (Dialog);
+            Assert.False (AppPlugin.IsInBackground);
+
+            Commands.Run ("Menu.Play");
+            Assert.IsType<LevelTreeSceneStateController> (Scene);
+            Commands.Run ("Scene.Menu");
+            Commands.Run ("MessageId.MORE_GAMES_BUTTON_PRESSED");
+            Assert.IsType<MessagesSceneStateController> (Scene);
+        }
+
+        /// <summary>
+        /// Job 1: the menu's links open only when online.
+        /// </summary>
+        [Fact]
+        public void MenuLinksOpenOnlyOnline ()
+        {
+            SceneSetup.Build ();
+            var menu = Scene.GetComponent<MenuSceneStateUiController> ();
+
+            menu.OpenEULA ();
+            Assert.Empty (Application.OpenedURLs);
+
+            AppPlugin.IsNetworkAvailable = true;
+            menu.OpenPrivacyPolicy ();
+            Assert.Single (Application.OpenedURLs);
+        }
+
+        /// <summary>
+        /// Job 2: a level button opens that level's pre-game, or without lives the life dialog;
+        /// the worlds page; the menu dialog opens and closes.
+        /// </summary>
+        [Fact]
+        public void LevelTreeStartsLevelsAndPagesWorlds ()
+        {
+            SceneSetup.Build ();
+            Commands.Run ("Menu.Play");
+
+            Commands.Run ("LevelTree.PlayLevel 2");
+            Assert.IsType<PreGameSceneStateController> (Scene);
+            Assert.Equal (2, GameLogic.Board.GameManager.Instance.GameData.DisplayLevel);
+            Commands.Run ("Scene.Back");
+            Assert.IsType<LevelTreeSceneStateController> (Scene);
+
+            var tree = Scene.GetComponent<LevelTreeSceneStateUiController> ();
+            Commands.Run ("LevelTree.Next");
+            Commands.Run ("LevelTree.Next");
+            Commands.Run ("LevelTree.Previous");
+            Assert.Equal (1, tree.WorldIndex);
+
+            Commands.Run ("LevelTree.Menu");
+            Assert.IsType<MenuDialogStateController> (Dialog);
+            Commands.Run ("MessageEventIds.BACK_BUTTON_PRESS");
+            Assert.Null (Dialog);
+
+            for (int i = 0; i < Main.MainGameLogic.MaxLives; i++) {
+                Main.MainGameLogic.UseLife ();
+            }
+            Commands.Run ("LevelTree.PlayLevel 1");
+            Assert.IsType<LifePurchaseDialogStateController> (Dialog);
+            Assert.IsType<LevelTreeSceneStateController> (Scene);
+        }
+
+        /// <summary>
+        /// Job 2: news and the roulette need the network; offline they show the no-internet
+        /// notification, which closes.
+        /// </summary>
+        [Fact]
+        public void OfflineRouletteShowsNoInternetUntilClosed ()
+        {
+            SceneSetup.Build ();
+            Commands.Run ("Menu.Play");
+
+            Commands.Run ("LevelTree.Roulette");
+            Assert.IsType<NotificationDialogStateController> (Shown (SceneStateManager.StateStackValues.NOTIFICATION));
+            Commands.Run ("Notification.Close");
+            Assert.Null (Shown (SceneStateManager.StateStackValues.NOTIFICATION));
+
+            AppPlugin.IsNetworkAvailable = true;
+            Commands.Run ("LevelTree.Roulette");
+            Assert.IsType<RouletteDialogStateController> (Dialog);
+        }
+
+        /// <summary>
+        /// Job 7: the move reward animation plays; back skips it to its end, which posts the end.
+        /// </summary>
+        [Fact]
+        public void MoveRewardAnimationCanBeSkipped ()
+        {
+            SceneSetup.Build ();
+            Manager<SceneStateManager>.Instance.SetParameterIntTrigger (SceneState.Game, 6, new MoveRewardSceneStateData (default (Storyboard.MoveRewardType)));
+            var sequence = Scene.GetComponentInChildren<Starlite.Raven.RavenSequence> (true);
+            Commands.Run ("frames 1");
+            Assert.True (sequence.Playing);
+
+            Commands.Run ("MessageId.BACK_BUTTON");
+
+            Assert.False (sequence.Playing);
+            Assert.Null (sequence.e_OnEndDelegate);
+        }
+
+        /// <summary>
+        /// Job 8: the menu dialog's music toggle; the exit dialog mutes the music while open and
+        /// yes sends the app to the background.
+        /// </summary>
+        [Fact]
+        public void MenuDialogTogglesMusicAndExitDialogMutesItWhileOpen ()
+        {
+            SceneSetup.Build ();
+            GameAudioManager audio = Manager<GameAudioManager>.Instance;
+            Commands.Run ("Menu.Play");
+            Commands.Run ("LevelTree.Menu");
+            Commands.Run ("Menu.MusicOff");
+            Assert.True (audio.UserMusicMute);
+            Commands.Run ("Menu.MusicOn");
+            Assert.False (audio.UserMusicMute);
+            Commands.Run ("MessageEventIds.MENU_EVENT_HELP");
+            Assert.Null (Dialog);
+
+            Commands.Run ("Scene.Menu");
+            Commands.Run ("MessageId.BACK_BUTTON");
+            Assert.True (audio.UserMusicMute);
+            Commands.Run ("ExitAppDialog.Quit");
+            Assert.Null (Dialog);
+            Assert.False (audio.UserMusicMute);
+            Assert.True (AppPlugin.IsInBackground);
+        }
+
+        /// <summary>
+        /// Job 8: a ready restore opens the restore dialog; each choice waits for its
+        /// confirmation (no and back return to the choice); starting new keeps the current results
+        /// and drops the offer.
+        /// </summary>
+        [Fact]
+        public void RestoreDialogActsOnlyOnAConfirmedChoice ()
+        {
+            SceneSetup.Build ();
+            Main.UserStateRestoreHelper.PendingRestore = new RestoreDialogStateData { LevelStats = new List<LevelStatsData> { new LevelStatsData (0, 0, 2, 900, 3, 1, null) } };
+            Commands.Run ("frames 1");
+            Assert.IsType<RestoreStateDialogStateController> (Dialog);
+
+            Commands.Run ("Restore.RestoreState");
+            Commands.Run ("Restore.No");
+            Commands.Run ("Restore.Continue");
+            Commands.Run ("Dialog.Back");
+            Assert.IsType<RestoreStateDialogStateController> (Dialog);
+            Assert.True (Main.UserStateRestoreHelper.IsRestoreReady);
+
+            Commands.Run ("Restore.Continue");
+            Commands.Run ("Restore.Yes");
+            Assert.Null (Dialog);
+            Assert.Equal (0, Main.LevelStatsManager.HighScore (0, 0, 2));
+            Assert.False (Main.UserStateRestoreHelper.IsRestoreReady);
+            Assert.IsType<MenuSceneStateController> (Scene);
+        }
+    }
+}
