@@ -129,8 +129,8 @@ namespace Renrebex.ColorSwitch.Host
         }
 
         /// <summary>
-        /// What the game's HUD shows: the top panel's score, moves and goals, the bucket's block
-        /// and the power bar's progress.
+        /// What the game's HUD holds: the top panel's score, moves and goals, the bucket's block
+        /// and the power bar's progress (the bar shows from level 7).
         /// </summary>
         static string Hud (GameManager game)
         {
@@ -138,7 +138,7 @@ namespace Renrebex.ColorSwitch.Host
             return "score " + ((UnityEngine.UI.Text) Field (top, "ScoreNumberText")).text + ", moves " + ((UnityEngine.UI.Text) Field (top, "MovesText")).text
                 + ", goals " + string.Join (" ", new[] { game.LevelData.Goal1, game.LevelData.Goal2 }.Where (g => g != GoalType.None).Select (g => g + "=" + top.GetGoalValue (g)))
                 + ", bucket " + SceneSetup.SpriteShown (((BucketController) Field (GameUiController.Instance.BottomPanelController, "BucketController")).BlockCurrent)
-                + ", power bar " + Field (PowerBarUiController.Instance, "ProgressValue");
+                + ", power bar " + ((BottomPanelData) Field (GameUiController.Instance.BottomPanelController, "PanelData")).PowerBarProgress + (PowerBarUiController.Instance.gameObject.activeSelf ? "" : " (hidden)");
         }
 
         /// <summary>
@@ -173,7 +173,7 @@ namespace Renrebex.ColorSwitch.Host
             SceneStateManager states = Manager<SceneStateManager>.Instance;
             for (int layer = 0; layer < LayerNames.Length; layer++) {
                 if (states.IsLayerActive (layer)) {
-                    text.Append (LayerNames[layer]).Append (": ").Append (states.GetActiveStateBehaviour (layer).GetType ().Name).Append ("  ");
+                    text.Append (text.Length > 0 ? "  " : "").Append (LayerNames[layer]).Append (": ").Append (states.GetActiveStateBehaviour (layer).GetType ().Name);
                 }
             }
             var values = new Dictionary<string, string> ();

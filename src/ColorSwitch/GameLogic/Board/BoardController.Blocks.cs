@@ -56,6 +56,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 			foreach (EditorBlockData blockData in levelData.BlockData.Blocks)
 			{
 				AbstractBlockController block = ShowBlock(blockData, blockData.Index);
+				BlockControllers[blockData.Index] = block;
 				block.Pop(Manager<Main>.Instance.LevelManager.Universe.BlockTimingConfigs.CreateDuration);
 				block.ShowAttachment();
 			}
@@ -115,7 +116,6 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 			block.Data = new GameBlockData(blockData);
 			block.OnDataUpdate();
 			block.UpdateName(index);
-			BlockControllers[index] = block;
 			return block;
 		}
 
