@@ -51,8 +51,8 @@ namespace Renrebex.ColorSwitch.Host
         static Transform Prefabs;
 
         /// <summary>
-        /// Empties the world and the user prefs, starts offline, builds the scene and runs frames
-        /// until the menu shows.
+        /// Empties the world and the user prefs, starts offline (online when COLORSWITCH_NETWORK is
+        /// "on"), builds the scene and runs frames until the menu shows.
         /// </summary>
         public static void Build ()
         {
@@ -60,7 +60,7 @@ namespace Renrebex.ColorSwitch.Host
             UserPrefs.Clear ();
             Shared.Clear ();
             Commands.Shown.Clear ();
-            AppPlugin.IsNetworkAvailable = false;
+            AppPlugin.IsNetworkAvailable = Environment.GetEnvironmentVariable ("COLORSWITCH_NETWORK") == "on";
             AppPlugin.IsInBackground = false;
 
             var scene = new GameObject ("Scene");

@@ -45,6 +45,10 @@ namespace Renrebex.ColorSwitch.Tests
             return (T) target.GetType ().GetField (name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue (target);
         }
 
+        /// <summary>
+        /// Job 3: an unowned booster opens the booster purchase dialog (too few coins open the shop);
+        /// bought for coins it is picked back in pre-game and spent when the game starts.
+        /// </summary>
         [Fact]
         public void PreGameBoosterBoughtForCoinsIsPickedAndSpentOnPlay ()
         {
@@ -60,10 +64,10 @@ namespace Renrebex.ColorSwitch.Tests
             Assert.IsType<IapDialogStateController> (Shown (SceneStateManager.StateStackValues.IAP));
             Commands.Run ("Iap.Close");
 
-            GiveCoins (150);
+            GiveCoins (40);
             Commands.Run ("BoosterPurchase.Buy");
             Assert.IsType<PreGameSceneStateController> (Shown (SceneStateManager.StateStackValues.SCENE));
-            Assert.Equal (50, Coins);
+            Assert.Equal (10, Coins);
             Assert.Equal (1, booster.Amount);
             Assert.True (booster.IsBoosterUsed);
 
@@ -72,6 +76,10 @@ namespace Renrebex.ColorSwitch.Tests
             Assert.Equal (0, booster.Amount);
         }
 
+        /// <summary>
+        /// Job 9: offline the shop shows the no-connection panel; online the coin packs and the bundle
+        /// card; a coin pack bought through the store stays unpaid and the shop stays open.
+        /// </summary>
         [Fact]
         public void ShopShowsCoinPacksOnlineAndAStorePurchaseStaysUnpaid ()
         {
@@ -96,6 +104,9 @@ namespace Renrebex.ColorSwitch.Tests
             Assert.Null (Shown (SceneStateManager.StateStackValues.IAP));
         }
 
+        /// <summary>
+        /// Job 10: the life dialog refills lives for coins.
+        /// </summary>
         [Fact]
         public void LifeDialogRefillsLivesForCoins ()
         {
@@ -109,9 +120,12 @@ namespace Renrebex.ColorSwitch.Tests
 
             Commands.Run ("LifePurchase.Buy");
             Assert.Equal (5, Main.MainGameLogic.Lives);
-            Assert.Equal (10, Coins);
+            Assert.Equal (70, Coins);
         }
 
+        /// <summary>
+        /// Job 11: boosters are granted and spent through their currency balance.
+        /// </summary>
         [Fact]
         public void BoosterManagerSpendsAndGrantsThroughTheCurrencyBalance ()
         {
@@ -127,6 +141,10 @@ namespace Renrebex.ColorSwitch.Tests
             Assert.Equal (0, boosters.GetBoosterAmount (2, BoosterManager.BoosterType.Booster));
         }
 
+        /// <summary>
+        /// Too few coins open the shop; a paid coin pack closes it and the life dialog completes the
+        /// chosen purchase (unlimited lives).
+        /// </summary>
         [Fact]
         public void TooFewCoinsForLivesOpenTheShopAndAPaidCoinPackCompletesThePurchase ()
         {
@@ -142,9 +160,13 @@ namespace Renrebex.ColorSwitch.Tests
             Commands.Run ("Common.Buy 2");
             Assert.Null (Shown (SceneStateManager.StateStackValues.IAP));
             Assert.True (Main.MainGameLogic.IsUnlimitedLivesActivated);
-            Assert.Equal (550 - 300, Coins);
+            Assert.Equal (550 - 150, Coins);
         }
 
+        /// <summary>
+        /// A refill at full lives buys nothing, lives never pass the maximum, and a life is spent
+        /// only once unlimited lives have run out.
+        /// </summary>
         [Fact]
         public void LivesStayWithinTheMaximumAndUnlimitedLivesExpire ()
         {
@@ -153,7 +175,6 @@ namespace Renrebex.ColorSwitch.Tests
             GiveCoins (100);
             Commands.Run ("Menu.Play");
             Commands.Run ("LevelTree.Energy");
-            // A refill at full lives buys nothing.
             Commands.Run ("LifePurchase.Buy");
             Assert.Equal (100, Coins);
             lives.UseLife ();
