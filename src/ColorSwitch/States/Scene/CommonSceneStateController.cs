@@ -20,11 +20,10 @@ using Renrebex.ColorSwitch.States.Scene;
 
 namespace Renrebex.ColorSwitch.States.Scene {
     /// <summary>
-    /// Generic scene state base whose one member is GoFromPreGame. D must be SceneStatePersistentData with
+    /// Generic scene state base with no members of its own. D must be SceneStatePersistentData with
     /// a parameterless constructor.
     /// </summary>
     public class CommonSceneStateController<T, D> : StateControllerBehaviour<T, D> where D : SceneStatePersistentData, new() where T : StateControllerUiBehaviour
     {
-        public const int GoFromPreGame = (int)MainSmController.MainSmTriggerType.LevelTree;
     }
 }
