@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using Renrebex.Audio;
 using Renrebex.Common;
+using Renrebex.ColorSwitch.Debug;
 using Renrebex.ColorSwitch.GameLogic;
 using Renrebex.ColorSwitch.GameLogic.Block;
 using Renrebex.ColorSwitch.GameLogic.Block.Controllers;
@@ -75,6 +76,9 @@ namespace Renrebex.ColorSwitch.Host
                 managers.AddComponent (type);
             }
             Add<PoolManager> (scene.transform, "PoolManager");
+            foreach (Type type in new[] { typeof (DebugController), typeof (CSHomeDebugSettings), typeof (GUIVersionInfo) }) {
+                Add (managers.transform, type.Name, type);
+            }
 
             Camera camera = Add<Camera> (scene.transform, "Main Camera");
             camera.gameObject.tag = "MainCamera";

@@ -132,6 +132,7 @@ namespace Renrebex.ColorSwitch
             FacebookHelper.Init();
             MessagingManager.SyncMessages();
             Pools.Init();
+            GetComponentInChildren<DebugController>(true).Init();
 
             const int scene = (int)SceneStateManager.StateStackValues.SCENE;
             const int dialogs = (int)SceneStateManager.StateStackValues.DIALOGS;

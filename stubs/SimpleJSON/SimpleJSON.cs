@@ -14,11 +14,11 @@ namespace SimpleJSON
 	{
 		public virtual JSONNode this[string key] { get { return null; } set { } }
 
-		public virtual JSONNode this[int index] { get { return null; } set { } }
+		public virtual JSONNode this[int index] { get { return null; } }
 
 		public virtual int Count { get { return 0; } }
 
-		public virtual string Value { get { return ""; } set { SetData (value, true); } }
+		public virtual string Value { get { return ""; } }
 
 		public int AsInt {
 			get {
@@ -30,7 +30,6 @@ namespace SimpleJSON
 
 		public float AsFloat {
 			get { return (float)AsDouble; }
-			set { SetData (value.ToString ("R", CultureInfo.InvariantCulture), false); }
 		}
 
 		public double AsDouble {
@@ -254,7 +253,6 @@ namespace SimpleJSON
 
 		public override JSONNode this[int index] {
 			get { return index >= 0 && index < Items.Count ? Items[index].Value : null; }
-			set { this[Items[index].Key] = value; }
 		}
 
 		public override int Count { get { return Items.Count; } }
@@ -291,13 +289,6 @@ namespace SimpleJSON
 
 		public override JSONNode this[int index] {
 			get { return index >= 0 && index < Items.Count ? Items[index] : new JSONLazyCreator (this, null); }
-			set {
-				if (index >= 0 && index < Items.Count) {
-					Items[index] = value;
-				} else {
-					Add (value);
-				}
-			}
 		}
 
 		public override int Count { get { return Items.Count; } }
@@ -336,7 +327,6 @@ namespace SimpleJSON
 
 		public override string Value {
 			get { return Text; }
-			set { SetData (value, true); }
 		}
 
 		internal override void SetData (string text, bool quoted)
@@ -371,7 +361,6 @@ namespace SimpleJSON
 
 		public override string Value {
 			get { return Created != null ? Created.Value : ""; }
-			set { SetData (value, true); }
 		}
 
 		public override JSONNode this[string key] {

@@ -11,23 +11,13 @@ namespace UnityEngine
     [AttributeUsage (AttributeTargets.Field, AllowMultiple = true)]
     public sealed class HeaderAttribute : Attribute
     {
-        public readonly string header;
-
-        public HeaderAttribute (string header)
-        {
-            this.header = header;
-        }
+        public HeaderAttribute (string header) { }
     }
 
     [AttributeUsage (AttributeTargets.Field)]
     public sealed class TooltipAttribute : Attribute
     {
-        public readonly string tooltip;
-
-        public TooltipAttribute (string tooltip)
-        {
-            this.tooltip = tooltip;
-        }
+        public TooltipAttribute (string tooltip) { }
     }
 
     [AttributeUsage (AttributeTargets.Class)]

@@ -1,6 +1,4 @@
 // Stands in for the Unity engine's rendering assets and components, as plain data holders (nothing is drawn).
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class Mesh : Object
@@ -72,13 +70,9 @@ namespace UnityEngine
         public static Sprite Create (Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { rect = rect };
     }
 
-    /// <summary>Keeps the textures set on it by property name.</summary>
     public class Material : Object
     {
-        private readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture> ();
-
-        public void SetTexture (string propertyName, Texture texture) => textures[propertyName] = texture;
-        public Texture GetTexture (string propertyName) => textures.TryGetValue (propertyName, out Texture t) ? t : null;
+        public void SetTexture (string propertyName, Texture texture) { }
     }
 
     public class TextMesh : Component { }

@@ -19,7 +19,6 @@ namespace UnityEngine
 
         public static float Distance (Vector2 a, Vector2 b) => (a - b).magnitude;
 
-        public static Vector2 operator + (Vector2 a, Vector2 b) => new Vector2 (a.x + b.x, a.y + b.y);
         public static Vector2 operator - (Vector2 a, Vector2 b) => new Vector2 (a.x - b.x, a.y - b.y);
         public static bool operator == (Vector2 a, Vector2 b) => a.x == b.x && a.y == b.y;
         public static bool operator != (Vector2 a, Vector2 b) => !(a == b);
@@ -28,7 +27,6 @@ namespace UnityEngine
 
         public override bool Equals (object o) => o is Vector2 v && this == v;
         public override int GetHashCode () => (x, y).GetHashCode ();
-        public override string ToString () => string.Format ("({0:F1}, {1:F1})", x, y);
     }
 
     public struct Vector3
@@ -62,9 +60,7 @@ namespace UnityEngine
 
         public static Vector3 operator + (Vector3 a, Vector3 b) => new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator - (Vector3 a, Vector3 b) => new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z);
-        public static Vector3 operator - (Vector3 a) => new Vector3 (-a.x, -a.y, -a.z);
         public static Vector3 operator * (Vector3 a, float d) => new Vector3 (a.x * d, a.y * d, a.z * d);
-        public static Vector3 operator * (float d, Vector3 a) => a * d;
         public static Vector3 operator / (Vector3 a, float d) => new Vector3 (a.x / d, a.y / d, a.z / d);
         public static bool operator == (Vector3 a, Vector3 b) => a.x == b.x && a.y == b.y && a.z == b.z;
         public static bool operator != (Vector3 a, Vector3 b) => !(a == b);
@@ -88,8 +84,6 @@ namespace UnityEngine
             this.z = z;
             this.w = w;
         }
-
-        public override string ToString () => string.Format ("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
     }
 
     public struct Quaternion
@@ -141,8 +135,6 @@ namespace UnityEngine
         }
 
         public static Color grey => new Color (0.5f, 0.5f, 0.5f);
-
-        public override string ToString () => string.Format ("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
     }
 
     public struct Rect

@@ -92,7 +92,6 @@ namespace UnityEngine
         }
 
         public Transform transform => transformInternal;
-        public GameObject gameObject => this;
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
         public bool activeSelf { get; private set; }

@@ -15,25 +15,18 @@ namespace UnityEngine
             this.origin = origin;
             this.direction = direction.normalized;
         }
-
-        public Vector3 GetPoint (float distance) => origin + direction * distance;
     }
 
     public struct RaycastHit
     {
-        public Vector3 point;
         public Collider collider;
     }
 
-    public class Collider : Component
-    {
-        public bool enabled { get; set; } = true;
-    }
+    public class Collider : Component { }
 
-    /// <summary>A box of the given size around center, in the object's local space.</summary>
+    /// <summary>A box of the given size around the object's origin, in its local space.</summary>
     public class BoxCollider : Collider
     {
-        public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
 
         /// <summary>Distance along the ray to the box (slab test in local space), or -1 when it misses.</summary>
@@ -41,8 +34,8 @@ namespace UnityEngine
         {
             Vector3 o = transform.InverseTransformPoint (ray.origin);
             Vector3 d = transform.InverseTransformPoint (ray.origin + ray.direction) - o;
-            float[] lo = { center.x - size.x / 2, center.y - size.y / 2, center.z - size.z / 2 };
-            float[] hi = { center.x + size.x / 2, center.y + size.y / 2, center.z + size.z / 2 };
+            float[] lo = { -size.x / 2, -size.y / 2, -size.z / 2 };
+            float[] hi = { size.x / 2, size.y / 2, size.z / 2 };
             float[] oo = { o.x, o.y, o.z };
             float[] dd = { d.x, d.y, d.z };
             float tMin = 0f, tMax = float.MaxValue;
@@ -66,28 +59,27 @@ namespace UnityEngine
 
     public static class Physics
     {
-        /// <summary>The nearest enabled box collider of an active object that the ray crosses.</summary>
+        /// <summary>The nearest box collider of an active object that the ray crosses.</summary>
         public static bool Raycast (Ray ray, out RaycastHit hitInfo)
         {
             hitInfo = default;
             float best = float.MaxValue;
             foreach (BoxCollider box in EngineHost.objects.Where (go => go.activeInHierarchy).SelectMany (go => go.components).OfType<BoxCollider> ().ToList ()) {
-                float t = box.enabled ? box.Intersect (ray) : -1f;
+                float t = box.Intersect (ray);
                 if (t >= 0f && t < best) {
                     best = t;
-                    Vector3 point = ray.GetPoint (t);
-                    hitInfo = new RaycastHit { point = point, collider = box };
+                    hitInfo = new RaycastHit { collider = box };
                 }
             }
             return hitInfo.collider != null;
         }
     }
 
-    /// <summary>Screen size in pixels (set by the host).</summary>
+    /// <summary>Screen size in pixels.</summary>
     public static class Screen
     {
-        public static int width { get; set; } = 720;
-        public static int height { get; set; } = 1280;
+        public static int width { get; } = 720;
+        public static int height { get; } = 1280;
     }
 
     /// <summary>

@@ -1,4 +1,4 @@
-// Stands in for the Unity engine's platform services: Application, Debug, Resources and TextAsset.
+// Stands in for the Unity engine's platform services: Application, Resources and TextAsset.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,16 +14,10 @@ namespace UnityEngine
         public static void OpenURL (string url) => OpenedURLs.Add (url);
     }
 
-    public static class Debug
-    {
-        public static void Log (object message) => Console.Error.WriteLine (message);
-    }
-
     /// <summary>A text or binary file loaded from the resources.</summary>
     public class TextAsset : Object
     {
         public string text { get; internal set; }
-        public byte[] bytes { get; internal set; }
     }
 
     /// <summary>
@@ -76,7 +70,7 @@ namespace UnityEngine
             case ".json":
             case ".txt":
             case ".bytes":
-                asset = new TextAsset { name = name, bytes = bytes, text = File.ReadAllText (file) };
+                asset = new TextAsset { name = name, text = File.ReadAllText (file) };
                 break;
             case ".png":
                 // The PNG header holds the width and height as big-endian ints at bytes 16 and 20.

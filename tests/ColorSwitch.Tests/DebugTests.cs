@@ -41,15 +41,9 @@ namespace Renrebex.ColorSwitch.Tests
         public void DebugPanelMovesProgressAndTheLabelShowsTheTestVariant ()
         {
             SceneSetup.Build ();
-            // The debug panel and the version label, as the scene holds them.
-            var panel = new GameObject ("Debug").AddComponent<CSHomeDebugSettings> ();
-            panel.DBGBtnTransform = new GameObject ("DBGBtn").transform;
-            panel.DBGBtnTransform.SetParent (panel.transform, false);
-            panel.DBGBtnTransform.localPosition = new Vector3 (300, 40, 0);
-            var version = new GameObject ("Version").AddComponent<GUIVersionInfo> ();
-            var label = new GameObject ("Label").AddComponent<Text> ();
-            typeof (GUIVersionInfo).GetField ("textMesh", BindingFlags.Instance | BindingFlags.NonPublic).SetValue (version, label);
-            var debug = new GameObject ("DebugController").AddComponent<DebugController> ();
+            var panel = Manager<Main>.Instance.GetComponentInChildren<CSHomeDebugSettings> (true);
+            Text label = Manager<Main>.Instance.GetComponentInChildren<GUIVersionInfo> (true).GetComponentInChildren<Text> (true);
+            var debug = Manager<Main>.Instance.GetComponentInChildren<DebugController> (true);
             LevelManager levels = Manager<Main>.Instance.LevelManager;
 
             Commands.Run ("Menu.Play");
@@ -57,6 +51,9 @@ namespace Renrebex.ColorSwitch.Tests
             Assert.Equal (1, tree.CurrentDisplayLevel);
             Assert.Equal (AppPlugin.AppVersion + " AB: A", label.text);
 
+            panel.DBGBtnTransform.localPosition = new Vector3 (300, 40, 0);
+            // The scene places the button before the panel starts.
+            typeof (CSHomeDebugSettings).GetMethod ("Start", BindingFlags.Instance | BindingFlags.NonPublic).Invoke (panel, null);
             panel.RepositionDebugButtons (true);
             Assert.Equal (new Vector3 (-220, 40, 0), panel.DBGBtnTransform.localPosition);
             panel.IsGUIDebugOpen = true;

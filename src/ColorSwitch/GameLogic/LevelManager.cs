@@ -1,5 +1,4 @@
 using System;
-using Renrebex.ColorSwitch.GameLogic.Board;
 using Renrebex.ColorSwitch.GameLogic.Data;
 using Renrebex.Logic;
 using Renrebex.Util;

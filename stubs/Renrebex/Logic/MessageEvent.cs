@@ -6,10 +6,6 @@ namespace Renrebex.Logic
 	{
 		public int EventId;
 		public int IntData0;
-		public int IntData1;
-		public float FloatData0;
-		public float FloatData1;
-		public object ObjectData0;
 		public object ObjectData1;
 		public object UserData;
 	}

@@ -14,7 +14,7 @@ namespace Renrebex.Logic
 		/// </summary>
 		public void Post (int eventId, int intData0 = 0, int intData1 = 0, float floatData0 = 0f, float floatData1 = 0f, object objectData0 = null, object objectData1 = null, object userData = null)
 		{
-			Queue.Add (Create (eventId, intData0, intData1, floatData0, floatData1, objectData0, objectData1, userData));
+			Queue.Add (Create (eventId, intData0, objectData1, userData));
 		}
 
 		public void Post (uint eventId)
@@ -25,9 +25,9 @@ namespace Renrebex.Logic
 		/// <summary>
 		/// Delivers the message at once, before this call returns.
 		/// </summary>
-		public void PostNow (int eventId, int intData0 = 0, int intData1 = 0, float floatData0 = 0f, float floatData1 = 0f, object objectData0 = null, object objectData1 = null, object userData = null)
+		public void PostNow (int eventId, int intData0)
 		{
-			Deliver (Create (eventId, intData0, intData1, floatData0, floatData1, objectData0, objectData1, userData));
+			Deliver (Create (eventId, intData0, null, null));
 		}
 
 		void Update ()
@@ -39,15 +39,11 @@ namespace Renrebex.Logic
 			}
 		}
 
-		static MessageEvent Create (int eventId, int intData0, int intData1, float floatData0, float floatData1, object objectData0, object objectData1, object userData)
+		static MessageEvent Create (int eventId, int intData0, object objectData1, object userData)
 		{
 			return new MessageEvent {
 				EventId = eventId,
 				IntData0 = intData0,
-				IntData1 = intData1,
-				FloatData0 = floatData0,
-				FloatData1 = floatData1,
-				ObjectData0 = objectData0,
 				ObjectData1 = objectData1,
 				UserData = userData
 			};

@@ -9,7 +9,7 @@ namespace Renrebex.Logic
 		TUi uiController;
 
 		/// <summary>
-		/// The TUi on this GameObject or below it, unless one was set.
+		/// The TUi on this GameObject or below it.
 		/// </summary>
 		public TUi UiController {
 			get {
@@ -17,9 +17,6 @@ namespace Renrebex.Logic
 					uiController = GetComponentInChildren<TUi> (true);
 				}
 				return uiController;
-			}
-			set {
-				uiController = value;
 			}
 		}
 

@@ -17,8 +17,6 @@ namespace Renrebex.Purchase
 		/// </summary>
 		public bool StoreProduct { get; private set; }
 
-		public bool Purchasable { get; private set; }
-
 		/// <summary>
 		/// The currency the pack gives, or null.
 		/// </summary>
@@ -28,7 +26,6 @@ namespace Renrebex.Purchase
 		{
 			Id = id;
 			StoreProduct = storeProduct;
-			Purchasable = purchasable;
 			CurrencyId = currencyId;
 		}
 	}
@@ -38,13 +35,10 @@ namespace Renrebex.Purchase
 	/// </summary>
 	public class StorePack
 	{
-		public string Id { get; private set; }
-
 		public string FormattedPrice { get; private set; }
 
-		public StorePack (string id, string formattedPrice)
+		public StorePack (string formattedPrice)
 		{
-			Id = id;
 			FormattedPrice = formattedPrice;
 		}
 	}
@@ -100,7 +94,7 @@ namespace Renrebex.Purchase
 			JSONNode products = JSONNode.Parse (DataFolder.ReadText ("store.json"))["products"];
 			for (int i = 0; i < products.Count; i++) {
 				if (products[i]["id"].Value == productId) {
-					return new StorePack (productId, products[i]["price"].Value);
+					return new StorePack (products[i]["price"].Value);
 				}
 			}
 			return null;

@@ -5,10 +5,7 @@ namespace Renrebex.Util
 	{
 		public enum LogLevel
 		{
-			VERBOSE,
-			DEBUG,
 			INFO,
-			WARN,
 			ERROR
 		}
 

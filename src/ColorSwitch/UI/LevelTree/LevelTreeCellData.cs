@@ -7,11 +7,6 @@ namespace Renrebex.ColorSwitch.UI.LevelTree
 	/// </summary>
 	public class LevelTreeCellData
 	{
-		public LevelTreeCellData(LevelTreeSceneStateUiController levelTree)
-		{
-			LevelTree = levelTree;
-		}
-
-		public LevelTreeSceneStateUiController LevelTree { get; private set; }
+		public LevelTreeSceneStateUiController LevelTree { get; }
 	}
 }

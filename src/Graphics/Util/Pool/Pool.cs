@@ -7,19 +7,13 @@ namespace Renrebex.Graphics.Util.Pool
     /// </summary>
     internal class Pool
     {
-        public Pool(PoolObject prefab, bool keepOnSceneChange)
+        public Pool(PoolObject prefab)
         {
             Prefab = prefab;
-            KeepOnSceneChange = keepOnSceneChange;
             Objects = new List<PoolObject>();
         }
 
         public PoolObject Prefab { get; private set; }
-
-        /// <summary>
-        /// The copies stay when the scene changes.
-        /// </summary>
-        public bool KeepOnSceneChange { get; private set; }
 
         public List<PoolObject> Objects { get; private set; }
     }

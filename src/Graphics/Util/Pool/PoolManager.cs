@@ -18,7 +18,7 @@ namespace Renrebex.Graphics.Util.Pool
         /// </summary>
         public void PreCreate<T>(T prefab, int count, bool deactivate, bool keepOnSceneChange) where T : PoolObject
         {
-            Pool pool = GetPool(prefab, keepOnSceneChange);
+            Pool pool = GetPool(prefab);
             while (pool.Objects.Count < count)
             {
                 PoolObject poolObject = Create(pool);
@@ -31,7 +31,7 @@ namespace Renrebex.Graphics.Util.Pool
 
         public T Pop<T>(T prefab, Transform parent) where T : PoolObject
         {
-            Pool pool = GetPool(prefab, false);
+            Pool pool = GetPool(prefab);
             PoolObject poolObject = pool.Objects.Find(candidate => candidate.InternalInPool) ?? Create(pool);
             poolObject.InternalInPool = false;
             poolObject.transform.SetParent(parent, false);
@@ -110,12 +110,12 @@ namespace Renrebex.Graphics.Util.Pool
             }
         }
 
-        private Pool GetPool(PoolObject prefab, bool keepOnSceneChange)
+        private Pool GetPool(PoolObject prefab)
         {
             Pool pool;
             if (!Pools.TryGetValue(prefab, out pool))
             {
-                pool = new Pool(prefab, keepOnSceneChange);
+                pool = new Pool(prefab);
                 Pools[prefab] = pool;
             }
             return pool;

@@ -26,18 +26,15 @@ namespace Renrebex.Analytics.BigQuery
 
 		public string Category { get; private set; }
 		public string Name { get; private set; }
-		public bool Immediate { get; private set; }
 		public string P1 { get; private set; }
 		public int? P3 { get; private set; }
 		public int? P4 { get; private set; }
-		public string CustomData { get; private set; }
 
-		internal BigQueryEvent (BigQueryTracker tracker, string category, string name, bool immediate)
+		internal BigQueryEvent (BigQueryTracker tracker, string category, string name)
 		{
 			Tracker = tracker;
 			Category = category;
 			Name = name;
-			Immediate = immediate;
 		}
 
 		public IBigQueryEventBuilder SetP1 (string value)
@@ -60,7 +57,6 @@ namespace Renrebex.Analytics.BigQuery
 
 		public IBigQueryEventBuilder SetCustomData (string value)
 		{
-			CustomData = value;
 			return this;
 		}
 
@@ -100,7 +96,7 @@ namespace Renrebex.Analytics.BigQuery
 			if (!Enabled) {
 				return new DummyBigQueryEventBuilder ();
 			}
-			return new BigQueryEvent (this, category, name, immediate);
+			return new BigQueryEvent (this, category, name);
 		}
 	}
 }

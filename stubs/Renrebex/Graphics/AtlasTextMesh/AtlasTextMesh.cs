@@ -1,5 +1,5 @@
 // Stands in for the maker framework's atlas text label (Renrebex.Graphics.AtlasTextMesh): it keeps
-// its text and colour.
+// its text.
 using UnityEngine;
 
 namespace Renrebex.Graphics.AtlasTextMesh
@@ -7,8 +7,6 @@ namespace Renrebex.Graphics.AtlasTextMesh
 	public class AtlasTextMesh : MonoBehaviour
 	{
 		public string Text { get; private set; }
-
-		public Color Color { get; private set; }
 
 		public void SetText (string text)
 		{
@@ -20,7 +18,6 @@ namespace Renrebex.Graphics.AtlasTextMesh
 		/// </summary>
 		public void SetColor (Color color, bool includeOutline)
 		{
-			Color = color;
 		}
 	}
 }

@@ -32,10 +32,5 @@ namespace Renrebex.Graphics.Effect
 			OnRestart ();
 			OnPlay (data);
 		}
-
-		public void Stop (bool immediate)
-		{
-			OnStop (immediate);
-		}
 	}
 }

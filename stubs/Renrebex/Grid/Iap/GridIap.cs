@@ -22,10 +22,6 @@ namespace Renrebex.Grid.Iap
 			Data = data;
 		}
 
-		public string Id {
-			get { return Data["id"].Value; }
-		}
-
 		/// <summary>
 		/// The price in the given currency, 0 when the pack costs none of it.
 		/// </summary>

@@ -9,12 +9,9 @@ namespace Renrebex.Social.Network
 	{
 		public string Id { get; private set; }
 
-		public string Name { get; private set; }
-
 		public SocialFriend (string id, string name)
 		{
 			Id = id;
-			Name = name;
 		}
 	}
 
@@ -22,7 +19,7 @@ namespace Renrebex.Social.Network
 	{
 		public bool Available { get; set; } = true;
 
-		public bool NativeInviteSupport { get; set; } = true;
+		public bool NativeInviteSupport { get; } = true;
 
 		/// <summary>
 		/// The logged-in user, null while nobody is logged in.

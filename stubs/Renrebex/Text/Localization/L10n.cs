@@ -3,6 +3,6 @@ namespace Renrebex.Text.Localization
 {
 	public static class L10n
 	{
-		public static string Language { get; set; } = "en";
+		public static string Language { get; } = "en";
 	}
 }

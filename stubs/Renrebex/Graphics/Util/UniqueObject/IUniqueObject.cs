@@ -6,6 +6,5 @@ namespace Renrebex.Graphics.Util.UniqueObject
 	/// </summary>
 	public interface IUniqueObject
 	{
-		int UniqueObjectIndex { get; }
 	}
 }
