@@ -25,8 +25,8 @@ namespace UnityEngine
 
         /// <summary>
         /// A copy of the object. A game object (or a component's) is copied with its components and
-        /// children, each component member-wise, with references into the copied tree pointed at
-        /// the copies; then Awake and OnEnable run if the copy is active.
+        /// children, each component member-wise (a script's unserialized fields fresh), with
+        /// references into the copied tree pointed at the copies; then Awake and OnEnable run if the copy is active.
         /// </summary>
         public static T Instantiate<T> (T original) where T : Object => (T) Instantiate ((Object) original, null);
 
@@ -272,6 +272,15 @@ namespace UnityEngine
             var copy = (Component) MemberwiseClone ();
             copy.awoken = false;
             copy.ResetClone ();
+            // As Unity constructs the copy, a script's fields it does not serialize keep their initial values.
+            object fresh = Activator.CreateInstance (GetType (), true);
+            for (Type t = GetType (); t.Namespace?.StartsWith ("UnityEngine") != true; t = t.BaseType) {
+                foreach (FieldInfo f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+                    if (f.IsInitOnly || (!f.IsPublic && f.GetCustomAttribute<SerializeField> () == null)) {
+                        f.SetValue (copy, f.GetValue (fresh));
+                    }
+                }
+            }
             return copy;
         }
 

@@ -74,6 +74,8 @@ namespace Renrebex.ColorSwitch.Tests
             Commands.Run ("Game.Play");
             Assert.IsType<GamePlaySceneStateController> (Shown (SceneStateManager.StateStackValues.SCENE));
             Assert.Equal (0, booster.Amount);
+            // The first booster starts the game with a rainbow block in the bucket.
+            Assert.Equal (ColorType.Rainbow, GameLogic.Board.GameManager.Instance.BoardLogic.Bucket.PrimaryBlockData.ColorType);
         }
 
         /// <summary>
@@ -102,6 +104,11 @@ namespace Renrebex.ColorSwitch.Tests
             Assert.Equal (0, Coins);
             Commands.Run ("Iap.Close");
             Assert.Null (Shown (SceneStateManager.StateStackValues.IAP));
+
+            AppPlugin.IsNetworkAvailable = false;
+            Commands.Run ("LevelTree.Coins");
+            Assert.True (Field<GameObject> (shop.UiController, "NoConnectionPanel").activeSelf);
+            Assert.False (Field<GameObject> (shop.UiController, "IapPanel").activeSelf);
         }
 
         /// <summary>

@@ -132,6 +132,8 @@ namespace Renrebex.ColorSwitch.Tests
             var sequence = Scene.GetComponentInChildren<Starlite.Raven.RavenSequence> (true);
             Commands.Run ("frames 1");
             Assert.True (sequence.Playing);
+            // Long enough that only a skip ends it within the line's frames.
+            sequence.Duration = 60f;
 
             Commands.Run ("MessageId.BACK_BUTTON");
 
