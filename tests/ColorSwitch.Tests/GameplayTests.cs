@@ -17,14 +17,14 @@ namespace Renrebex.ColorSwitch.Tests
         static Main Main => Manager<Main>.Instance;
         static GameManager Game => GameManager.Instance;
         static CSBoardLogic Board => (CSBoardLogic) Game.BoardLogic;
-        static SceneStateBehaviour Scene => Manager<SceneStateManager>.Instance.GetActiveStateBehaviour ((int) SceneStateManager.StateStackValues.SCENE);
+        internal static SceneStateBehaviour Scene => Manager<SceneStateManager>.Instance.GetActiveStateBehaviour ((int) SceneStateManager.StateStackValues.SCENE);
 
         /// <summary>
         /// Builds the scene and starts the level of that display number from the level tree.
         /// Level 1: a 4x3 board with rainbows in the bottom corners, Star1 at 300. Level 2: column
-        /// 0 full. Level 3: a button above the left rainbow.
+        /// 0 full. Level 3: a 5x4 board, a button above the left rainbow.
         /// </summary>
-        static void Play (int displayLevel)
+        internal static void Play (int displayLevel)
         {
             SceneSetup.Build ();
             Commands.Run ("Menu.Play");

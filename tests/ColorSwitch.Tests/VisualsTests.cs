@@ -21,20 +21,7 @@ namespace Renrebex.ColorSwitch.Tests
     {
         static Main Main => Manager<Main>.Instance;
         static GameManager Game => GameManager.Instance;
-        static SceneStateBehaviour Scene => Manager<SceneStateManager>.Instance.GetActiveStateBehaviour ((int) SceneStateManager.StateStackValues.SCENE);
-
-        /// <summary>
-        /// Level 1: a 4x3 board with rainbows in the bottom corners. Level 2: column 0 full.
-        /// Level 3: a 5x4 board, a button above the left rainbow.
-        /// </summary>
-        static void Play (int displayLevel)
-        {
-            SceneSetup.Build ();
-            Commands.Run ("Menu.Play");
-            Commands.Run ("LevelTree.PlayLevel " + displayLevel);
-            Commands.Run ("Game.Play");
-            Assert.IsType<GamePlaySceneStateController> (Scene);
-        }
+        static SceneStateBehaviour Scene => GameplayTests.Scene;
 
         static T Field<T> (object target, string name)
         {
@@ -53,7 +40,7 @@ namespace Renrebex.ColorSwitch.Tests
         [Fact]
         public void PoolsArePreCreatedLentToTheBoardAndTakenBackWhenTheGameIsLeft ()
         {
-            Play (2);
+            GameplayTests.Play (2);
             BoxController[] boxes = Manager<PoolManager>.Instance.GetComponentsInChildren<BoxController> (true);
             Assert.Equal (10, boxes.Length);
             Assert.All (boxes, box => Assert.False (box.gameObject.activeSelf));
@@ -92,7 +79,7 @@ namespace Renrebex.ColorSwitch.Tests
         [Fact]
         public void BlocksShowTheirSpriteMoveLandAndAButtonFliesOut ()
         {
-            Play (3);
+            GameplayTests.Play (3);
             Assert.Equal ("ColorRainbow", SceneSetup.SpriteShown (Game.Board.GetBlockController (new PositionIndex (4, 0)).BlockRenderer));
             AbstractBlockController button = Game.Board.GetBlockController (new PositionIndex (3, 0));
             Assert.IsType<ButtonBlockController> (button);
@@ -116,7 +103,7 @@ namespace Renrebex.ColorSwitch.Tests
         [Fact]
         public void BoxLayersAndPinsComeOffOneAtATime ()
         {
-            Play (1);
+            GameplayTests.Play (1);
             var block = (ColorBlockController) Main.Pools.BlocksPoolManager.Pop (BlockType.Color);
             block.Board = Game.Board;
             block.Data = new GameBlockData (BlockType.Color, new PositionIndex (0, 1), 2, 2, ColorType.Red);
@@ -153,7 +140,7 @@ namespace Renrebex.ColorSwitch.Tests
         [Fact]
         public void AMoveAndAPowerUpShowInTheHud ()
         {
-            Play (1);
+            GameplayTests.Play (1);
             TopPanelController top = GameUiController.Instance.TopPanelController;
             var bucket = Field<BucketController> (GameUiController.Instance.BottomPanelController, "BucketController");
             Assert.Equal ("10", Field<UnityEngine.UI.Text> (top, "MovesText").text);
