@@ -135,10 +135,10 @@ namespace Renrebex.ColorSwitch.Host
         static string Hud (GameManager game)
         {
             TopPanelController top = GameUiController.Instance.TopPanelController;
-            return "score " + ((UnityEngine.UI.Text) Field (top, "ScoreNumberText")).text + ", moves " + ((UnityEngine.UI.Text) Field (top, "MovesText")).text
+            return "score " + Field<UnityEngine.UI.Text> (top, "ScoreNumberText").text + ", moves " + Field<UnityEngine.UI.Text> (top, "MovesText").text
                 + ", goals " + string.Join (" ", new[] { game.LevelData.Goal1, game.LevelData.Goal2 }.Where (g => g != GoalType.None).Select (g => g + "=" + top.GetGoalValue (g)))
-                + ", bucket " + SceneSetup.SpriteShown (((BucketController) Field (GameUiController.Instance.BottomPanelController, "BucketController")).BlockCurrent)
-                + ", power bar " + ((BottomPanelData) Field (GameUiController.Instance.BottomPanelController, "PanelData")).PowerBarProgress + (PowerBarUiController.Instance.gameObject.activeSelf ? "" : " (hidden)");
+                + ", bucket " + SceneSetup.SpriteShown (Field<BucketController> (GameUiController.Instance.BottomPanelController, "BucketController").BlockCurrent)
+                + ", power bar " + Field<BottomPanelData> (GameUiController.Instance.BottomPanelController, "PanelData").PowerBarProgress + (PowerBarUiController.Instance.gameObject.activeSelf ? "" : " (hidden)");
         }
 
         /// <summary>
@@ -159,9 +159,12 @@ namespace Renrebex.ColorSwitch.Host
             return string.Join (" ", rows);
         }
 
-        static object Field (object target, string name)
+        /// <summary>
+        /// The value of a field of the object's own type, serialized or not.
+        /// </summary>
+        public static T Field<T> (object target, string name)
         {
-            return target.GetType ().GetField (name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue (target);
+            return (T) target.GetType ().GetField (name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue (target);
         }
 
         /// <summary>

@@ -127,7 +127,7 @@ namespace Renrebex.ColorSwitch.Host
 
             // The moves sequence's event track shows the moves left.
             TopPanelController topPanel = ((GameUiController) Shared[typeof (GameUiController)]).TopPanelController;
-            var moves = (RavenSequence) typeof (TopPanelController).GetField ("MovesSequence", BindingFlags.Instance | BindingFlags.NonPublic).GetValue (topPanel);
+            var moves = Commands.Field<RavenSequence> (topPanel, "MovesSequence");
             moves.e_OnEndDelegate = sequence => topPanel.SeqUpdateMoves ();
 
             scene.SetActive (true);

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using System.Threading;
 using Renrebex.ColorSwitch.GameLogic;
 using Renrebex.ColorSwitch.Host;
@@ -38,11 +37,6 @@ namespace Renrebex.ColorSwitch.Tests
         static void GiveCoins (int amount)
         {
             Main.CurrencyManager.GotFreeCurrency ("gc", amount, "test", "test");
-        }
-
-        static T Field<T> (object target, string name)
-        {
-            return (T) target.GetType ().GetField (name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue (target);
         }
 
         /// <summary>
@@ -89,16 +83,16 @@ namespace Renrebex.ColorSwitch.Tests
             Commands.Run ("Menu.Play");
             Commands.Run ("LevelTree.Coins");
             var shop = (IapDialogStateController) Shown (SceneStateManager.StateStackValues.IAP);
-            Assert.True (Field<GameObject> (shop.UiController, "NoConnectionPanel").activeSelf);
+            Assert.True (Commands.Field<GameObject> (shop.UiController, "NoConnectionPanel").activeSelf);
             Commands.Run ("Iap.Close");
             Assert.Null (Shown (SceneStateManager.StateStackValues.IAP));
 
             AppPlugin.IsNetworkAvailable = true;
             Commands.Run ("LevelTree.Coins");
-            Assert.True (Field<GameObject> (shop.UiController, "IapPanel").activeSelf);
-            IapOptionController firstPack = Field<IapOptionController[]> (shop.UiController, "IapOptionControllers")[0];
-            Assert.Equal ("$0.99", Field<UnityEngine.UI.Text> (firstPack, "PriceText").text);
-            Assert.Equal ("$2.99", Field<UnityEngine.UI.Text> (Field<IapBundleController> (shop.UiController, "IapBundleController"), "RewardBundlePrice").text);
+            Assert.True (Commands.Field<GameObject> (shop.UiController, "IapPanel").activeSelf);
+            IapOptionController firstPack = Commands.Field<IapOptionController[]> (shop.UiController, "IapOptionControllers")[0];
+            Assert.Equal ("$0.99", Commands.Field<UnityEngine.UI.Text> (firstPack, "PriceText").text);
+            Assert.Equal ("$2.99", Commands.Field<UnityEngine.UI.Text> (Commands.Field<IapBundleController> (shop.UiController, "IapBundleController"), "RewardBundlePrice").text);
             Commands.Run ("Common.Buy 0");
             Assert.Same (shop, Shown (SceneStateManager.StateStackValues.IAP));
             Assert.Equal (0, Coins);
@@ -107,8 +101,8 @@ namespace Renrebex.ColorSwitch.Tests
 
             AppPlugin.IsNetworkAvailable = false;
             Commands.Run ("LevelTree.Coins");
-            Assert.True (Field<GameObject> (shop.UiController, "NoConnectionPanel").activeSelf);
-            Assert.False (Field<GameObject> (shop.UiController, "IapPanel").activeSelf);
+            Assert.True (Commands.Field<GameObject> (shop.UiController, "NoConnectionPanel").activeSelf);
+            Assert.False (Commands.Field<GameObject> (shop.UiController, "IapPanel").activeSelf);
         }
 
         /// <summary>

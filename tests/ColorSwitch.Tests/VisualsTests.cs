@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using Renrebex.ColorSwitch.GameLogic;
 using Renrebex.ColorSwitch.GameLogic.Block.Controllers;
 using Renrebex.ColorSwitch.GameLogic.Block.Data;
@@ -22,11 +21,6 @@ namespace Renrebex.ColorSwitch.Tests
         static Main Main => Manager<Main>.Instance;
         static GameManager Game => GameManager.Instance;
         static SceneStateBehaviour Scene => GameplayTests.Scene;
-
-        static T Field<T> (object target, string name)
-        {
-            return (T) target.GetType ().GetField (name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue (target);
-        }
 
         static bool SequencePlayedAndReturned (SequenceType type)
         {
@@ -142,22 +136,22 @@ namespace Renrebex.ColorSwitch.Tests
         {
             GameplayTests.Play (1);
             TopPanelController top = GameUiController.Instance.TopPanelController;
-            var bucket = Field<BucketController> (GameUiController.Instance.BottomPanelController, "BucketController");
-            Assert.Equal ("10", Field<UnityEngine.UI.Text> (top, "MovesText").text);
+            var bucket = Commands.Field<BucketController> (GameUiController.Instance.BottomPanelController, "BucketController");
+            Assert.Equal ("10", Commands.Field<UnityEngine.UI.Text> (top, "MovesText").text);
 
             Game.BoardLogic.GoalManager.IgnoreGameOver = true;
             Commands.Run ("touch 1");
             Assert.True (Game.ScoreManager.Score >= 300);
-            Assert.Equal (Game.ScoreManager.Score.ToString (), Field<UnityEngine.UI.Text> (top, "ScoreNumberText").text.Replace ("\u200A", "").Replace (" ", ""));
-            Assert.Equal ("9", Field<UnityEngine.UI.Text> (top, "MovesText").text);
+            Assert.Equal (Game.ScoreManager.Score.ToString (), Commands.Field<UnityEngine.UI.Text> (top, "ScoreNumberText").text.Replace ("\u200A", "").Replace (" ", ""));
+            Assert.Equal ("9", Commands.Field<UnityEngine.UI.Text> (top, "MovesText").text);
             Assert.Equal (Game.BoardLogic.GoalManager.GoalValue (GoalType.Star1), top.GetGoalValue (GoalType.Star1));
             Assert.Equal ("Color" + Game.BoardLogic.Bucket.PrimaryBlockData.ColorType, SceneSetup.SpriteShown (bucket.BlockCurrent));
             Assert.True (Game.PowerUpManager.PowerBarProgress > 0);
-            Assert.Equal (Game.PowerUpManager.PowerBarProgress, Field<BottomPanelData> (GameUiController.Instance.BottomPanelController, "PanelData").PowerBarProgress);
+            Assert.Equal (Game.PowerUpManager.PowerBarProgress, Commands.Field<BottomPanelData> (GameUiController.Instance.BottomPanelController, "PanelData").PowerBarProgress);
             Assert.False (PowerBarUiController.Instance.gameObject.activeSelf);
-            Assert.Contains (Main.Pools.BoardScoreEffects.GetComponentsInChildren<BoardScoreEffect> (), effect => Field<Renrebex.Graphics.AtlasTextMesh.AtlasTextMesh> (effect, "Score").Text != null);
+            Assert.Contains (Main.Pools.BoardScoreEffects.GetComponentsInChildren<BoardScoreEffect> (), effect => Commands.Field<Renrebex.Graphics.AtlasTextMesh.AtlasTextMesh> (effect, "Score").Text != null);
 
-            var hint = Field<UnityEngine.GameObject> (GameUiController.Instance.BottomPanelController, "PowerUpActivatedHint");
+            var hint = Commands.Field<UnityEngine.GameObject> (GameUiController.Instance.BottomPanelController, "PowerUpActivatedHint");
             Main.BoosterManager.RewardedBoostersWithId ((int) PowerUpType.BlockRemover, 1, BoosterManager.BoosterType.PowerUp);
             Commands.Run ("Game.PowerUp 0");
             Assert.True (hint.activeSelf);
