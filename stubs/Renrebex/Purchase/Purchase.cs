@@ -66,6 +66,8 @@ namespace Renrebex.Purchase
 	{
 		readonly List<string> ApprovedProductIds = new List<string> ();
 
+		JSONNode StoreProducts;
+
 		public GridIapPackManager GridIapPackManager { get; set; }
 
 		/// <summary>
@@ -91,10 +93,10 @@ namespace Renrebex.Purchase
 			if (!AppPlugin.IsNetworkAvailable) {
 				return null;
 			}
-			JSONNode products = JSONNode.Parse (DataFolder.ReadText ("store.json"))["products"];
-			for (int i = 0; i < products.Count; i++) {
-				if (products[i]["id"].Value == productId) {
-					return new StorePack (products[i]["price"].Value);
+			StoreProducts = StoreProducts ?? JSONNode.Parse (DataFolder.ReadText ("store.json"))["products"];
+			for (int i = 0; i < StoreProducts.Count; i++) {
+				if (StoreProducts[i]["id"].Value == productId) {
+					return new StorePack (StoreProducts[i]["price"].Value);
 				}
 			}
 			return null;
