@@ -12,6 +12,7 @@ using Renrebex.ColorSwitch.Model;
 using Renrebex.ColorSwitch.States;
 using Renrebex.ColorSwitch.States.Scene;
 using Renrebex.ColorSwitch.UI;
+using Renrebex.ColorSwitch.UI.Controller.Iap;
 using Renrebex.ColorSwitch.UI.LevelTree;
 using Renrebex.Logic;
 using Renrebex.UI;
@@ -23,11 +24,13 @@ namespace Renrebex.ColorSwitch.Host
     /// <summary>
     /// Turns one input line into what a player's tap would do, runs frames and tells what the
     /// screen shows:
-    /// <c>Class.Member [n]</c> posts that message id (n: the level button of display level n, or
-    /// on the pre-game and game screens the n-th booster, on the messages screen the n-th message,
-    /// in the shop the n-th coin pack; also the message's IntData0);
+    /// <c>Class.Member [n]</c> posts that message id (n: the level button of display level n, which
+    /// does nothing while locked, or on the pre-game and game screens the n-th booster, on the
+    /// messages screen the n-th message, in the shop the n-th coin pack; also the message's
+    /// IntData0);
     /// <c>&lt;number&gt;</c> posts that literal id; <c>touch &lt;column&gt;</c> touches the board;
-    /// <c>frames &lt;n&gt;</c> runs n frames.
+    /// <c>frames &lt;n&gt;</c> runs n frames; <c>press Class.Method [argument]</c> presses a button
+    /// that calls that method of a shown component.
     /// </summary>
     public static class Commands
     {
@@ -40,18 +43,32 @@ namespace Renrebex.ColorSwitch.Host
         public static string Run (string line)
         {
             string[] words = line.Trim ().Split (new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (words[0] == "press") {
+                Press (words[1], words.Length > 2 ? words[2] : null);
+                return Frames (FramesPerLine);
+            }
             int arg = words.Length > 1 ? int.Parse (words[1], CultureInfo.InvariantCulture) : 0;
-            int frames = FramesPerLine;
             int literal;
             if (words[0] == "frames") {
-                frames = arg;
+                return Frames (arg);
             } else if (words[0] == "touch") {
                 Touch (arg);
             } else if (int.TryParse (words[0], out literal)) {
                 Manager<MessageEventManager>.Instance.Post (literal, arg);
             } else {
-                Manager<MessageEventManager>.Instance.Post (MessageIdOf (words[0]), arg, 0, 0f, 0f, null, words.Length > 1 ? DataFor (arg) : null);
+                int id = MessageIdOf (words[0]);
+                object data = DataFor (id, words.Length > 1 ? arg : (int?) null);
+                var button = data as LevelButtonData;
+                if (button != null && !button.IsUnlockedOrCurrent) {
+                    return "level " + arg + " is locked";
+                }
+                Manager<MessageEventManager>.Instance.Post (id, arg, 0, 0f, 0f, null, data);
             }
+            return Frames (FramesPerLine);
+        }
+
+        static string Frames (int frames)
+        {
             for (int i = 0; i < frames; i++) {
                 EngineHost.RunFrame (FrameTime);
             }
@@ -75,42 +92,60 @@ namespace Renrebex.ColorSwitch.Host
         }
 
         /// <summary>
-        /// The n-th coin pack while the shop shows, the n-th booster of the pre-game or game
-        /// screen, the n-th message cell of the messages screen, nothing on the legal terms screen,
-        /// else the level button of display level n.
+        /// What the pressed button carries: in the shop the bundle card's pack, or the n-th coin
+        /// pack; under another dialog nothing; else the n-th booster of the pre-game or game screen,
+        /// the n-th message cell of the messages screen, or the level tree's button of display
+        /// level n when a level button is pressed.
         /// </summary>
-        static object DataFor (int n)
+        static object DataFor (int id, int? n)
         {
-            if (Manager<SceneStateManager>.Instance.IsLayerActive ((int) SceneStateManager.StateStackValues.IAP)) {
-                return Manager<Main>.Instance.PurchaseHelper.CoinPacks[n];
+            SceneStateManager states = Manager<SceneStateManager>.Instance;
+            if (states.IsLayerActive ((int) SceneStateManager.StateStackValues.IAP)) {
+                if (id == Renrebex.MessageEvents.Iap.BuyBundle) {
+                    return Field<Renrebex.ColorSwitch.Ui.SequenceMessageEventActionButton> (states.GetActiveStateBehaviour ((int) SceneStateManager.StateStackValues.IAP).GetComponentInChildren<IapBundleController> (true), "PurchaseButton").UserActionData;
+                }
+                return n == null ? null : Manager<Main>.Instance.PurchaseHelper.CoinPacks[n.Value];
             }
-            BoosterManager boosters = Manager<Main>.Instance.BoosterManager;
-            SceneStateBehaviour scene = Manager<SceneStateManager>.Instance.GetActiveStateBehaviour (0);
-            if (scene is PreGameSceneStateController) {
-                return boosters.PreGameBoosters[n];
-            }
-            if (scene is GamePlaySceneStateController) {
-                return boosters.PowerUps[n];
-            }
-            if (scene is MessagesSceneStateController) {
-                return scene.GetComponentInChildren<ScrollViewController> (true)[n];
-            }
-            if (scene is LegalTermsSceneStateController) {
+            if (n == null || LayerNames.Where ((name, layer) => layer != 0 && states.IsLayerActive (layer)).Any ()) {
                 return null;
             }
-            CSUniverseData universe = Manager<Main>.Instance.LevelManager.Universe;
-            int display = 0;
-            for (int w = 0; w < universe.Worlds.Count; w++) {
-                List<CSStageData> stages = universe.Worlds[w].Stages;
-                for (int s = 0; s < stages.Count; s++) {
-                    for (int l = 0; l < stages[s].LevelCount; l++) {
-                        if (++display == n) {
-                            return new LevelButtonData (w, s, l, null, null, n, l == stages[s].LevelCount - 1, stages[s].Levels[l].ScoreGoalsStar);
-                        }
-                    }
-                }
+            BoosterManager boosters = Manager<Main>.Instance.BoosterManager;
+            SceneStateBehaviour scene = states.GetActiveStateBehaviour (0);
+            if (scene is PreGameSceneStateController) {
+                return boosters.PreGameBoosters[n.Value];
             }
-            throw new ArgumentException ("no level " + n);
+            if (scene is GamePlaySceneStateController) {
+                return boosters.PowerUps[n.Value];
+            }
+            if (scene is MessagesSceneStateController) {
+                return scene.GetComponentInChildren<ScrollViewController> (true)[n.Value];
+            }
+            if (scene is LevelTreeSceneStateController && id == CSGUIMessages.LEVEL_BUTTON_CLICKED) {
+                List<LevelButtonData> buttons = scene.GetComponent<LevelTreeSceneStateUiController> ().LevelButtons;
+                if (n < 1 || n > buttons.Count) {
+                    throw new ArgumentException ("no level " + n);
+                }
+                return buttons[n.Value - 1];
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// A button that calls a public method, as Unity's button does: the method named
+        /// Class.Method of the shown component of that class, with the line's argument if there
+        /// is one, else its parameters' defaults.
+        /// </summary>
+        static void Press (string name, string argument)
+        {
+            int dot = name.LastIndexOf ('.');
+            string typeName = name.Substring (0, dot);
+            Component shown = Manager<Main>.Instance.transform.parent.GetComponentsInChildren<MonoBehaviour> ().FirstOrDefault (c => c.GetType ().Name == typeName);
+            if (shown == null) {
+                throw new ArgumentException (typeName + " is not shown");
+            }
+            MethodInfo method = shown.GetType ().GetMethod (name.Substring (dot + 1));
+            object[] args = method.GetParameters ().Select (p => argument == null ? p.DefaultValue : p.ParameterType.IsEnum ? Enum.Parse (p.ParameterType, argument) : Convert.ChangeType (argument, p.ParameterType, CultureInfo.InvariantCulture)).ToArray ();
+            method.Invoke (method.IsStatic ? null : shown, args);
         }
 
         /// <summary>
@@ -183,6 +218,9 @@ namespace Renrebex.ColorSwitch.Host
             values["lives"] = Manager<Main>.Instance.MainGameLogic.Lives.ToString ();
             values["coins"] = CSCurrencyManager.GetBalance ("gc").ToString ();
             values["messages"] = Manager<Main>.Instance.MessagingManager.Messages.Count.ToString ();
+            if (Application.OpenedURLs.Count > 0) {
+                values["links opened"] = Application.OpenedURLs.Count + ", last " + Application.OpenedURLs.Last ();
+            }
             GameManager game = GameManager.Instance;
             if (game != null && game.GameData != null && game.BoardLogic != null) {
                 values["level"] = game.GameData.DisplayLevel.ToString ();

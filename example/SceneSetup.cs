@@ -52,13 +52,13 @@ namespace Renrebex.ColorSwitch.Host
         static Transform Prefabs;
 
         /// <summary>
-        /// Empties the world and the user prefs, starts offline (online when COLORSWITCH_NETWORK is
-        /// "on"), builds the scene and runs frames until the menu shows.
+        /// Empties the world, reads the saved user prefs, starts offline (online when
+        /// COLORSWITCH_NETWORK is "on"), builds the scene and runs frames until the menu shows.
         /// </summary>
         public static void Build ()
         {
             EngineHost.Reset ();
-            UserPrefs.Clear ();
+            UserPrefs.Reload ();
             Shared.Clear ();
             Commands.Shown.Clear ();
             AppPlugin.IsNetworkAvailable = Environment.GetEnvironmentVariable ("COLORSWITCH_NETWORK") == "on";
@@ -102,6 +102,11 @@ namespace Renrebex.ColorSwitch.Host
                     Set (state, "GameCamera", camera);
                 }
             }
+
+            // The menu's legal links open the addresses that the legal terms screen opens.
+            var menu = managers.GetComponentInChildren<MenuSceneStateUiController> (true);
+            Set (menu, "EULAUrl", "http://company.example/eula/");
+            Set (menu, "PrivacyPolicyUrl", "http://company.example/privacy-policy/");
 
             // The shop has a slot for each of the seven coin packs, and its bundle card a row for
             // each of the six kinds of bundle item.

@@ -57,7 +57,7 @@ namespace Renrebex.ColorSwitch.Tests
             panel.RepositionDebugButtons (true);
             Assert.Equal (new Vector3 (-220, 40, 0), panel.DBGBtnTransform.localPosition);
             panel.IsGUIDebugOpen = true;
-            panel.SkipToWorld11 ();
+            Commands.Run ("press CSHomeDebugSettings.SkipToWorld11");
             Assert.False (panel.IsGUIDebugOpen);
             GameData current = levels.CurrentLevel;
             Assert.Equal ((10, 0, 0), (current.WorldIndex, current.StageIndex, current.LevelIndex));

@@ -27,6 +27,7 @@ namespace Renrebex.ColorSwitch.Tests
 
         static CSLevelData OpenLevel (int displayLevel)
         {
+            GameplayTests.Unlock (displayLevel);
             Commands.Run ("Menu.Play");
             Commands.Run ("LevelTree.PlayLevel " + displayLevel);
             return GameManager.Instance.LevelData;

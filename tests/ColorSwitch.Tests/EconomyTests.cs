@@ -74,7 +74,8 @@ namespace Renrebex.ColorSwitch.Tests
 
         /// <summary>
         /// Job 9: offline the shop shows the no-connection panel; online the coin packs and the bundle
-        /// card; a coin pack bought through the store stays unpaid and the shop stays open.
+        /// card; a coin pack or the bundle bought through the store stays unpaid and the shop stays
+        /// open.
         /// </summary>
         [Fact]
         public void ShopShowsCoinPacksOnlineAndAStorePurchaseStaysUnpaid ()
@@ -94,6 +95,7 @@ namespace Renrebex.ColorSwitch.Tests
             Assert.Equal ("$0.99", Commands.Field<UnityEngine.UI.Text> (firstPack, "PriceText").text);
             Assert.Equal ("$2.99", Commands.Field<UnityEngine.UI.Text> (Commands.Field<IapBundleController> (shop.UiController, "IapBundleController"), "RewardBundlePrice").text);
             Commands.Run ("Common.Buy 0");
+            Commands.Run ("Iap.BuyBundle");
             Assert.Same (shop, Shown (SceneStateManager.StateStackValues.IAP));
             Assert.Equal (0, Coins);
             Commands.Run ("Iap.Close");
@@ -119,7 +121,7 @@ namespace Renrebex.ColorSwitch.Tests
             Commands.Run ("LevelTree.Energy");
             Assert.IsType<LifePurchaseDialogStateController> (Shown (SceneStateManager.StateStackValues.DIALOGS));
 
-            Commands.Run ("LifePurchase.Buy");
+            Commands.Run ("LifePurchase.Buy 0");
             Assert.Equal (5, Main.MainGameLogic.Lives);
             Assert.Equal (70, Coins);
         }

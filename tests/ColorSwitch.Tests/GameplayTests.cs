@@ -27,10 +27,22 @@ namespace Renrebex.ColorSwitch.Tests
         internal static void Play (int displayLevel)
         {
             SceneSetup.Build ();
+            Unlock (displayLevel);
             Commands.Run ("Menu.Play");
             Commands.Run ("LevelTree.PlayLevel " + displayLevel);
             Commands.Run ("Game.Play");
             Assert.IsType<GamePlaySceneStateController> (Scene);
+        }
+
+        /// <summary>
+        /// Completes the levels before that display level, as wins do, so its button is unlocked.
+        /// </summary>
+        internal static void Unlock (int displayLevel)
+        {
+            LevelManager levels = Main.LevelManager;
+            while (levels.GetDisplayCurrentLevel () < displayLevel) {
+                levels.CompleteLevel (levels.CurrentLevel);
+            }
         }
 
         /// <summary>
@@ -110,6 +122,27 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
+        /// The host starts from what was saved: after a restart the next level stays unlocked, and
+        /// the level stats, coins, lives and boosters stay as they were.
+        /// </summary>
+        [Fact]
+        public void ARestartKeepsTheSavedProgress ()
+        {
+            Play (1);
+            Touch (1);
+            RunUntil<PostGameSceneStateController> ();
+            Main.MainGameLogic.UseLife ();
+            Main.BoosterManager.RewardedBoostersWithId (0, 2, BoosterManager.BoosterType.Booster);
+
+            SceneSetup.Build ();
+            Assert.Equal (2, Main.LevelManager.GetDisplayCurrentLevel ());
+            Assert.Equal (1200, Main.LevelStatsManager.GetLevelStatsData (0, 0, 0).HighScore);
+            Assert.Equal (5 + 10 + 15, CSCurrencyManager.GetBalance ("gc"));
+            Assert.Equal (4, Main.MainGameLogic.Lives);
+            Assert.Equal (2, Main.BoosterManager.GetBoosterAmount (0, BoosterManager.BoosterType.Booster));
+        }
+
+        /// <summary>
         /// Job 6: a lost level shows game lost and costs a life; retry plays it again, and back
         /// returns to the level tree.
         /// </summary>
@@ -130,7 +163,7 @@ namespace Renrebex.ColorSwitch.Tests
 
             Commands.Run ("LevelTree.Previous");
             Assert.IsType<LevelTreeSceneStateController> (Scene);
-            Assert.Equal (1, Main.LevelManager.GetDisplayCurrentLevel ());
+            Assert.Equal (2, Main.LevelManager.GetDisplayCurrentLevel ());
         }
 
         /// <summary>
@@ -166,6 +199,7 @@ namespace Renrebex.ColorSwitch.Tests
         {
             SceneSetup.Build ();
             UserPrefs.SetInt ("LevelManager.AbTestVariant", (int) LevelManager.TestVariant.B);
+            Unlock (4);
             Commands.Run ("Menu.Play");
             Commands.Run ("LevelTree.PlayLevel 1");
             Assert.Equal (12, Game.ScoreManager.MovesLeft);

@@ -56,19 +56,18 @@ namespace Renrebex.ColorSwitch.Tests
         public void MenuLinksOpenOnlyOnline ()
         {
             SceneSetup.Build ();
-            var menu = Scene.GetComponent<MenuSceneStateUiController> ();
-
-            menu.OpenEULA ();
+            Commands.Run ("press MenuSceneStateUiController.OpenEULA");
             Assert.Empty (Application.OpenedURLs);
 
             AppPlugin.IsNetworkAvailable = true;
-            menu.OpenPrivacyPolicy ();
-            Assert.Single (Application.OpenedURLs);
+            Commands.Run ("press MenuSceneStateUiController.OpenPrivacyPolicy");
+            Assert.Equal (new[] { "http://company.example/privacy-policy/" }, Application.OpenedURLs);
         }
 
         /// <summary>
-        /// Job 2: a level button opens that level's pre-game, or without lives the life dialog;
-        /// the worlds page; the menu dialog opens and closes.
+        /// Job 2: a locked level's button does nothing; an unlocked one opens that level's
+        /// pre-game, or without lives the life dialog; the worlds page; the menu dialog opens and
+        /// closes.
         /// </summary>
         [Fact]
         public void LevelTreeStartsLevelsAndPagesWorlds ()
@@ -76,6 +75,9 @@ namespace Renrebex.ColorSwitch.Tests
             SceneSetup.Build ();
             Commands.Run ("Menu.Play");
 
+            Assert.Equal ("level 2 is locked", Commands.Run ("LevelTree.PlayLevel 2"));
+            Assert.IsType<LevelTreeSceneStateController> (Scene);
+            GameplayTests.Unlock (2);
             Commands.Run ("LevelTree.PlayLevel 2");
             Assert.IsType<PreGameSceneStateController> (Scene);
             Assert.Equal (2, GameLogic.Board.GameManager.Instance.GameData.DisplayLevel);

@@ -83,6 +83,14 @@ namespace Renrebex.Util
 		}
 
 		/// <summary>
+		/// Forgets what is held in memory, so the next read is from the file, as at an app start.
+		/// </summary>
+		public static void Reload ()
+		{
+			Prefs = null;
+		}
+
+		/// <summary>
 		/// Forgets every preference and deletes the file (for tests).
 		/// </summary>
 		public static void Clear ()

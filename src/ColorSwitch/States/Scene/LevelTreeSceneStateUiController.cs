@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Renrebex.ColorSwitch.GameLogic;
 using Renrebex.ColorSwitch.Social;
+using Renrebex.ColorSwitch.UI.LevelTree;
 using Renrebex.Logic;
 
 namespace Renrebex.ColorSwitch.States.Scene
@@ -42,6 +44,25 @@ namespace Renrebex.ColorSwitch.States.Scene
 		public int CurrentDisplayLevel
 		{
 			get { return Manager<Main>.Instance.LevelManager.GetDisplayCurrentLevel(); }
+		}
+
+		/// <summary>
+		/// The data of the tree's level buttons, in display order from level 1.
+		/// </summary>
+		public List<LevelButtonData> LevelButtons { get; private set; }
+
+		public override void OnStateEnter(Type previousStateType, object userData)
+		{
+			LevelButtons = new List<LevelButtonData>();
+			CSUniverseData universe = Manager<Main>.Instance.LevelManager.Universe;
+			for (int w = 0; w < universe.Worlds.Count; w++) {
+				List<CSStageData> stages = universe.Worlds[w].Stages;
+				for (int s = 0; s < stages.Count; s++) {
+					for (int l = 0; l < stages[s].LevelCount; l++) {
+						LevelButtons.Add(new LevelButtonData(w, s, l, null, new LevelTreeCellData(this), LevelButtons.Count + 1, l == stages[s].LevelCount - 1, stages[s].Levels[l].ScoreGoalsStar));
+					}
+				}
+			}
 		}
 
 		public void Previous()

@@ -7,6 +7,11 @@ namespace Renrebex.ColorSwitch.UI.LevelTree
 	/// </summary>
 	public class LevelTreeCellData
 	{
+		public LevelTreeCellData(LevelTreeSceneStateUiController levelTree)
+		{
+			LevelTree = levelTree;
+		}
+
 		public LevelTreeSceneStateUiController LevelTree { get; }
 	}
 }
