@@ -217,15 +217,18 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 15: from settings, legal terms opens links only when online (else the no-internet
-        /// notification), back leaves a sub-screen first, then returns to settings.
+        /// Job 15: the menu's settings open settings, whose cell opens legal terms on its options
+        /// list; links open only when online (else the no-internet notification), back leaves a
+        /// sub-screen first, then returns to settings and from there to the menu.
         /// </summary>
         [Fact]
         public void LegalTermsLinksSubScreensAndBack ()
         {
-            Manager<SceneStateManager>.Instance.SetParameterIntTrigger (MainSmController.Type, SceneStateMachine.SettingsScene);
+            Commands.Run ("Menu.Settings");
+            Assert.IsType<SettingsSceneStateController> (Active (Scene));
             Commands.Run ("Settings.Cell");
-            Assert.IsType<LegalTermsSceneStateController> (Active (Scene));
+            var legal = Assert.IsType<LegalTermsSceneStateController> (Active (Scene));
+            Assert.False (legal.UiController.IsInSubScreen);
 
             Commands.Run ("UiMessageEvents.GoToHomepage");
             Assert.IsType<NotificationDialogStateController> (Active (Notification));
@@ -241,6 +244,8 @@ namespace Renrebex.ColorSwitch.Tests
             Assert.IsType<LegalTermsSceneStateController> (Active (Scene));
             Commands.Run ("MessageId.BACK_BUTTON");
             Assert.IsType<SettingsSceneStateController> (Active (Scene));
+            Commands.Run ("MessageId.BACK_BUTTON");
+            Assert.IsType<MenuSceneStateController> (Active (Scene));
         }
     }
 }

@@ -20,10 +20,18 @@ using Renrebex.ColorSwitch.States.Scene;
 
 namespace Renrebex.ColorSwitch.States.Scene {
     /// <summary>
-    /// Generic scene state base with no members of its own. D must be SceneStatePersistentData with
-    /// a parameterless constructor.
+    /// Generic scene state base: the menu's settings button opens the settings scene. D must be
+    /// SceneStatePersistentData with a parameterless constructor.
     /// </summary>
     public class CommonSceneStateController<T, D> : StateControllerBehaviour<T, D> where D : SceneStatePersistentData, new() where T : StateControllerUiBehaviour
     {
+        public override bool OnMessageEvent(MessageEvent msgEvent)
+        {
+            if (msgEvent.EventId == MessageEvents.Menu.Settings) {
+                Manager<SceneStateManager>.Instance.SetParameterIntTrigger(MainSmController.Type, SceneStateMachine.SettingsScene, null);
+                return true;
+            }
+            return base.OnMessageEvent(msgEvent);
+        }
     }
 }

@@ -19,6 +19,7 @@ namespace Renrebex.ColorSwitch.States.Scene
         protected override void OnStateEnter(System.Type previousStateType, object userData)
         {
             base.OnStateEnter(previousStateType, userData);
+            UiController.OpenLegalOptionsScreen();
 
             if (typeof(SettingsSceneStateController) == previousStateType)
             {
