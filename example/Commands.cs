@@ -168,7 +168,8 @@ namespace Renrebex.ColorSwitch.Host
         }
 
         /// <summary>
-        /// The state on each active layer, then the values that changed since the last line.
+        /// The state on each active layer, then the values that changed since the last line (with
+        /// the addresses opened and the parts of the legal terms screen shown).
         /// </summary>
         static string Screen ()
         {
@@ -183,6 +184,13 @@ namespace Renrebex.ColorSwitch.Host
             values["lives"] = Manager<Main>.Instance.MainGameLogic.Lives.ToString ();
             values["coins"] = CSCurrencyManager.GetBalance ("gc").ToString ();
             values["messages"] = Manager<Main>.Instance.MessagingManager.Messages.Count.ToString ();
+            if (Application.OpenedURLs.Count > 0) {
+                values["opened"] = string.Join (" ", Application.OpenedURLs);
+            }
+            var legal = states.GetActiveStateBehaviour (0) as LegalTermsSceneStateController;
+            if (legal != null) {
+                values["legal terms"] = string.Join (" ", new[] { "LegalOptionsScreen", "PrivoScreen", "EPrivacyScreen" }.Where (screen => Field<GameObject> (legal.UiController, screen).activeSelf));
+            }
             GameManager game = GameManager.Instance;
             if (game != null && game.GameData != null && game.BoardLogic != null) {
                 values["level"] = game.GameData.DisplayLevel.ToString ();
