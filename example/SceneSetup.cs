@@ -130,6 +130,16 @@ namespace Renrebex.ColorSwitch.Host
             var moves = Commands.Field<RavenSequence> (topPanel, "MovesSequence");
             moves.e_OnEndDelegate = sequence => topPanel.SeqUpdateMoves ();
 
+            // The life dialog's refill and unlimited sequences close it as they end; those of the
+            // game board layout restart the level. Each refill sequence plays in its own layout.
+            var life = managers.GetComponentInChildren<LifePurchaseDialogStateController> (true);
+            foreach (string name in new[] { "RefillLivesSequence", "UnlimitedRefillLivesSequence", "GameBoardRefillLivesSequence", "GameBoardFriendsRefillLivesSequence" }) {
+                Commands.Field<RavenSequence> (life.UiController, name).e_OnEndDelegate = name.StartsWith ("GameBoard") ? sequence => life.CloseDialogAnimatedFromRestart () : sequence => life.CloseDialogAnimated ();
+            }
+            foreach (var (sequence, layout) in new[] { ("RefillLivesSequence", "LevelTreeRefill"), ("GameBoardRefillLivesSequence", "GameBoardRegularRefill"), ("GameBoardFriendsRefillLivesSequence", "GameBoardFriendsRefill") }) {
+                Commands.Field<RavenSequence> (life.UiController, sequence).transform.SetParent (Commands.Field<GameObject> (life.UiController, layout).transform, false);
+            }
+
             scene.SetActive (true);
             for (int i = 0; i < 10 && !(Manager<SceneStateManager>.Instance.GetActiveStateBehaviour (0) is MenuSceneStateController); i++) {
                 EngineHost.RunFrame (1f / 30f);

@@ -176,6 +176,7 @@ namespace Renrebex.ColorSwitch
             states.RegisterTransition(iap, 2, (int)SceneStateManager.StateStackValues.IAP);
             states.RegisterTransition(popUp, (int)StateMachineParameters.CurrentPopUp.None, (int)SceneStateManager.StateStackValues.POPUP);
             states.RegisterTransition(notification, (int)DialogStateSwitchEvent.EXIT, (int)SceneStateManager.StateStackValues.NOTIFICATION);
+            states.RegisterUiParameter((int)SceneStatePublicProperty.DIALOG_UI_PARAMETER_1, dialogs);
 
             states.SetParameterIntTrigger(mainScene, (int)MainSmController.MainSmTriggerType.Menu, null);
         }

@@ -9,6 +9,7 @@ using Renrebex.ColorSwitch.States.Scene;
 using Renrebex.ColorSwitch.UI.Controller.Iap;
 using Renrebex.Common;
 using Renrebex.Logic;
+using Renrebex.Social.Network;
 using UnityEngine;
 using Xunit;
 using Assert = Xunit.Assert;
@@ -122,6 +123,39 @@ namespace Renrebex.ColorSwitch.Tests
             Commands.Run ("LifePurchase.Buy");
             Assert.Equal (5, Main.MainGameLogic.Lives);
             Assert.Equal (70, Coins);
+            Assert.Null (Shown (SceneStateManager.StateStackValues.DIALOGS));
+        }
+
+        /// <summary>
+        /// The life dialog closes when its sequence ends: online and logged in, asking friends
+        /// invites them; opened from a lost level without lives, a refill restarts the level.
+        /// </summary>
+        [Fact]
+        public void LifeDialogClosesAfterAskingFriendsOrARefillThatRestartsTheLevel ()
+        {
+            SceneSetup.Build ();
+            AppPlugin.IsNetworkAvailable = true;
+            Main.SocialNetwork.SocialHelper.SignIn (new SocialFriend ("me", "Me"));
+            Commands.Run ("Menu.Play");
+            Commands.Run ("LevelTree.Energy");
+            Commands.Run ("MessageEventIds.SOCIAL_INVITE");
+            Assert.Null (Shown (SceneStateManager.StateStackValues.DIALOGS));
+            Assert.Equal (1, Main.SocialNetwork.SocialHelper.InviteCount);
+
+            GiveCoins (30);
+            for (int i = 0; i < 4; i++) {
+                Main.MainGameLogic.UseLife ();
+            }
+            Commands.Run ("LevelTree.PlayLevel 2");
+            Commands.Run ("Game.Play");
+            Commands.Run ("touch 0");
+            Commands.Run ("GameLost.Restart");
+            Assert.IsType<LifePurchaseDialogStateController> (Shown (SceneStateManager.StateStackValues.DIALOGS));
+            Commands.Run ("LifePurchase.Buy");
+            Assert.Null (Shown (SceneStateManager.StateStackValues.DIALOGS));
+            Assert.IsType<PreGameSceneStateController> (Shown (SceneStateManager.StateStackValues.SCENE));
+            Assert.Equal (2, GameLogic.Board.GameManager.Instance.GameData.DisplayLevel);
+            Assert.Equal (5, Main.MainGameLogic.Lives);
         }
 
         /// <summary>

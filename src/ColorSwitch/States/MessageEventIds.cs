@@ -20,7 +20,10 @@ namespace Renrebex.ColorSwitch.States {
         /// </summary>
         public const int IAP_OPEN_LIFE_DIALOG = MessageId.PAUSE_GAME_CMD;
         public const int IAP_REFRESH_STATE = 1010;
-        public const int RESET_LEVEL = 1011;
+        /// <summary>
+        /// Restarts the lost level, as the game lost screen's restart button does.
+        /// </summary>
+        public const int RESET_LEVEL = Renrebex.MessageEvents.GameLost.Restart;
 
         public const int MENU_EVENT_MUSIC_ON = Renrebex.MessageEvents.Menu.MusicOn;
         public const int MENU_EVENT_MUSIC_OFF = Renrebex.MessageEvents.Menu.MusicOff;

@@ -30,6 +30,7 @@ namespace Renrebex.Logic
 		readonly Dictionary<Type, KeyValuePair<int, SceneStateBehaviour>> States = new Dictionary<Type, KeyValuePair<int, SceneStateBehaviour>> ();
 		readonly Dictionary<KeyValuePair<int, int>, KeyValuePair<int, Type>> Transitions = new Dictionary<KeyValuePair<int, int>, KeyValuePair<int, Type>> ();
 		readonly SortedDictionary<int, SceneStateMachineState> Active = new SortedDictionary<int, SceneStateMachineState> ();
+		readonly Dictionary<int, int> UiParameters = new Dictionary<int, int> ();
 
 		/// <summary>
 		/// The state is shown on the given layer when a trigger leads to its type. Its GameObject is
@@ -58,12 +59,31 @@ namespace Renrebex.Logic
 		}
 
 		/// <summary>
+		/// The parameter is one of the UI sequence of the state shown on the layer: a trigger of it
+		/// sets the value on that sequence and plays it.
+		/// </summary>
+		public void RegisterUiParameter (int parameter, int layer)
+		{
+			UiParameters[parameter] = layer;
+		}
+
+		/// <summary>
 		/// Switches at once. The leaving state gets OnStateExit with the entering state's type and
 		/// the entering one OnStateEnter with the leaving state's type and userData. A pair with no
-		/// registered transition, or one that leads to the state already shown, changes nothing.
+		/// registered transition, or one that leads to the state already shown, changes nothing; a UI
+		/// parameter plays the UI sequence.
 		/// </summary>
 		public void SetParameterIntTrigger (int parameter, int value, object userData = null)
 		{
+			int uiLayer;
+			if (UiParameters.TryGetValue (parameter, out uiLayer)) {
+				StateSequencerUiBehaviour ui = IsLayerActive (uiLayer) ? Active[uiLayer].SceneStateBehaviour.GetComponentInChildren<StateSequencerUiBehaviour> (true) : null;
+				if (ui != null && ui.UiSequence != null) {
+					ui.UiSequence.SetIntParameter (parameter, value);
+					ui.UiSequence.Play (true, false);
+				}
+				return;
+			}
 			KeyValuePair<int, Type> target;
 			if (!Transitions.TryGetValue (new KeyValuePair<int, int> (parameter, value), out target)) {
 				return;

@@ -71,6 +71,7 @@ namespace Renrebex.ColorSwitch.States.Dialogs
 			}
 
 			UiController.StopUpdatingEnergyText();
+			UiController.UiSequence.e_OnEndDelegate = null;
 
 			Manager<Main>.Instance.EventBus.RemoveListener((int)EventName.ON_LOGIN_STATE_CHANGE, OnSocialLoginChange);
 			Manager<Main>.Instance.EventBus.RemoveListener((int)EventName.IAP_REFRESH_STATE, OnSocialLoginChange);
@@ -131,6 +132,7 @@ namespace Renrebex.ColorSwitch.States.Dialogs
 					}
 
 					// Play hand opening sequence
+					UiController.UiSequence.e_OnEndDelegate = sequence => InviteFriendsAndCloseDialog();
 					Manager<SceneStateManager>.Instance.SetParameterIntTrigger((int)SceneStatePublicProperty.DIALOG_UI_PARAMETER_1, (int)DialogUiSequenceEvent.CHANGE_TO_FRIENDS_INVITE, null);
 					UiController.SetContentVisibility(false);
 					// The Dialog gets exited only when we finish the invite process
@@ -262,6 +264,16 @@ namespace Renrebex.ColorSwitch.States.Dialogs
 			// it will instant close the dialog and not only the life dialog
 			UiController.ExitSequenceMode = StateSequencerUiBehaviour.SequenceMode.Transition;
 			Manager<SceneStateManager>.Instance.SetParameterIntTrigger((int)SceneStatePublicProperty.DIALOG_STATE_SWITCH_EVENT, (int)DialogStateSwitchEvent.EXIT, null);
+		}
+
+		/// <summary>
+		/// The end of the hand opening sequence: the friends invite runs, and the dialog closes
+		/// whether the invite is sent or fails.
+		/// </summary>
+		public void InviteFriendsAndCloseDialog()
+		{
+			Manager<Main>.Instance.SocialNetwork.SocialHelper.InviteFriends();
+			CloseDialogAnimated();
 		}
 
 		private bool OpenNoConnectionDialogIfNeeded()
