@@ -85,6 +85,7 @@ namespace Renrebex.ColorSwitch
             PurchaseHelper.CurrencyManager = CurrencyManager;
             PurchaseHelper.MainGameLogic = MainGameLogic;
             RewardDataQueue = new RewardDataQueue();
+            PurchaseHelper.RewardDataQueue = RewardDataQueue;
 
             LevelStatsManager = new LevelStatsManager();
             HrleEngine = new HrleEngine { EventBus = EventBus, GridManager = GridManager, HrleWorker = new HrleWorker(), BqTracker = BqTracker };

@@ -4,6 +4,8 @@ using Renrebex.ColorSwitch.GameLogic;
 using Renrebex.ColorSwitch.Host;
 using Renrebex.ColorSwitch.Model;
 using Renrebex.ColorSwitch.Purchasing;
+using Renrebex.ColorSwitch.Rewards;
+using Renrebex.ColorSwitch.States;
 using Renrebex.ColorSwitch.States.Dialogs;
 using Renrebex.ColorSwitch.States.Scene;
 using Renrebex.ColorSwitch.UI.Controller.Iap;
@@ -156,6 +158,32 @@ namespace Renrebex.ColorSwitch.Tests
             Assert.IsType<PreGameSceneStateController> (Shown (SceneStateManager.StateStackValues.SCENE));
             Assert.Equal (2, GameLogic.Board.GameManager.Instance.GameData.DisplayLevel);
             Assert.Equal (5, Main.MainGameLogic.Lives);
+        }
+
+        /// <summary>
+        /// A paid coin pack gives its coins and shows them in the reward pop-up; closing it leaves
+        /// the shop.
+        /// </summary>
+        [Fact]
+        public void APaidCoinPackShowsItsRewardAndClosingItLeavesTheShop ()
+        {
+            SceneSetup.Build ();
+            AppPlugin.IsNetworkAvailable = true;
+            object closed = null;
+            Main.EventBus.AddListener (GameEvents.REWARD_POPUP_CLOSED, reward => closed = reward);
+            Commands.Run ("Menu.Play");
+            Commands.Run ("LevelTree.Coins");
+            Main.PurchaseManager.ApprovePayment (IapPacks.CoinPurse.Id);
+            Commands.Run ("Common.Buy 2");
+            Assert.IsType<RewardPopUpSceneStateController> (Shown (SceneStateManager.StateStackValues.POPUP));
+
+            Commands.Run ("PopUp.Close");
+            var shown = Assert.IsType<IapRewardData> (closed);
+            Assert.Same (IapPacks.CoinPurse, shown.IapPack);
+            Assert.Equal (Coins, shown.Amount);
+            Assert.Null (Shown (SceneStateManager.StateStackValues.POPUP));
+            Assert.Null (Shown (SceneStateManager.StateStackValues.IAP));
+            Assert.IsType<LevelTreeSceneStateController> (Shown (SceneStateManager.StateStackValues.SCENE));
         }
 
         /// <summary>

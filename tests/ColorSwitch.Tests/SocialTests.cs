@@ -193,7 +193,7 @@ namespace Renrebex.ColorSwitch.Tests
 
         /// <summary>
         /// Job 14: news opened from the level tree has nothing to show and closes, leaving the music
-        /// as it was; each kind of reward shows in the reward pop-up until it is closed.
+        /// as it was; each kind of reward queued shows in turn in the reward pop-up until it is closed.
         /// </summary>
         [Fact]
         public void NewsClosesAndRewardsShowUntilClosed ()
@@ -206,14 +206,17 @@ namespace Renrebex.ColorSwitch.Tests
 
             object closed = null;
             Main.EventBus.AddListener (GameEvents.REWARD_POPUP_CLOSED, reward => closed = reward);
-            foreach (RewardData reward in new RewardData[] { new VideoRewardData ("gc", 5), new IapRewardData (Purchasing.IapPacks.CoinPurse, 50), new CoinRewardData (10) }) {
+            var rewards = new RewardData[] { new VideoRewardData ("gc", 5), new IapRewardData (Purchasing.IapPacks.CoinPurse, 50), new CoinRewardData (10) };
+            foreach (RewardData reward in rewards) {
                 Main.RewardDataQueue.Enqueue (reward);
+            }
+            foreach (RewardData reward in rewards) {
                 Commands.Run ("frames 120");
                 Assert.IsType<RewardPopUpSceneStateController> (Active (PopUp));
                 Commands.Run ("PopUp.Back");
-                Assert.Null (Active (PopUp));
                 Assert.Same (reward, closed);
             }
+            Assert.Null (Active (PopUp));
         }
 
         /// <summary>

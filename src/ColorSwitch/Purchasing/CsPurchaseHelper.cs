@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Renrebex.ColorSwitch.GameLogic;
+using Renrebex.ColorSwitch.Rewards;
 using Renrebex.ColorSwitch.States;
 using Renrebex.Grid.Iap;
 using Renrebex.Logic;
@@ -29,6 +30,7 @@ namespace Renrebex.ColorSwitch.Purchasing
 		public CSCurrencyManager CurrencyManager { private get; set; }
 		public MainGameLogic MainGameLogic { private get; set; }
 		public GridIapPackManager GridIapPackManager { private get; set; }
+		public RewardDataQueue RewardDataQueue { private get; set; }
 
 		#region Pack contents
 
@@ -141,7 +143,8 @@ namespace Renrebex.ColorSwitch.Purchasing
 
 		/// <summary>
 		/// A pack priced in coins takes its price at once and gives its contents. A store product
-		/// goes to the store; only a paid one gives its contents and posts IAP_SUCCESS.
+		/// goes to the store; only a paid one gives its contents, queues its reward and posts
+		/// IAP_SUCCESS.
 		/// </summary>
 		public void ProcessPurchase(PurchasePack pack)
 		{
@@ -159,6 +162,7 @@ namespace Renrebex.ColorSwitch.Purchasing
 			if (paid)
 			{
 				GivePackContents(pack);
+				RewardDataQueue.Enqueue(new IapRewardData(pack.IapPack, GetCurrencyAmount(pack)));
 				Manager<MessageEventManager>.Instance.Post(MessageId.IAP_SUCCESS, 0);
 			}
 		}

@@ -13,12 +13,20 @@ namespace Renrebex.ColorSwitch.Rewards
 
         /// <summary>
         /// Shows the oldest waiting reward at once unless a pop-up is open; a reward that waits is
-        /// shown by a later Enqueue.
+        /// shown when the reward pop-up closes.
         /// </summary>
         public void Enqueue(RewardData reward)
         {
             Pending.Add(reward);
-            if (!Manager<SceneStateManager>.Instance.IsLayerActive((int)SceneStateManager.StateStackValues.POPUP))
+            ShowNext();
+        }
+
+        /// <summary>
+        /// Shows the oldest waiting reward unless a pop-up is open.
+        /// </summary>
+        public void ShowNext()
+        {
+            if (Pending.Count > 0 && !Manager<SceneStateManager>.Instance.IsLayerActive((int)SceneStateManager.StateStackValues.POPUP))
             {
                 Manager<SceneStateManager>.Instance.SetParameterIntTrigger(StateMachineParameters.CURRENT_POPUP, (int)StateMachineParameters.CurrentPopUp.Reward, Pending[0]);
             }

@@ -125,13 +125,15 @@ namespace Renrebex.ColorSwitch.States
         }
 
         /// <summary>
-        /// Sends the reward with the closed event before leaving the pop-up state.
+        /// Sends the reward with the closed event before leaving the pop-up state, then shows the
+        /// next waiting reward.
         /// </summary>
         private void OnCloseMessageEvent()
         {
             Manager<Main>.Instance.EventBus.FireEvent(GameEvents.REWARD_POPUP_CLOSED, Reward);
 
             Manager<SceneStateManager>.Instance.SetParameterIntTrigger(StateMachineParameters.CURRENT_POPUP.GetHashCode(), (int)StateMachineParameters.CurrentPopUp.None);
+            Manager<Main>.Instance.RewardDataQueue.ShowNext();
         }
 
         /// <summary>
