@@ -11,8 +11,11 @@ namespace Renrebex.ColorSwitch
     {
         public event Action OnNewsClosedAction;
 
+        private readonly NewsPlugin Plugin;
+
         public CSAutoNewsManager(NewsPlugin plugin)
         {
+            Plugin = plugin;
             plugin.OnNewsClosed += auto =>
             {
                 if (auto && OnNewsClosedAction != null)
@@ -25,12 +28,18 @@ namespace Renrebex.ColorSwitch
         /// <summary>
         /// True while auto news is being fetched.
         /// </summary>
-        public bool IsNewsPending { get; private set; }
+        public bool IsNewsPending
+        {
+            get { return Plugin.IsAutoNewsPending; }
+        }
 
         /// <summary>
         /// True when fetched auto news waits to be shown.
         /// </summary>
-        public bool IsNewsReady { get; private set; }
+        public bool IsNewsReady
+        {
+            get { return Plugin.IsAutoNewsReady; }
+        }
 
         public bool CanOpenAutoNews()
         {

@@ -62,7 +62,8 @@ namespace Renrebex.ColorSwitch.Tests
 
         /// <summary>
         /// The login and invite popups share one attempt a session, used up even when a check
-        /// fails; an invite is only offered to a logged-in player; offline nothing is offered.
+        /// fails; an invite is only offered to a logged-in player who never sent one; offline nothing
+        /// is offered.
         /// </summary>
         [Fact]
         public void LoginAndInvitePopupRules ()
@@ -81,6 +82,14 @@ namespace Renrebex.ColorSwitch.Tests
             Main.SocialNetwork.SocialHelper.SignIn (new SocialFriend ("me", "Me"));
             Assert.False (Main.FacebookLoginPopupManager.CanOpenFbLoginDialog ());
             Assert.True (Main.FacebookLoginPopupManager.CanOpenFbInviteDialog ());
+            Assert.False (Main.FacebookLoginPopupManager.CanOpenFbInviteDialog ());
+
+            SceneSetup.Build ();
+            AppPlugin.IsNetworkAvailable = true;
+            Main.LevelManager.DebugWorld11 ();
+            Main.SocialNetwork.SocialHelper.SignIn (new SocialFriend ("me", "Me"));
+            Commands.Run ("MessageId.MORE_GAMES_BUTTON_PRESSED");
+            Commands.Run ("MessageId.INVITE_BUTTON");
             Assert.False (Main.FacebookLoginPopupManager.CanOpenFbInviteDialog ());
         }
 

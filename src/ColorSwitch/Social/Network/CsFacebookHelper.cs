@@ -42,16 +42,23 @@ namespace Renrebex.ColorSwitch.Social.Network
         }
 
         /// <summary>
-        /// Starts following the social network's login.
+        /// Starts following the social network's login and invites.
         /// </summary>
         public void Init()
         {
             SocialNetwork.SocialHelper.OnLoginStateChanged += OnLoginStateChanged;
+            SocialNetwork.SocialHelper.OnInviteSent += OnInviteSent;
         }
 
         public void LogIn()
         {
             SocialNetwork.SocialHelper.LogIn();
+        }
+
+        private void OnInviteSent()
+        {
+            UserPrefs.SetInt(HasEverInvitedAnyoneKey, 1);
+            UserPrefs.SaveDelayed();
         }
 
         /// <summary>

@@ -11,6 +11,17 @@ namespace Renrebex.Promo.News
 		/// </summary>
 		public event Action<bool> OnNewsClosed;
 
+		/// <summary>
+		/// Auto news is never being fetched and never waits to be shown.
+		/// </summary>
+		public bool IsAutoNewsPending {
+			get { return false; }
+		}
+
+		public bool IsAutoNewsReady {
+			get { return false; }
+		}
+
 		public void OpenManualNews ()
 		{
 			Close (false);

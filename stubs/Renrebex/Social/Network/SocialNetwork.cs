@@ -1,6 +1,6 @@
 // Stands in for the maker framework's social sign-in (Renrebex.Social.Network): the plugin is
 // available but nobody is logged in; a login attempt is only counted, and only a test's own
-// SignIn call logs a user in.
+// SignIn call logs a user in. An invite is sent only while a user is logged in.
 using System;
 
 namespace Renrebex.Social.Network
@@ -40,6 +40,11 @@ namespace Renrebex.Social.Network
 		public event Action OnLoginStateChanged;
 
 		/// <summary>
+		/// Raised when an invite is sent.
+		/// </summary>
+		public event Action OnInviteSent;
+
+		/// <summary>
 		/// Starts a login that this stand-in never completes.
 		/// </summary>
 		public void LogIn ()
@@ -58,9 +63,15 @@ namespace Renrebex.Social.Network
 			}
 		}
 
+		/// <summary>
+		/// Counts the invite; it fails while nobody is logged in.
+		/// </summary>
 		public void InviteFriends ()
 		{
 			InviteCount++;
+			if (LoggedIn && OnInviteSent != null) {
+				OnInviteSent ();
+			}
 		}
 	}
 
