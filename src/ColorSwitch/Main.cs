@@ -85,6 +85,7 @@ namespace Renrebex.ColorSwitch
             PurchaseHelper.CurrencyManager = CurrencyManager;
             PurchaseHelper.MainGameLogic = MainGameLogic;
             RewardDataQueue = new RewardDataQueue();
+            PurchaseHelper.RewardDataQueue = RewardDataQueue;
 
             LevelStatsManager = new LevelStatsManager();
             HrleEngine = new HrleEngine { EventBus = EventBus, GridManager = GridManager, HrleWorker = new HrleWorker(), BqTracker = BqTracker };
@@ -176,6 +177,7 @@ namespace Renrebex.ColorSwitch
             states.RegisterTransition(iap, 2, (int)SceneStateManager.StateStackValues.IAP);
             states.RegisterTransition(popUp, (int)StateMachineParameters.CurrentPopUp.None, (int)SceneStateManager.StateStackValues.POPUP);
             states.RegisterTransition(notification, (int)DialogStateSwitchEvent.EXIT, (int)SceneStateManager.StateStackValues.NOTIFICATION);
+            states.RegisterUiParameter((int)SceneStatePublicProperty.DIALOG_UI_PARAMETER_1, dialogs);
 
             states.SetParameterIntTrigger(mainScene, (int)MainSmController.MainSmTriggerType.Menu, null);
         }

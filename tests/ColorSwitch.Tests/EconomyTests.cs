@@ -4,11 +4,14 @@ using Renrebex.ColorSwitch.GameLogic;
 using Renrebex.ColorSwitch.Host;
 using Renrebex.ColorSwitch.Model;
 using Renrebex.ColorSwitch.Purchasing;
+using Renrebex.ColorSwitch.Rewards;
+using Renrebex.ColorSwitch.States;
 using Renrebex.ColorSwitch.States.Dialogs;
 using Renrebex.ColorSwitch.States.Scene;
 using Renrebex.ColorSwitch.UI.Controller.Iap;
 using Renrebex.Common;
 using Renrebex.Logic;
+using Renrebex.Social.Network;
 using UnityEngine;
 using Xunit;
 using Assert = Xunit.Assert;
@@ -124,6 +127,65 @@ namespace Renrebex.ColorSwitch.Tests
             Commands.Run ("LifePurchase.Buy 0");
             Assert.Equal (5, Main.MainGameLogic.Lives);
             Assert.Equal (70, Coins);
+            Assert.Null (Shown (SceneStateManager.StateStackValues.DIALOGS));
+        }
+
+        /// <summary>
+        /// The life dialog closes when its sequence ends: online and logged in, asking friends
+        /// invites them; opened from a lost level without lives, a refill restarts the level.
+        /// </summary>
+        [Fact]
+        public void LifeDialogClosesAfterAskingFriendsOrARefillThatRestartsTheLevel ()
+        {
+            SceneSetup.Build ();
+            AppPlugin.IsNetworkAvailable = true;
+            Main.SocialNetwork.SocialHelper.SignIn (new SocialFriend ("me", "Me"));
+            Commands.Run ("Menu.Play");
+            Commands.Run ("LevelTree.Energy");
+            Commands.Run ("MessageEventIds.SOCIAL_INVITE");
+            Assert.Null (Shown (SceneStateManager.StateStackValues.DIALOGS));
+            Assert.Equal (1, Main.SocialNetwork.SocialHelper.InviteCount);
+
+            GiveCoins (30);
+            for (int i = 0; i < 4; i++) {
+                Main.MainGameLogic.UseLife ();
+            }
+            Commands.Run ("LevelTree.PlayLevel 2");
+            Commands.Run ("Game.Play");
+            Commands.Run ("touch 0");
+            Commands.Run ("GameLost.Restart");
+            Assert.IsType<LifePurchaseDialogStateController> (Shown (SceneStateManager.StateStackValues.DIALOGS));
+            Commands.Run ("LifePurchase.Buy");
+            Assert.Null (Shown (SceneStateManager.StateStackValues.DIALOGS));
+            Assert.IsType<PreGameSceneStateController> (Shown (SceneStateManager.StateStackValues.SCENE));
+            Assert.Equal (2, GameLogic.Board.GameManager.Instance.GameData.DisplayLevel);
+            Assert.Equal (5, Main.MainGameLogic.Lives);
+        }
+
+        /// <summary>
+        /// A paid coin pack gives its coins and shows them in the reward pop-up; closing it leaves
+        /// the shop.
+        /// </summary>
+        [Fact]
+        public void APaidCoinPackShowsItsRewardAndClosingItLeavesTheShop ()
+        {
+            SceneSetup.Build ();
+            AppPlugin.IsNetworkAvailable = true;
+            object closed = null;
+            Main.EventBus.AddListener (GameEvents.REWARD_POPUP_CLOSED, reward => closed = reward);
+            Commands.Run ("Menu.Play");
+            Commands.Run ("LevelTree.Coins");
+            Main.PurchaseManager.ApprovePayment (IapPacks.CoinPurse.Id);
+            Commands.Run ("Common.Buy 2");
+            Assert.IsType<RewardPopUpSceneStateController> (Shown (SceneStateManager.StateStackValues.POPUP));
+
+            Commands.Run ("PopUp.Close");
+            var shown = Assert.IsType<IapRewardData> (closed);
+            Assert.Same (IapPacks.CoinPurse, shown.IapPack);
+            Assert.Equal (Coins, shown.Amount);
+            Assert.Null (Shown (SceneStateManager.StateStackValues.POPUP));
+            Assert.Null (Shown (SceneStateManager.StateStackValues.IAP));
+            Assert.IsType<LevelTreeSceneStateController> (Shown (SceneStateManager.StateStackValues.SCENE));
         }
 
         /// <summary>

@@ -62,7 +62,8 @@ namespace Renrebex.ColorSwitch.Tests
 
         /// <summary>
         /// The login and invite popups share one attempt a session, used up even when a check
-        /// fails; an invite is only offered to a logged-in player; offline nothing is offered.
+        /// fails; an invite is only offered to a logged-in player who never sent one; offline nothing
+        /// is offered.
         /// </summary>
         [Fact]
         public void LoginAndInvitePopupRules ()
@@ -81,6 +82,14 @@ namespace Renrebex.ColorSwitch.Tests
             Main.SocialNetwork.SocialHelper.SignIn (new SocialFriend ("me", "Me"));
             Assert.False (Main.FacebookLoginPopupManager.CanOpenFbLoginDialog ());
             Assert.True (Main.FacebookLoginPopupManager.CanOpenFbInviteDialog ());
+            Assert.False (Main.FacebookLoginPopupManager.CanOpenFbInviteDialog ());
+
+            SceneSetup.Build ();
+            AppPlugin.IsNetworkAvailable = true;
+            Main.LevelManager.DebugWorld11 ();
+            Main.SocialNetwork.SocialHelper.SignIn (new SocialFriend ("me", "Me"));
+            Commands.Run ("MessageId.MORE_GAMES_BUTTON_PRESSED");
+            Commands.Run ("MessageId.INVITE_BUTTON");
             Assert.False (Main.FacebookLoginPopupManager.CanOpenFbInviteDialog ());
         }
 
@@ -193,7 +202,7 @@ namespace Renrebex.ColorSwitch.Tests
 
         /// <summary>
         /// Job 14: news opened from the level tree has nothing to show and closes, leaving the music
-        /// as it was; each kind of reward shows in the reward pop-up until it is closed.
+        /// as it was; each kind of reward queued shows in turn in the reward pop-up until it is closed.
         /// </summary>
         [Fact]
         public void NewsClosesAndRewardsShowUntilClosed ()
@@ -206,14 +215,17 @@ namespace Renrebex.ColorSwitch.Tests
 
             object closed = null;
             Main.EventBus.AddListener (GameEvents.REWARD_POPUP_CLOSED, reward => closed = reward);
-            foreach (RewardData reward in new RewardData[] { new VideoRewardData ("gc", 5), new IapRewardData (Purchasing.IapPacks.CoinPurse, 50), new CoinRewardData (10) }) {
+            var rewards = new RewardData[] { new VideoRewardData ("gc", 5), new IapRewardData (Purchasing.IapPacks.CoinPurse, 50), new CoinRewardData (10) };
+            foreach (RewardData reward in rewards) {
                 Main.RewardDataQueue.Enqueue (reward);
+            }
+            foreach (RewardData reward in rewards) {
                 Commands.Run ("frames 120");
                 Assert.IsType<RewardPopUpSceneStateController> (Active (PopUp));
                 Commands.Run ("PopUp.Back");
-                Assert.Null (Active (PopUp));
                 Assert.Same (reward, closed);
             }
+            Assert.Null (Active (PopUp));
         }
 
         /// <summary>
