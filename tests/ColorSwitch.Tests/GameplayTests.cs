@@ -1,8 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using Renrebex.ColorSwitch.GameLogic;
+using Renrebex.ColorSwitch.GameLogic.Block.Data;
 using Renrebex.ColorSwitch.GameLogic.Board;
 using Renrebex.ColorSwitch.GameLogic.Board.Events;
+using Renrebex.ColorSwitch.GameLogic.Data;
 using Renrebex.ColorSwitch.Host;
 using Renrebex.ColorSwitch.States.Scene;
 using Renrebex.Logic;
@@ -202,8 +204,10 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Fewer than MinConnectNum connected blocks stay; a rainbow matches any colour; the blocks
-        /// above a burst fall and a button reaching the bottom row is collected.
+        /// Fewer than MinConnectNum connected blocks stay; a rainbow matches any colour, but a group
+        /// holds one colour: a rainbow among rainbows bursts only them; the blocks above a burst
+        /// fall, no faster than the top speed from the loaded gravity, and a button reaching the
+        /// bottom row is collected.
         /// </summary>
         [Fact]
         public void MatchThresholdRainbowFallAndButtons ()
@@ -219,6 +223,20 @@ namespace Renrebex.ColorSwitch.Tests
             Assert.Null (Board.GetBlock (4, 0));
             Assert.Equal (0, Game.BoardLogic.GoalManager.ButtonsToCollect);
             Assert.True (Game.ScoreManager.Score >= 300 + 500);
+
+            Play (1);
+            Game.BoardLogic.GoalManager.IgnoreGameOver = true;
+            var blocks = Commands.Field<GameBlockData[,]> (Board, "Blocks");
+            blocks[2, 0] = new GameBlockData (BlockType.Color, new PositionIndex (2, 0), 0, 0, ColorType.Yellow);
+            blocks[2, 2] = new GameBlockData (BlockType.Color, new PositionIndex (2, 2), 0, 0, ColorType.Red);
+            Board.ApplyBooster (GameBoosterType.RainbowBlock);
+            Touch (1);
+            Assert.Equal (300, Game.ScoreManager.Score);
+            Assert.Equal (ColorType.Yellow, Board.GetBlock (3, 0).ColorType);
+            Assert.Equal (ColorType.Red, Board.GetBlock (3, 2).ColorType);
+            BlockTimingConfigs timing = Main.LevelManager.Universe.BlockTimingConfigs;
+            Assert.Equal (100f, timing.Gravity);
+            Assert.True (timing.DistanceAtTimeWithTopSpeed (1f) <= 1f / timing.MoveOneBlockDuration);
         }
 
         /// <summary>

@@ -62,8 +62,9 @@ namespace Renrebex.ColorSwitch.GameLogic
             universe.ScoreConfigs = new ScoreConfigs();
             universe.LogicConfigs = new LogicConfigs();
             universe.PowerBarPointsConfigs = new PowerBarPointsConfigs();
-            // The blocks' fall acceleration in rows per second squared.
-            universe.BlockTimingConfigs.Gravity = universeJ["gravity"].AsFloat;
+            // The blocks' fall acceleration in rows per second squared, set before the top speeds
+            // are cached from it.
+            universe.BlockTimingConfigs = new BlockTimingConfigs(universeJ["gravity"].AsFloat);
             JSONArray worldsJ = universeJ["worlds"].AsArray;
             for (int w = 0; w < worldsJ.Count; w++)
             {
@@ -98,8 +99,9 @@ namespace Renrebex.ColorSwitch.GameLogic
             const string colorLetters = ".RYGBPOK";
             CSLevelData level = ScriptableObject.CreateInstance<CSLevelData>();
             level.BlockData = new BlockDataContainer();
-            level.Rows = levelJ["rows"].AsInt;
+            // Columns first: the rows' minimum and the dumper line read them.
             level.Columns = levelJ["cols"].AsInt;
+            level.Rows = levelJ["rows"].AsInt;
             level.Colors = levelJ["colors"].AsInt;
             level.Moves = levelJ["moves"].AsInt;
             level.LimitTrash = true;

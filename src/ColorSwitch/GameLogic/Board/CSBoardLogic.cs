@@ -179,7 +179,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 
 		/// <summary>
 		/// The connected blocks of the trigger's colour. A rainbow trigger takes the colour of the
-		/// neighbour that gives the largest match, or matches rainbows when no neighbour has one.
+		/// neighbour that gives the largest match, or matches only rainbows when no neighbour has one.
 		/// </summary>
 		private MatchTriggerData FindMatch(GameBlockData trigger)
 		{
@@ -217,7 +217,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 			{
 				foreach (GameBlockData neighbour in Neighbours(open.Pop()))
 				{
-					if (neighbour.IsColor && neighbour.IsSameRainbowColor(color) && match.AddMatchingBlock(neighbour))
+					if (neighbour.IsColor && (neighbour.ColorType == ColorType.Rainbow || neighbour.ColorType == color) && match.AddMatchingBlock(neighbour))
 					{
 						match.IncreaseMatchLength();
 						open.Push(neighbour);

@@ -71,6 +71,18 @@ namespace Renrebex.ColorSwitch.GameLogic.Data
 		}
 
 		/// <summary>
+		/// The default timings with the given fall acceleration; the cached values use it.
+		/// </summary>
+		public BlockTimingConfigs(float gravity)
+		{
+			Gravity = gravity;
+			TimeAtTopSpeed = TopSpeed / Gravity;
+			DistanceAtTopSpeed = DistanceAtTimeWithTopSpeed(TimeAtTopSpeed);
+
+			TopSpeedInverse = 1.0f / TopSpeed;
+		}
+
+		/// <summary>
 		/// Fields not passed here keep their initializer values.
 		/// </summary>
 		public BlockTimingConfigs(float placeDuration,
