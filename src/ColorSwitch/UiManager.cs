@@ -1,4 +1,5 @@
 using System;
+using Renrebex.ColorSwitch.Utils;
 using UnityEngine.EventSystems;
 
 namespace Renrebex.ColorSwitch
@@ -12,7 +13,8 @@ namespace Renrebex.ColorSwitch
     }
 
     /// <summary>
-    /// Hands each finished touch to the listeners.
+    /// Hands each finished touch to the listeners, but for one under an open dialog, which the
+    /// dialog's blocker stops.
     /// </summary>
     public class TouchUiMapper
     {
@@ -23,7 +25,7 @@ namespace Renrebex.ColorSwitch
         /// </summary>
         public void TouchUp(PointerEventData eventData)
         {
-            if (OnTouchUp != null)
+            if (OnTouchUp != null && !SceneStateUtils.IsAnyDialogOpen)
             {
                 OnTouchUp(eventData);
             }

@@ -55,14 +55,18 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 4: a touch places the bucket's block, a power-up removes the touched block and is
-        /// spent, a match bursts and fills the power bar, and the next move ends the level in a
-        /// win.
+        /// Job 4: a touch places the bucket's block, but not under an open dialog; a power-up
+        /// removes the touched block and is spent, a match bursts and fills the power bar, and the
+        /// next move ends the level in a win.
         /// </summary>
         [Fact]
         public void TouchesPlaceBlocksPowerUpsActAndAMatchWins ()
         {
             Play (1);
+            Commands.Run ("MessageId.BACK_BUTTON");
+            Touch (0);
+            Assert.Null (Board.GetBlock (2, 0));
+            Commands.Run ("ExitAppDialog.Continue");
             Touch (0);
             Assert.NotNull (Board.GetBlock (2, 0));
             Assert.Equal (9, Game.ScoreManager.MovesLeft);
@@ -112,8 +116,9 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 6: a lost level shows game lost and costs a life; retry plays it again, and back
-        /// returns to the level tree.
+        /// Job 6: a lost level shows game lost and costs a life; quit through the exit dialog
+        /// returns to the level tree at no further cost; retry plays it again, and back returns to
+        /// the level tree.
         /// </summary>
         [Fact]
         public void LostLevelCostsALifeRetriesAndGoesBack ()
@@ -122,13 +127,20 @@ namespace Renrebex.ColorSwitch.Tests
             Touch (0);
             Assert.IsType<GameLostSceneStateController> (Scene);
             Assert.Equal (4, Main.MainGameLogic.Lives);
+            Commands.Run ("MessageId.BACK_BUTTON");
+            Commands.Run ("ExitAppDialog.Quit");
+            Assert.IsType<LevelTreeSceneStateController> (Scene);
+            Assert.Equal (4, Main.MainGameLogic.Lives);
 
+            Commands.Run ("LevelTree.PlayLevel 2");
+            Commands.Run ("Game.Play");
+            Touch (0);
             Commands.Run ("GameLost.Restart");
             Assert.IsType<PreGameSceneStateController> (Scene);
             Commands.Run ("Game.Play");
             Touch (0);
             Assert.IsType<GameLostSceneStateController> (Scene);
-            Assert.Equal (3, Main.MainGameLogic.Lives);
+            Assert.Equal (2, Main.MainGameLogic.Lives);
 
             Commands.Run ("LevelTree.Previous");
             Assert.IsType<LevelTreeSceneStateController> (Scene);

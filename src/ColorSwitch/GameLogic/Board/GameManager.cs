@@ -274,13 +274,14 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 
 		/// <summary>
 		/// Returns true when the game may be left; leaving counts as a loss. A game that is over
-		/// is on its way to its end screen and is not left.
+		/// is not left while its end plays out (the last move's animations, the moves left of a
+		/// win), and once it has reached its end screen it is left at no further cost.
 		/// </summary>
 		public bool OnGameQuit()
 		{
 			if (BoardLogic.GoalManager.IsGameOver)
 			{
-				return false;
+				return !PlaceAnimationInProgress && !IsResolvingMoves;
 			}
 			if (ScoreManager.MovesMade > 0)
 			{
