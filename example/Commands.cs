@@ -129,16 +129,18 @@ namespace Renrebex.ColorSwitch.Host
         }
 
         /// <summary>
-        /// What the game's HUD holds: the top panel's score, moves and goals, the bucket's block
-        /// and the power bar's progress (the bar shows from level 7).
+        /// What the game's HUD holds: the top panel's score, moves and goals, the bucket's block,
+        /// the power bar's progress (the bar shows from level 7) and the power-up counts.
         /// </summary>
         static string Hud (GameManager game)
         {
             TopPanelController top = GameUiController.Instance.TopPanelController;
+            BottomPanelController bottom = GameUiController.Instance.BottomPanelController;
             return "score " + Field<UnityEngine.UI.Text> (top, "ScoreNumberText").text + ", moves " + Field<UnityEngine.UI.Text> (top, "MovesText").text
                 + ", goals " + string.Join (" ", new[] { game.LevelData.Goal1, game.LevelData.Goal2 }.Where (g => g != GoalType.None).Select (g => g + "=" + top.GetGoalValue (g)))
                 + ", bucket " + SceneSetup.SpriteShown (Field<BucketController> (GameUiController.Instance.BottomPanelController, "BucketController").BlockCurrent)
-                + ", power bar " + Field<BottomPanelData> (GameUiController.Instance.BottomPanelController, "PanelData").PowerBarProgress + (PowerBarUiController.Instance.gameObject.activeSelf ? "" : " (hidden)");
+                + ", power bar " + Field<BottomPanelData> (GameUiController.Instance.BottomPanelController, "PanelData").PowerBarProgress + (PowerBarUiController.Instance.gameObject.activeSelf ? "" : " (hidden)")
+                + ", power-ups" + string.Concat (new[] { "Bomb", "ColorRemover" }.Select (p => " " + Field<UnityEngine.UI.Text> (bottom, p + "CountText").text + (Field<GameObject> (bottom, p + "PowerUp").activeSelf ? "" : " (hidden)")));
         }
 
         /// <summary>

@@ -29,7 +29,8 @@ namespace Renrebex.ColorSwitch.Tests
 
         /// <summary>
         /// Job 19: Main fills the pools (hidden after they were rendered once), the board borrows
-        /// a block controller for each block and leaving the game takes them all back.
+        /// a block controller for each block and leaving the game takes them all back and hides
+        /// its bottom panel, as a win or a loss does.
         /// </summary>
         [Fact]
         public void PoolsArePreCreatedLentToTheBoardAndTakenBackWhenTheGameIsLeft ()
@@ -48,6 +49,7 @@ namespace Renrebex.ColorSwitch.Tests
             Assert.IsType<LevelTreeSceneStateController> (Scene);
             Assert.True (block.InPool);
             Assert.False (block.gameObject.activeSelf);
+            Assert.False (GameUiController.Instance.BottomPanelController.PannelShown);
         }
 
         /// <summary>
@@ -129,7 +131,8 @@ namespace Renrebex.ColorSwitch.Tests
         /// <summary>
         /// Job 21: a move that bursts shows in the HUD: score, moves, goal, the next bucket block,
         /// the power bar's progress (the bar itself shows from level 7) and a board score effect;
-        /// a picked power-up shows its hint until it is dropped.
+        /// a picked power-up shows its hint until it is dropped; the power-up counts show the
+        /// amounts owned at the start and after a use.
         /// </summary>
         [Fact]
         public void AMoveAndAPowerUpShowInTheHud ()
@@ -137,6 +140,8 @@ namespace Renrebex.ColorSwitch.Tests
             GameplayTests.Play (1);
             TopPanelController top = GameUiController.Instance.TopPanelController;
             var bucket = Commands.Field<BucketController> (GameUiController.Instance.BottomPanelController, "BucketController");
+            var bombs = Commands.Field<UnityEngine.UI.Text> (GameUiController.Instance.BottomPanelController, "BombCountText");
+            Assert.Equal ("0", bombs.text);
             Assert.Equal ("10", Commands.Field<UnityEngine.UI.Text> (top, "MovesText").text);
 
             Game.BoardLogic.GoalManager.IgnoreGameOver = true;
@@ -157,6 +162,9 @@ namespace Renrebex.ColorSwitch.Tests
             Assert.True (hint.activeSelf);
             Commands.Run ("MessageId.BACK_BUTTON");
             Assert.False (hint.activeSelf);
+            Commands.Run ("Game.PowerUp 0");
+            Commands.Run ("touch 0");
+            Assert.Equal ("0", bombs.text);
         }
     }
 }

@@ -92,7 +92,6 @@ namespace Renrebex.ColorSwitch.GameLogic.Board
 			PowerUpManager = new PowerUpManager();
 			PowerUpManager.OnPowerBarUpdateEventHandler += ui.BottomPanelController.UpdatePowerBarProgress;
 			PowerUpManager.OnPowerUpActivatedEventHandler += ui.OnPowerUpActivatedCallback;
-			PowerUpManager.OnPowerUpUpdateEventHandler += ui.OnPowerUpUpdateCallback;
 			PowerUpManager.Init(LevelData);
 
 			var scoreManager = new CSScoreManager();

@@ -51,10 +51,15 @@ namespace Renrebex.ColorSwitch.States.Scene
 		/// <summary>
 		/// Block and sequence pools are emptied only when the next state is the level tree; other
 		/// transitions keep them.
+		/// A game left for the level tree or the menu hides its bucket, as a win or a loss does.
 		/// </summary>
 		protected override void OnStateExit(System.Type nextStateType)
 		{
 			base.OnStateExit(nextStateType);
+			if (nextStateType == typeof(LevelTreeSceneStateController) || nextStateType == typeof(MenuSceneStateController))
+			{
+				GameManager.OnBucketShowEventHandler?.Invoke(false);
+			}
 			if (nextStateType == typeof(LevelTreeSceneStateController))
 			{
 				Manager<Main>.Instance.Pools.BlocksPoolManager.PushAll();

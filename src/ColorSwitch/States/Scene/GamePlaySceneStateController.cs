@@ -85,6 +85,7 @@ namespace Renrebex.ColorSwitch.States.Scene {
 
             Manager<Main>.Instance.UiManager.TouchUiMapper.OnTouchUp += OnTouch;
             GameManager.PowerUpManager.OnPowerUpUpdateEventHandler += PowerUpUsed;
+            ShowPowerUpAmounts ();
 
             Manager<GameAudioManager>.Instance.MusicStateMachine.SetIntTriggerParameter ((int) MusicTriggerParameterType.MusicType, (int) MusicType.Normal, null);
 
@@ -314,8 +315,18 @@ namespace Renrebex.ColorSwitch.States.Scene {
         /// </summary>
         private void PowerUpUsed(PowerUpType powerUpType, int usageLeft) {
             Manager<Main>.Instance.BoosterManager.UsedBoostersWithId ((int) powerUpType, 1, BoosterManager.BoosterType.PowerUp);
+            ShowPowerUpAmounts ();
             ResetPowerUpInteractivity ();
             UiController.SfxPowerUpUsed (powerUpType);
+        }
+
+        /// <summary>
+        /// The power-up buttons show the amounts the player owns.
+        /// </summary>
+        private void ShowPowerUpAmounts () {
+            foreach (BoosterData powerUp in Manager<Main>.Instance.BoosterManager.PowerUps) {
+                GameUiController.Instance.OnPowerUpUpdateCallback ((PowerUpType) powerUp.Id, powerUp.Amount);
+            }
         }
 
         private void ResetPowerUpInteractivity() {
