@@ -185,6 +185,10 @@ namespace Renrebex.ColorSwitch.Host
             values["lives"] = Manager<Main>.Instance.MainGameLogic.Lives.ToString ();
             values["coins"] = CSCurrencyManager.GetBalance ("gc").ToString ();
             values["messages"] = Manager<Main>.Instance.MessagingManager.Messages.Count.ToString ();
+            var preGame = states.GetActiveStateBehaviour (0) as PreGameSceneStateController;
+            if (preGame != null) {
+                values["pre-game level"] = Field<UnityEngine.UI.Text> (preGame.UiController, "LevelText").text;
+            }
             GameManager game = GameManager.Instance;
             if (game != null && game.GameData != null && game.BoardLogic != null) {
                 values["level"] = game.GameData.DisplayLevel.ToString ();

@@ -41,12 +41,14 @@ namespace Renrebex.ColorSwitch.Tests
 
         /// <summary>
         /// Job 3: an unowned booster opens the booster purchase dialog (too few coins open the shop);
-        /// bought for coins it is picked back in pre-game and spent when the game starts.
+        /// bought for coins it is picked back in the pre-game of the same level and spent when the
+        /// game starts.
         /// </summary>
         [Fact]
         public void PreGameBoosterBoughtForCoinsIsPickedAndSpentOnPlay ()
         {
             SceneSetup.Build ();
+            Main.LevelManager.CompleteLevel (Main.LevelManager.CurrentLevel);
             Commands.Run ("Menu.Play");
             Commands.Run ("LevelTree.PlayLevel 1");
             BoosterData booster = Main.BoosterManager.PreGameBoosters[0];
@@ -60,7 +62,8 @@ namespace Renrebex.ColorSwitch.Tests
 
             GiveCoins (40);
             Commands.Run ("BoosterPurchase.Buy");
-            Assert.IsType<PreGameSceneStateController> (Shown (SceneStateManager.StateStackValues.SCENE));
+            var preGame = Assert.IsType<PreGameSceneStateController> (Shown (SceneStateManager.StateStackValues.SCENE));
+            Assert.Equal ("1", Commands.Field<UnityEngine.UI.Text> (preGame.UiController, "LevelText").text);
             Assert.Equal (10, Coins);
             Assert.Equal (1, booster.Amount);
             Assert.True (booster.IsBoosterUsed);

@@ -1,5 +1,6 @@
 using Renrebex.Logic;
 using Renrebex.Purchase;
+using Renrebex.ColorSwitch.GameLogic.Board;
 using Renrebex.ColorSwitch.Model;
 using Renrebex.ColorSwitch.Purchasing;
 using Renrebex.ColorSwitch.States.Scene;
@@ -77,8 +78,9 @@ namespace Renrebex.ColorSwitch.States.Dialogs
 		}
 
 		/// <summary>
-		/// Goes back to the game or the pre-game screen it came from; the pre-game screen then
-		/// shows its content again and picks the booster if it was bought.
+		/// Goes back to the game or the pre-game screen it came from, the pre-game with the game's
+		/// data; the pre-game screen then shows its content again and picks the booster if it was
+		/// bought.
 		/// </summary>
 		private void Close()
 		{
@@ -88,7 +90,7 @@ namespace Renrebex.ColorSwitch.States.Dialogs
 			}
 			else
 			{
-				Manager<SceneStateManager>.Instance.SetParameterIntTrigger(SceneState.LevelMap, (int)MainSmController.MainSmTriggerType.CustomLevel, null);
+				Manager<SceneStateManager>.Instance.SetParameterIntTrigger(SceneState.LevelMap, (int)MainSmController.MainSmTriggerType.CustomLevel, GameManager.Instance.GameData);
 			}
 			Manager<MessageEventManager>.Instance.Post(Message.BOOSTER_PESCREEN_REVEAL);
 			Manager<MessageEventManager>.Instance.Post(Message.BOOSTER_PESCREEN_HIDDEN);
