@@ -44,12 +44,14 @@ namespace Renrebex.ColorSwitch.Tests
 
         /// <summary>
         /// Job 3: an unowned booster opens the booster purchase dialog (too few coins open the shop);
-        /// bought for coins it is picked back in pre-game and spent when the game starts.
+        /// bought for coins it is picked back in the pre-game of the same level and spent when the
+        /// game starts.
         /// </summary>
         [Fact]
         public void PreGameBoosterBoughtForCoinsIsPickedAndSpentOnPlay ()
         {
             SceneSetup.Build ();
+            Main.LevelManager.CompleteLevel (Main.LevelManager.CurrentLevel);
             Commands.Run ("Menu.Play");
             Commands.Run ("LevelTree.PlayLevel 1");
             BoosterData booster = Main.BoosterManager.PreGameBoosters[0];
@@ -63,7 +65,8 @@ namespace Renrebex.ColorSwitch.Tests
 
             GiveCoins (40);
             Commands.Run ("BoosterPurchase.Buy");
-            Assert.IsType<PreGameSceneStateController> (Shown (SceneStateManager.StateStackValues.SCENE));
+            var preGame = Assert.IsType<PreGameSceneStateController> (Shown (SceneStateManager.StateStackValues.SCENE));
+            Assert.Equal ("1", Commands.Field<UnityEngine.UI.Text> (preGame.UiController, "LevelText").text);
             Assert.Equal (10, Coins);
             Assert.Equal (1, booster.Amount);
             Assert.True (booster.IsBoosterUsed);
@@ -150,6 +153,8 @@ namespace Renrebex.ColorSwitch.Tests
             for (int i = 0; i < 4; i++) {
                 Main.MainGameLogic.UseLife ();
             }
+            GameplayTests.Unlock (2);
+            Commands.Run ("PopUp.Close");
             Commands.Run ("LevelTree.PlayLevel 2");
             Commands.Run ("Game.Play");
             Commands.Run ("touch 0");

@@ -1,8 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using Renrebex.ColorSwitch.GameLogic;
+using Renrebex.ColorSwitch.GameLogic.Block.Data;
 using Renrebex.ColorSwitch.GameLogic.Board;
 using Renrebex.ColorSwitch.GameLogic.Board.Events;
+using Renrebex.ColorSwitch.GameLogic.Data;
 using Renrebex.ColorSwitch.Host;
 using Renrebex.ColorSwitch.States.Scene;
 using Renrebex.Logic;
@@ -65,14 +67,18 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 4: a touch places the bucket's block, a power-up removes the touched block and is
-        /// spent, a match bursts and fills the power bar, and the next move ends the level in a
-        /// win.
+        /// Job 4: a touch places the bucket's block, but not under an open dialog; a power-up
+        /// removes the touched block and is spent, a match bursts and fills the power bar, and the
+        /// next move ends the level in a win.
         /// </summary>
         [Fact]
         public void TouchesPlaceBlocksPowerUpsActAndAMatchWins ()
         {
             Play (1);
+            Commands.Run ("MessageId.BACK_BUTTON");
+            Touch (0);
+            Assert.Null (Board.GetBlock (2, 0));
+            Commands.Run ("ExitAppDialog.Continue");
             Touch (0);
             Assert.NotNull (Board.GetBlock (2, 0));
             Assert.Equal (9, Game.ScoreManager.MovesLeft);
@@ -143,8 +149,9 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 6: a lost level shows game lost and costs a life; retry plays it again, and back
-        /// returns to the level tree.
+        /// Job 6: a lost level shows game lost and costs a life; quit through the exit dialog
+        /// returns to the level tree at no further cost; retry plays it again, and back returns to
+        /// the level tree.
         /// </summary>
         [Fact]
         public void LostLevelCostsALifeRetriesAndGoesBack ()
@@ -153,13 +160,20 @@ namespace Renrebex.ColorSwitch.Tests
             Touch (0);
             Assert.IsType<GameLostSceneStateController> (Scene);
             Assert.Equal (4, Main.MainGameLogic.Lives);
+            Commands.Run ("MessageId.BACK_BUTTON");
+            Commands.Run ("ExitAppDialog.Quit");
+            Assert.IsType<LevelTreeSceneStateController> (Scene);
+            Assert.Equal (4, Main.MainGameLogic.Lives);
 
+            Commands.Run ("LevelTree.PlayLevel 2");
+            Commands.Run ("Game.Play");
+            Touch (0);
             Commands.Run ("GameLost.Restart");
             Assert.IsType<PreGameSceneStateController> (Scene);
             Commands.Run ("Game.Play");
             Touch (0);
             Assert.IsType<GameLostSceneStateController> (Scene);
-            Assert.Equal (3, Main.MainGameLogic.Lives);
+            Assert.Equal (2, Main.MainGameLogic.Lives);
 
             Commands.Run ("LevelTree.Previous");
             Assert.IsType<LevelTreeSceneStateController> (Scene);
@@ -236,8 +250,10 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Fewer than MinConnectNum connected blocks stay; a rainbow matches any colour; the blocks
-        /// above a burst fall and a button reaching the bottom row is collected.
+        /// Fewer than MinConnectNum connected blocks stay; a rainbow matches any colour, but a group
+        /// holds one colour: a rainbow among rainbows bursts only them; the blocks above a burst
+        /// fall, no faster than the top speed from the loaded gravity, and a button reaching the
+        /// bottom row is collected.
         /// </summary>
         [Fact]
         public void MatchThresholdRainbowFallAndButtons ()
@@ -253,6 +269,20 @@ namespace Renrebex.ColorSwitch.Tests
             Assert.Null (Board.GetBlock (4, 0));
             Assert.Equal (0, Game.BoardLogic.GoalManager.ButtonsToCollect);
             Assert.True (Game.ScoreManager.Score >= 300 + 500);
+
+            Play (1);
+            Game.BoardLogic.GoalManager.IgnoreGameOver = true;
+            var blocks = Commands.Field<GameBlockData[,]> (Board, "Blocks");
+            blocks[2, 0] = new GameBlockData (BlockType.Color, new PositionIndex (2, 0), 0, 0, ColorType.Yellow);
+            blocks[2, 2] = new GameBlockData (BlockType.Color, new PositionIndex (2, 2), 0, 0, ColorType.Red);
+            Board.ApplyBooster (GameBoosterType.RainbowBlock);
+            Touch (1);
+            Assert.Equal (300, Game.ScoreManager.Score);
+            Assert.Equal (ColorType.Yellow, Board.GetBlock (3, 0).ColorType);
+            Assert.Equal (ColorType.Red, Board.GetBlock (3, 2).ColorType);
+            BlockTimingConfigs timing = Main.LevelManager.Universe.BlockTimingConfigs;
+            Assert.Equal (100f, timing.Gravity);
+            Assert.True (timing.DistanceAtTimeWithTopSpeed (1f) <= 1f / timing.MoveOneBlockDuration);
         }
 
         /// <summary>
