@@ -51,7 +51,7 @@ namespace Renrebex.ColorSwitch.Tests
         public void PreGameBoosterBoughtForCoinsIsPickedAndSpentOnPlay ()
         {
             SceneSetup.Build ();
-            Main.LevelManager.CompleteLevel (Main.LevelManager.CurrentLevel);
+            GameplayTests.Unlock (2);
             Commands.Run ("Menu.Play");
             Commands.Run ("LevelTree.PlayLevel 1");
             BoosterData booster = Main.BoosterManager.PreGameBoosters[0];
