@@ -25,12 +25,13 @@ namespace Renrebex.ColorSwitch.Tests
     }
 
     /// <summary>
-    /// Each test starts from empty user prefs: the host keeps what a player saved.
+    /// Each test starts from empty user prefs (the host keeps what a player saved): a test
+    /// forgets its prefs and deletes their file as it ends.
     /// </summary>
     [AttributeUsage (AttributeTargets.Assembly)]
     sealed class EmptyPrefsAttribute : BeforeAfterTestAttribute
     {
-        public override void Before (MethodInfo methodUnderTest)
+        public override void After (MethodInfo methodUnderTest)
         {
             UserPrefs.Clear ();
         }
