@@ -12,6 +12,7 @@ using Renrebex.ColorSwitch.Model;
 using Renrebex.ColorSwitch.States;
 using Renrebex.ColorSwitch.States.Scene;
 using Renrebex.ColorSwitch.UI;
+using Renrebex.ColorSwitch.UI.Controller.Energy;
 using Renrebex.ColorSwitch.UI.Controller.Iap;
 using Renrebex.ColorSwitch.UI.LevelTree;
 using Renrebex.Logic;
@@ -206,7 +207,8 @@ namespace Renrebex.ColorSwitch.Host
 
         /// <summary>
         /// The state on each active layer, then the values that changed since the last line (with
-        /// the addresses opened and the parts of the legal terms screen shown).
+        /// the addresses opened, the parts of the legal terms screen shown and the messages screen's
+        /// lives count).
         /// </summary>
         static string Screen ()
         {
@@ -227,6 +229,10 @@ namespace Renrebex.ColorSwitch.Host
             var legal = states.GetActiveStateBehaviour (0) as LegalTermsSceneStateController;
             if (legal != null) {
                 values["legal terms"] = string.Join (" ", new[] { "LegalOptionsScreen", "PrivoScreen", "EPrivacyScreen" }.Where (screen => Field<GameObject> (legal.UiController, screen).activeSelf));
+            }
+            var messages = states.GetActiveStateBehaviour (0) as MessagesSceneStateController;
+            if (messages != null) {
+                values["messages screen lives"] = Field<UnityEngine.UI.Text> (Field<EnergyTextController> (messages.UiController, "EnergyTextController"), "LivesText").text;
             }
             var preGame = states.GetActiveStateBehaviour (0) as PreGameSceneStateController;
             if (preGame != null) {

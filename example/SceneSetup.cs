@@ -135,11 +135,18 @@ namespace Renrebex.ColorSwitch.Host
             var moves = Commands.Field<RavenSequence> (topPanel, "MovesSequence");
             moves.e_OnEndDelegate = sequence => topPanel.SeqUpdateMoves ();
 
-            // The life dialog's refill and unlimited sequences close it as they end; those of the
-            // game board layout restart the level. Each refill sequence plays in its own layout.
+            // The life dialog's refill and unlimited sequences close it as they end; in the game
+            // board layout they also restart the level. Each refill sequence plays in its own layout.
             var life = managers.GetComponentInChildren<LifePurchaseDialogStateController> (true);
+            var gameBoard = Commands.Field<GameObject> (life.UiController, "GameBoardRefill");
             foreach (string name in new[] { "RefillLivesSequence", "UnlimitedRefillLivesSequence", "GameBoardRefillLivesSequence", "GameBoardFriendsRefillLivesSequence" }) {
-                Commands.Field<RavenSequence> (life.UiController, name).e_OnEndDelegate = name.StartsWith ("GameBoard") ? sequence => life.CloseDialogAnimatedFromRestart () : sequence => life.CloseDialogAnimated ();
+                Commands.Field<RavenSequence> (life.UiController, name).e_OnEndDelegate = sequence => {
+                    if (gameBoard.activeSelf) {
+                        life.CloseDialogAnimatedFromRestart ();
+                    } else {
+                        life.CloseDialogAnimated ();
+                    }
+                };
             }
             foreach (var (sequence, layout) in new[] { ("RefillLivesSequence", "LevelTreeRefill"), ("GameBoardRefillLivesSequence", "GameBoardRegularRefill"), ("GameBoardFriendsRefillLivesSequence", "GameBoardFriendsRefill") }) {
                 Commands.Field<RavenSequence> (life.UiController, sequence).transform.SetParent (Commands.Field<GameObject> (life.UiController, layout).transform, false);

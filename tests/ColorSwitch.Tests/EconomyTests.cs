@@ -135,10 +135,12 @@ namespace Renrebex.ColorSwitch.Tests
 
         /// <summary>
         /// The life dialog closes when its sequence ends: online and logged in, asking friends
-        /// invites them; opened from a lost level without lives, a refill restarts the level.
+        /// invites them; opened from a lost level without lives, a refill or unlimited lives restart
+        /// the level, and only the sequence of the layout shown plays, so the next life dialog on
+        /// the level tree stays open.
         /// </summary>
         [Fact]
-        public void LifeDialogClosesAfterAskingFriendsOrARefillThatRestartsTheLevel ()
+        public void LifeDialogClosesAfterAskingFriendsOrABuyThatRestartsTheLevel ()
         {
             SceneSetup.Build ();
             AppPlugin.IsNetworkAvailable = true;
@@ -149,7 +151,7 @@ namespace Renrebex.ColorSwitch.Tests
             Assert.Null (Shown (SceneStateManager.StateStackValues.DIALOGS));
             Assert.Equal (1, Main.SocialNetwork.SocialHelper.InviteCount);
 
-            GiveCoins (30);
+            GiveCoins (30 + 150);
             for (int i = 0; i < 4; i++) {
                 Main.MainGameLogic.UseLife ();
             }
@@ -165,6 +167,23 @@ namespace Renrebex.ColorSwitch.Tests
             Assert.IsType<PreGameSceneStateController> (Shown (SceneStateManager.StateStackValues.SCENE));
             Assert.Equal (2, GameLogic.Board.GameManager.Instance.GameData.DisplayLevel);
             Assert.Equal (5, Main.MainGameLogic.Lives);
+
+            Commands.Run ("MessageId.BACK_BUTTON");
+            Commands.Run ("LevelTree.Energy");
+            Commands.Run ("frames 30");
+            Assert.IsType<LifePurchaseDialogStateController> (Shown (SceneStateManager.StateStackValues.DIALOGS));
+            Commands.Run ("Dialog.Back");
+
+            for (int i = 0; i < 4; i++) {
+                Main.MainGameLogic.UseLife ();
+            }
+            Commands.Run ("LevelTree.PlayLevel 2");
+            Commands.Run ("Game.Play");
+            Commands.Run ("touch 0");
+            Commands.Run ("GameLost.Restart");
+            Commands.Run ("LifePurchase.Buy 1");
+            Assert.True (Main.MainGameLogic.IsUnlimitedLivesActivated);
+            Assert.IsType<PreGameSceneStateController> (Shown (SceneStateManager.StateStackValues.SCENE));
         }
 
         /// <summary>

@@ -140,8 +140,9 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 13: the messages list from the server; accepting a life below the maximum takes it,
-        /// sending a life answers a request, both leave the server; invite asks the social network.
+        /// Job 13: the messages list from the server; accepting a life below the maximum takes it
+        /// and the screen's lives count shows it once the accept animation ends, sending a life
+        /// answers a request, both leave the server; invite asks the social network.
         /// </summary>
         [Fact]
         public void MessagesAcceptAndSendLives ()
@@ -155,6 +156,8 @@ namespace Renrebex.ColorSwitch.Tests
             Commands.Run ("MessageId.MESSAGES_ACCEPT 0");
             Assert.Equal (5, Main.MainGameLogic.Lives);
             Assert.Equal (2, Main.MessagingManager.Messages.Count);
+            var energy = Commands.Field<UI.Controller.Energy.EnergyTextController> (((MessagesSceneStateController) Active (Scene)).UiController, "EnergyTextController");
+            Assert.Equal ("5", Commands.Field<UnityEngine.UI.Text> (energy, "LivesText").text);
 
             int request = Main.MessagingManager.Messages.ToList ().FindIndex (m => m.Type == "LIFE_NEEDS");
             Commands.Run ("MessageId.MESSAGES_SEND " + request);

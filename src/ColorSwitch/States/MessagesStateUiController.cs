@@ -90,9 +90,9 @@ namespace Renrebex.ColorSwitch.States
 					switch(animationType)
 					{
 						case AnimationType.Accept:
-							// The cell is removed, and the counter lowered, only when its
-							// animation completes.
-							ctrl.PlayAcceptAnimation((RavenSequence seq) => RemoveMessageWithCellData(cd), instant);
+							// The cell is removed, the counter lowered and the lives count shown
+							// again only when its animation completes.
+							ctrl.PlayAcceptAnimation((RavenSequence seq) => { RemoveMessageWithCellData(cd); UpdateLivesCount(); }, instant);
 							break;
 						case AnimationType.Send:
 							ctrl.PlaySendAnimation((RavenSequence seq) => RemoveMessageWithCellData(cd), instant);

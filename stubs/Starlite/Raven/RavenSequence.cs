@@ -1,5 +1,7 @@
 // Stands in for Starlite Raven's RavenSequence, a third-party animation sequence component: it
-// plays for a short fixed time, advanced by frames, then ends and calls e_OnEndDelegate.
+// plays for a short fixed time, advanced by frames, then ends and calls e_OnEndDelegate. It plays
+// only while its GameObject is active: Play does nothing on an inactive object, and deactivating
+// the object stops the sequence.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -37,6 +39,9 @@ namespace Starlite.Raven
 		/// </summary>
 		public void Play (bool fromStart, bool skipToEnd)
 		{
+			if (!gameObject.activeInHierarchy) {
+				return;
+			}
 			if (fromStart || !Playing) {
 				Elapsed = 0f;
 			}
@@ -55,6 +60,11 @@ namespace Starlite.Raven
 		}
 
 		public void Stop ()
+		{
+			Playing = false;
+		}
+
+		void OnDisable ()
 		{
 			Playing = false;
 		}
