@@ -10,6 +10,7 @@ using Renrebex.ColorSwitch.GameLogic.Board;
 using Renrebex.ColorSwitch.GameLogic.Scoring;
 using Renrebex.ColorSwitch.Model;
 using Renrebex.ColorSwitch.States;
+using Renrebex.ColorSwitch.States.Dialogs;
 using Renrebex.ColorSwitch.States.Scene;
 using Renrebex.ColorSwitch.UI;
 using Renrebex.ColorSwitch.UI.Controller.Energy;
@@ -207,8 +208,8 @@ namespace Renrebex.ColorSwitch.Host
 
         /// <summary>
         /// The state on each active layer, then the values that changed since the last line (with
-        /// the addresses opened, the parts of the legal terms screen shown and the messages screen's
-        /// lives count).
+        /// the addresses opened, the parts of the legal terms screen shown, the messages screen's
+        /// lives count and the menu dialog's toggles).
         /// </summary>
         static string Screen ()
         {
@@ -233,6 +234,10 @@ namespace Renrebex.ColorSwitch.Host
             var messages = states.GetActiveStateBehaviour (0) as MessagesSceneStateController;
             if (messages != null) {
                 values["messages screen lives"] = Field<UnityEngine.UI.Text> (Field<EnergyTextController> (messages.UiController, "EnergyTextController"), "LivesText").text;
+            }
+            var menuDialog = states.GetActiveStateBehaviour ((int) SceneStateManager.StateStackValues.DIALOGS) as MenuDialogStateController;
+            if (menuDialog != null) {
+                values["menu dialog"] = string.Join (", ", new[] { "MusicToggle", "SfxToggle" }.Select (toggle => toggle + (Field<Renrebex.ColorSwitch.Ui.SequenceMessageEventActionToggle> (menuDialog.UiController, toggle).IsToggleActive ? " on" : " off")));
             }
             var preGame = states.GetActiveStateBehaviour (0) as PreGameSceneStateController;
             if (preGame != null) {

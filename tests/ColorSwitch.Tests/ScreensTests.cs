@@ -5,6 +5,7 @@ using Renrebex.ColorSwitch.Host;
 using Renrebex.ColorSwitch.States;
 using Renrebex.ColorSwitch.States.Dialogs;
 using Renrebex.ColorSwitch.States.Scene;
+using Renrebex.ColorSwitch.Ui;
 using Renrebex.Common;
 using Renrebex.Logic;
 using UnityEngine;
@@ -144,11 +145,12 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 8: the menu dialog's music toggle; the exit dialog mutes the music while open and
-        /// yes sends the app to the background.
+        /// Job 8: the menu dialog's music and sound toggles, which show the player's settings when
+        /// it opens again; the exit dialog mutes the music while open and yes sends the app to the
+        /// background.
         /// </summary>
         [Fact]
-        public void MenuDialogTogglesMusicAndExitDialogMutesItWhileOpen ()
+        public void MenuDialogTogglesMusicAndSoundAndExitDialogMutesMusicWhileOpen ()
         {
             SceneSetup.Build ();
             GameAudioManager audio = Manager<GameAudioManager>.Instance;
@@ -158,8 +160,17 @@ namespace Renrebex.ColorSwitch.Tests
             Assert.True (audio.UserMusicMute);
             Commands.Run ("Menu.MusicOn");
             Assert.False (audio.UserMusicMute);
+            var sound = Commands.Field<SequenceMessageEventActionToggle> (((MenuDialogStateController) Dialog).UiController, "SfxToggle");
+            Assert.True (sound.IsToggleActive);
+            Commands.Run ("Menu.SoundOff");
             Commands.Run ("MessageEventIds.MENU_EVENT_HELP");
             Assert.Null (Dialog);
+            Commands.Run ("LevelTree.Menu");
+            Assert.True (audio.UserSfxMute);
+            Assert.False (sound.IsToggleActive);
+            Commands.Run ("Menu.SoundOn");
+            Assert.True (sound.IsToggleActive);
+            Commands.Run ("MessageEventIds.MENU_EVENT_HELP");
 
             Commands.Run ("Scene.Menu");
             Commands.Run ("MessageId.BACK_BUTTON");

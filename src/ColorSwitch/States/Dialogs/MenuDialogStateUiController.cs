@@ -27,18 +27,18 @@ namespace Renrebex.ColorSwitch.States.Dialogs
 			TransitionType = StateSequencerUiBehaviour.SequenceMode.Transition;
 			TouchCatcher.SetActive(false);
 			MusicToggle.IsToggleActive = !Manager<GameAudioManager>.Instance.UserMusicMute;
+			SfxToggle.IsToggleActive = !Manager<GameAudioManager>.Instance.UserSfxMute;
 		}
 
 		public void ToggleMusic(bool on)
 		{
 			Manager<GameAudioManager>.Instance.UserMusicMute = !on;
+			MusicToggle.IsToggleActive = on;
 		}
 
-		/// <summary>
-		/// Only the toggle shows the sound setting; no game sound is switched.
-		/// </summary>
 		public void ToggleSFX(bool on)
 		{
+			Manager<GameAudioManager>.Instance.UserSfxMute = !on;
 			SfxToggle.IsToggleActive = on;
 		}
 
