@@ -21,14 +21,15 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Loads assets from the repository's data/Resources folder: .json, .txt and .bytes files as
-    /// TextAssets, .png images as Texture2D (or as one Sprite covering the image).
+    /// Loads assets from the repository's data/Resources folder (or the Resources folder of the one
+    /// named by COLORSWITCH_DATA): .json, .txt and .bytes files as TextAssets, .png images as
+    /// Texture2D (or as one Sprite covering the image).
     /// </summary>
     public static class Resources
     {
         static string root;
 
-        static string Root => root ??= new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory () }
+        static string Root => Environment.GetEnvironmentVariable ("COLORSWITCH_DATA") is string data && data.Length > 0 ? Path.Combine (data, "Resources") : root ??= new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory () }
             .SelectMany (Ancestors).Select (d => Path.Combine (d, "data", "Resources")).FirstOrDefault (Directory.Exists) ?? "";
 
         static IEnumerable<string> Ancestors (string dir)

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Renrebex.ColorSwitch.GameLogic;
 using Renrebex.ColorSwitch.GameLogic.Block.Data;
@@ -327,6 +329,39 @@ namespace Renrebex.ColorSwitch.Tests
             levels.DebugWorld16 ();
             Assert.Equal (15, levels.CurrentLevel.WorldIndex);
             Assert.NotNull (levels.CurrentLevel.LevelData);
+        }
+
+        /// <summary>
+        /// Levels read from an own data folder keep the shape their data gives when a side is below
+        /// three, and a 12-row level gets its bottom line of Board blocks across its columns.
+        /// </summary>
+        [Fact]
+        public void LevelsWithASideBelowThreeLoadWithTheirShape ()
+        {
+            var repo = new DirectoryInfo (AppContext.BaseDirectory);
+            while (!Directory.Exists (Path.Combine (repo.FullName, "data"))) {
+                repo = repo.Parent;
+            }
+            string data = Directory.CreateTempSubdirectory ("colorswitch-test-data").FullName;
+            foreach (string file in Directory.GetFiles (Path.Combine (repo.FullName, "data"), "*", SearchOption.AllDirectories)) {
+                string copy = Path.Combine (data, Path.GetRelativePath (Path.Combine (repo.FullName, "data"), file));
+                Directory.CreateDirectory (Path.GetDirectoryName (copy));
+                File.Copy (file, copy);
+            }
+            File.WriteAllText (Path.Combine (data, "Resources", "Levels.json"), "{\"levelVariants\":1,\"gravity\":100,\"worlds\":[{\"stages\":[{\"levels\":["
+                + "{\"rows\":2,\"cols\":5,\"colors\":3,\"moves\":9,\"goals\":[\"Star1\"],\"stars\":[1,2,3],\"board\":[]},"
+                + "{\"rows\":4,\"cols\":2,\"colors\":3,\"moves\":9,\"goals\":[\"Star1\"],\"stars\":[1,2,3],\"board\":[]},"
+                + "{\"rows\":12,\"cols\":2,\"colors\":3,\"moves\":9,\"goals\":[\"Star1\"],\"stars\":[1,2,3],\"board\":[]}]}]}]}");
+            Environment.SetEnvironmentVariable ("COLORSWITCH_DATA", data);
+            try {
+                SceneSetup.Build ();
+            } finally {
+                Environment.SetEnvironmentVariable ("COLORSWITCH_DATA", null);
+                Directory.Delete (data, true);
+            }
+            LevelManager levels = Main.LevelManager;
+            Assert.Equal (new[] { (2, 5), (4, 2), (12, 2) }, new[] { 0, 1, 2 }.Select (l => (levels.Level (0, 0, l).Rows, levels.Level (0, 0, l).Columns)));
+            Assert.Equal (new[] { 0, 1 }, levels.Level (0, 0, 2).BlockData.Blocks.Where (b => b.BlockType == BlockType.Board && b.Index.Row == 11).Select (b => b.Index.Column));
         }
     }
 }

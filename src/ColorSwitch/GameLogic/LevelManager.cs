@@ -99,9 +99,11 @@ namespace Renrebex.ColorSwitch.GameLogic
             const string colorLetters = ".RYGBPOK";
             CSLevelData level = ScriptableObject.CreateInstance<CSLevelData>();
             level.BlockData = new BlockDataContainer();
-            // Columns first: the rows' minimum and the dumper line read them.
+            // Columns first: the rows' minimum and the dumper line read them. They are set again
+            // once the rows are there, since below 3 they were raised while no rows were set.
             level.Columns = levelJ["cols"].AsInt;
             level.Rows = levelJ["rows"].AsInt;
+            level.Columns = levelJ["cols"].AsInt;
             level.Colors = levelJ["colors"].AsInt;
             level.Moves = levelJ["moves"].AsInt;
             level.LimitTrash = true;
