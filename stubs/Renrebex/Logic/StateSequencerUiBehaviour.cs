@@ -44,7 +44,7 @@ namespace Renrebex.Logic
 		}
 
 		/// <summary>
-		/// Instant stops UiSequence at once; Transition lets it play out.
+		/// Instant stops UiSequence at once; Transition lets it play on while its object is active.
 		/// </summary>
 		public override void OnStateExit (Type nextStateType)
 		{
