@@ -342,9 +342,10 @@ namespace Renrebex.ColorSwitch.Tests
             while (!Directory.Exists (Path.Combine (repo.FullName, "data"))) {
                 repo = repo.Parent;
             }
+            string source = Path.Combine (repo.FullName, "data");
             string data = Directory.CreateTempSubdirectory ("colorswitch-test-data").FullName;
-            foreach (string file in Directory.GetFiles (Path.Combine (repo.FullName, "data"), "*", SearchOption.AllDirectories)) {
-                string copy = Path.Combine (data, Path.GetRelativePath (Path.Combine (repo.FullName, "data"), file));
+            foreach (string file in Directory.GetFiles (source, "*", SearchOption.AllDirectories)) {
+                string copy = Path.Combine (data, Path.GetRelativePath (source, file));
                 Directory.CreateDirectory (Path.GetDirectoryName (copy));
                 File.Copy (file, copy);
             }
