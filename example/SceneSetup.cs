@@ -194,8 +194,7 @@ namespace Renrebex.ColorSwitch.Host
         public static string SpriteShown (BlockRenderer renderer)
         {
             Vector4 uvs = renderer.GetMeshUVs ();
-            float width = Art.Atlas.width;
-            return Art.Sprites.First (sprite => Math.Abs (sprite.rect.x / width - uvs.x) < 1e-4f && Math.Abs (sprite.rect.y / width - uvs.z) < 1e-4f).name;
+            return Art.Sprites.First (sprite => Math.Abs (sprite.rect.x / Art.Atlas.width - uvs.x) < 1e-4f && Math.Abs (sprite.rect.y / Art.Atlas.height - uvs.z) < 1e-4f).name;
         }
 
         static bool IsState (Type type)

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Renrebex.ColorSwitch.GameLogic;
+using Renrebex.ColorSwitch.GameLogic.Block;
 using Renrebex.ColorSwitch.GameLogic.Block.Controllers;
 using Renrebex.ColorSwitch.GameLogic.Block.Data;
 using Renrebex.ColorSwitch.GameLogic.Board;
@@ -90,6 +91,12 @@ namespace Renrebex.ColorSwitch.Tests
             Assert.Null (Game.Board.GetBlockController (new PositionIndex (4, 0)));
             Assert.True (button.InPool);
             Assert.True (SequencePlayedAndReturned (SequenceType.FlyOut));
+
+            // On an atlas twice as high as it is wide, V is measured against the height.
+            var art = Commands.Field<BlockTextures> (placed.BlockRenderer, "BlockTextures");
+            art.Atlas = new UnityEngine.Texture2D (art.Atlas.width, 2 * art.Atlas.height);
+            placed.BlockRenderer.RenderUndertile (1);
+            Assert.Equal (art.GetUndertileSprite (1).rect.y / art.Atlas.height, placed.BlockRenderer.GetMeshUVs ().z, 4);
         }
 
         /// <summary>
@@ -105,10 +112,14 @@ namespace Renrebex.ColorSwitch.Tests
             block.Data = new GameBlockData (BlockType.Color, new PositionIndex (0, 1), 2, 2, ColorType.Red);
             block.OnDataUpdate ();
             Assert.False (block.BlockRenderer.gameObject.activeSelf);
+            TopPanelController top = GameUiController.Instance.TopPanelController;
+            top.SetGoalValue (GoalType.ClearBoxes, 2, GoalStatus.NONE);
 
             block.Burst (null);
             Commands.Run ("frames 30");
             Assert.Equal (1, block.Data.Power);
+            // A stripped layer shows the box goal again.
+            Assert.Equal (Game.BoardLogic.GoalManager.GoalValue (GoalType.ClearBoxes), top.GetGoalValue (GoalType.ClearBoxes));
             Assert.False (block.BlockRenderer.gameObject.activeSelf);
             block.Burst (null);
             Commands.Run ("frames 30");

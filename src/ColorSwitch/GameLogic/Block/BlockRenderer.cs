@@ -65,9 +65,10 @@ namespace Renrebex.ColorSwitch.GameLogic.Block
                 Mesh = Instantiate(SourceMesh);
             }
 
-            // Both axes are divided by the texture width. For a rect at x 64, width 32 on a
-            // 256-wide texture, the U range is 0.25 to 0.375.
+            // U is divided by the texture width and V by its height. For a rect at x 64, width 32
+            // on a 256-wide texture, the U range is 0.25 to 0.375.
             var scale = 1f / BlockTextures.GetSpriteTexture(sprite, glow).width;
+            var scaleY = 1f / BlockTextures.GetSpriteTexture(sprite, glow).height;
             
             var x = sprite.rect.x;
             var y = sprite.rect.y;
@@ -76,8 +77,8 @@ namespace Renrebex.ColorSwitch.GameLogic.Block
 
             var minX = x * scale;
             var maxX = (x + width) * scale;
-            var minY = y * scale;
-            var maxY = (y + height) * scale;
+            var minY = y * scaleY;
+            var maxY = (y + height) * scaleY;
 
             // Mesh.uv gives back a copy, so the edited array has to be assigned back below.
             // SourceMesh needs at least four UVs.

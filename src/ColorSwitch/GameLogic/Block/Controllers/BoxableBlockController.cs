@@ -49,7 +49,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Block.Controllers {
 			Data.DecreasePower();
 			UpdateName(LastPositionIndex);
 
-			GameManager.Instance.UpdateGoalDelayed(GoalType.CleanInk);
+			GameManager.Instance.UpdateGoalDelayed(GoalType.ClearBoxes);
 			return true;
 		}
 
