@@ -225,6 +225,14 @@ namespace Renrebex.ColorSwitch.Tests
             Commands.Run ("LevelTree.PlayLevel 4");
             Assert.Equal (GoalType.CollectAll, Game.LevelData.Goal1);
             Assert.Equal (10, Game.ScoreManager.MovesLeft);
+
+            // A removed variant level leaves its slot to the main level; later ones keep theirs.
+            CSStageData stage = Main.LevelManager.Universe.Worlds[0].Stages[0];
+            var later = (CSLevelData) stage.Levels[2].Clone ();
+            stage.SetLevel (later, 2, 1);
+            Assert.True (stage.RemoveLevel (stage.GetLevel (0, 1), 1));
+            Assert.Same (stage.Levels[0], stage.GetLevel (0, 1));
+            Assert.Same (later, stage.GetLevel (2, 1));
         }
 
         /// <summary>
@@ -285,6 +293,8 @@ namespace Renrebex.ColorSwitch.Tests
             BlockTimingConfigs timing = Main.LevelManager.Universe.BlockTimingConfigs;
             Assert.Equal (100f, timing.Gravity);
             Assert.True (timing.DistanceAtTimeWithTopSpeed (1f) <= 1f / timing.MoveOneBlockDuration);
+            // Timings given as values move blocks as the same defaults do.
+            Assert.Equal (new BlockTimingConfigs ().MoveDuration (4), new BlockTimingConfigs (0.25f, 0.25f, 0.1f, 0.3f, 0f, 0.0666f, 0.0666f, 0.52f).MoveDuration (4));
         }
 
         /// <summary>
@@ -333,7 +343,8 @@ namespace Renrebex.ColorSwitch.Tests
 
         /// <summary>
         /// Levels read from an own data folder keep the shape their data gives when a side is below
-        /// three, and a 12-row level gets its bottom line of Board blocks across its columns.
+        /// three, and so do their clones; a 12-row level gets its bottom line of Board blocks
+        /// across its columns.
         /// </summary>
         [Fact]
         public void LevelsWithASideBelowThreeLoadWithTheirShape ()
@@ -362,6 +373,7 @@ namespace Renrebex.ColorSwitch.Tests
             }
             LevelManager levels = Main.LevelManager;
             Assert.Equal (new[] { (2, 5), (4, 2), (12, 2) }, new[] { 0, 1, 2 }.Select (l => (levels.Level (0, 0, l).Rows, levels.Level (0, 0, l).Columns)));
+            Assert.Equal (new[] { (2, 5), (4, 2), (12, 2) }, new[] { 0, 1, 2 }.Select (l => (CSLevelData) levels.Level (0, 0, l).Clone ()).Select (clone => (clone.Rows, clone.Columns)));
             Assert.Equal (new[] { 0, 1 }, levels.Level (0, 0, 2).BlockData.Blocks.Where (b => b.BlockType == BlockType.Board && b.Index.Row == 11).Select (b => b.Index.Column));
         }
     }

@@ -783,10 +783,11 @@ namespace Renrebex.ColorSwitch.GameLogic
 			Goal2 = data.Goal2;
 			// Always set to true, whatever the source holds.
 			SolidLineDisappears = true;
-			// Rows is set before Columns, so the at-least-3 rule is checked against this object's
-			// previous column count, not the source's.
-			Rows = data.Rows;
-			Columns = data.Columns;
+			// The source's shape is copied as it stands: through the setters, the at-least-3 rule
+			// would be checked against this object's previous column count, and the dumper line
+			// read before BlockData is set.
+			rows = data.Rows;
+			columns = data.Columns;
 			GridFillRate = data.GridFillRate;
 			Moves = data.moves;
 			Colors = data.Colors;

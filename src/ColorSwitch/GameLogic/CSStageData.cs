@@ -137,8 +137,8 @@ namespace Renrebex.ColorSwitch.GameLogic
 				return false;
 			}
 
-			// Removes the first matching entry by reference. This shifts later variant levels out
-			// of line with the main list.
+			// Empties the first matching slot by reference, so later variant levels stay in line
+			// with the main list.
 			int variantIndex = variant - 1;
 			List<CSLevelData> variantLevels = LevelVariants[variantIndex].Levels;
 			for (int i = 0; i < variantLevels.Count; i++)
@@ -147,7 +147,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 				{
 					continue;
 				}
-				variantLevels.RemoveAt(i);
+				variantLevels[i] = null;
 				return true;
 			}
 			return false;

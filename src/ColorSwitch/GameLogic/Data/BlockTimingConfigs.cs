@@ -110,6 +110,10 @@ namespace Renrebex.ColorSwitch.GameLogic.Data
 			ShifterBurstDuration = shifterBurstDuration;
 			RocketBurstDuration = rocketBurstDuration;
 			MatchPreBurstDuration = matchPreBurstDuration;
+			TimeAtTopSpeed = TopSpeed / Gravity;
+			DistanceAtTopSpeed = DistanceAtTimeWithTopSpeed(TimeAtTopSpeed);
+
+			TopSpeedInverse = 1.0f / TopSpeed;
 		}
 
 		/// <summary>
@@ -134,15 +138,15 @@ namespace Renrebex.ColorSwitch.GameLogic.Data
 
 			if (comboSequence == 1)
 			{
-				return Combo1PreBurstDuration;
+				return Combo2PreBurstDuration;
 			}
 
 			if (comboSequence == 2)
 			{
-				return Combo2PreBurstDuration;
+				return Combo3PreBurstDuration;
 			}
 
-			return Combo2PreBurstDuration;
+			return Combo3PreBurstDuration;
 
 		}
 
