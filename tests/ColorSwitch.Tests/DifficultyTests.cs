@@ -80,6 +80,13 @@ namespace Renrebex.ColorSwitch.Tests
             Assert.Equal (6, new HrleWorker ().LoadUserSegmentationModel ().TotalIapRevenue);
             // A level with no segment of its own serves every segment.
             Assert.Equal (14, engine.FindLevel (0, 0, 2).MoveCount);
+
+            // A saved model without revenue takes the grid's.
+            UserPrefs.SetJson ("HrleWorker.SegmentationModel", new JSONClass ());
+            UserPrefs.SaveDelayed ();
+            SceneSetup.Build ();
+            GridLoad ("{\"ext\": {\"sFs\": {\"tIR\": 6}}}");
+            Assert.Equal ("payer", Main.HrleEngine.FindLevel (0, 0, 1).Segment.Id);
         }
 
         /// <summary>

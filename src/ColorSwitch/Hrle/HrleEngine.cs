@@ -80,8 +80,8 @@ namespace Renrebex.ColorSwitch.Hrle
             }
 
             var totalIapRevenue = totalIapRevenueJ.AsDouble;
-            // Assumes the stored model already has a revenue value; .Value throws when it is null.
-            if (FloatingPointUtils.AreAlmostEqual(totalIapRevenue, UserSegmentationModel.TotalIapRevenue.Value))
+            // A stored model without a revenue value takes the grid's.
+            if (UserSegmentationModel.TotalIapRevenue.HasValue && FloatingPointUtils.AreAlmostEqual(totalIapRevenue, UserSegmentationModel.TotalIapRevenue.Value))
             {
                 return false;
             }
