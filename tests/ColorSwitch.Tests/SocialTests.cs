@@ -160,8 +160,13 @@ namespace Renrebex.ColorSwitch.Tests
             Assert.Equal ("5", Commands.Field<UnityEngine.UI.Text> (energy, "LivesText").text);
 
             int request = Main.MessagingManager.Messages.ToList ().FindIndex (m => m.Type == "LIFE_NEEDS");
+            object sent = Active (Scene).GetComponentInChildren<Renrebex.UI.ScrollViewController> (true)[request];
             Commands.Run ("MessageId.MESSAGES_SEND " + request);
             Assert.Equal (new[] { "LIFE_GIVE" }, Main.MessagingManager.Messages.Select (m => m.Type));
+            // A tap on the sent message's cell, no longer listed, leaves nothing animating.
+            Manager<MessageEventManager>.Instance.Post (Commands.MessageIdOf ("MessageId.MESSAGES_SEND"), 0, 0, 0f, 0f, null, sent);
+            Commands.Run ("frames 1");
+            Assert.False (((MessagesSceneStateController) Active (Scene)).UiController.AreCellsAnimating);
 
             Commands.Run ("MessageId.INVITE_BUTTON");
             Assert.Equal (1, Main.SocialNetwork.SocialHelper.InviteCount);

@@ -74,14 +74,14 @@ namespace Renrebex.ColorSwitch.States
 
 		void PlayAnimation(object cellData, AnimationType animationType, bool instant = false)
 		{
-			// The counter is raised even when the cell is not found. In that case no callback
-			// lowers it again, and AreCellsAnimating stays true.
-			this.AnimatingCellCount++;
+			// The counter is raised only for a cell that is found, whose animation's end lowers it
+			// again.
 			MsgCell cd = (MsgCell) cellData;
 			for(int i = 0; i < ScrollViewController.Count; i++)
 			{
 				if(ScrollViewController[i] == cd)
 				{
+					this.AnimatingCellCount++;
 					MsgCellController ctrl = (MsgCellController) cd.CellControllerRef;
 					ctrl.SetAnimationActors(EnergyHeart, this.gameObject);
 					// The cell is disabled so it cannot be pressed again while its animation
