@@ -157,8 +157,12 @@ namespace Renrebex.ColorSwitch.States.Scene
 			base.OnStateExit(nextStateType);
 
 			// Any boosters selected but not started are deselected in the UI and dropped; their
-			// stock was never spent.
-			DiscardPendingBoosters();
+			// stock was never spent. The booster purchase dialog comes back here, so they are
+			// kept for it.
+			if (nextStateType != typeof(States.Dialogs.BoosterPurchaseSceneStateController))
+			{
+				DiscardPendingBoosters();
+			}
 
 			if (nextStateType == typeof(LevelTreeSceneStateController))
 			{
