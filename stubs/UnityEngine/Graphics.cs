@@ -59,6 +59,9 @@ namespace UnityEngine
             this.width = width;
             this.height = height;
         }
+
+        /// <summary>Frees the texture's memory on the graphics card; nothing is held here.</summary>
+        public void Release () { }
     }
 
     /// <summary>A region of a texture.</summary>

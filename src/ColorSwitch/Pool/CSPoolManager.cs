@@ -68,7 +68,8 @@ namespace Renrebex.ColorSwitch.Pool
 
 		/// <summary>
 		/// The counter stops at 3, so the branch below runs exactly once, on the second Update
-		/// after enabling. At that point pooled objects are hidden and the camera is switched off.
+		/// after enabling. At that point pooled objects are hidden, the camera is switched off and
+		/// its texture released.
 		/// </summary>
 		public void Update()
 		{
@@ -82,6 +83,7 @@ namespace Renrebex.ColorSwitch.Pool
 				Manager<Graphics.Util.Pool.PoolManager>.Instance.ToggleObjects(false);
 
 				RenderToTextureCamera.gameObject.SetActive(false);
+				RenderToTextureCamera.targetTexture.Release();
 			}
 		}
 	}

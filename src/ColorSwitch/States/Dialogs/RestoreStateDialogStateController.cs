@@ -23,6 +23,7 @@ namespace Renrebex.ColorSwitch.States.Dialogs
         {
             base.OnStateEnter(previousStateType, userData);
             StateData = userData as RestoreDialogStateData;
+            SelectedOption = SelectedState.None;
             UiController.ResetDialog(StateData);
         }
 

@@ -122,6 +122,8 @@ namespace Renrebex.ColorSwitch.States.Scene {
                 Manager<SceneStateManager>.Instance.SetParameterIntTrigger(SceneStatePrefixes.DIALOGS, DialogStates.NEWS_DIALOG_STATE, data);
                 NewsOpening = true;
             } else if (NewsOpening) {
+                // Once the news dialog has closed, the push prompt is tried again.
+                NewsOpening = SceneStateUtils.IsAnyDialogOpen;
                 return;
             } else if (UiController.Data == null || UiController.Data.CompleteLevelInfo == null || (!UiController.Data.CompleteLevelInfo.LevelUp && !UiController.Data.CompleteLevelInfo.WorldUp)) {
                 Manager<Main>.Instance.PushManager.TryToOpenSubscribeToPushDialog();
