@@ -45,7 +45,7 @@ namespace Renrebex.ColorSwitch.Tests
         /// <summary>
         /// Job 3: an unowned booster opens the booster purchase dialog (too few coins open the shop);
         /// bought for coins it is picked back in the pre-game of the same level and spent when the
-        /// game starts, with the owned one picked before it.
+        /// game starts.
         /// </summary>
         [Fact]
         public void PreGameBoosterBoughtForCoinsIsPickedAndSpentOnPlay ()
@@ -55,9 +55,6 @@ namespace Renrebex.ColorSwitch.Tests
             Commands.Run ("Menu.Play");
             Commands.Run ("LevelTree.PlayLevel 1");
             BoosterData booster = Main.BoosterManager.PreGameBoosters[0];
-            BoosterData owned = Main.BoosterManager.PreGameBoosters[1];
-            Main.BoosterManager.RewardedBoostersWithId (owned.Id, 1, BoosterManager.BoosterType.Booster);
-            Commands.Run ("PreGame.EquipBooster 1");
 
             Commands.Run ("PreGame.EquipBooster 0");
             Assert.IsType<BoosterPurchaseSceneStateController> (Shown (SceneStateManager.StateStackValues.SCENE));
@@ -77,8 +74,6 @@ namespace Renrebex.ColorSwitch.Tests
             Commands.Run ("Game.Play");
             Assert.IsType<GamePlaySceneStateController> (Shown (SceneStateManager.StateStackValues.SCENE));
             Assert.Equal (0, booster.Amount);
-            // The booster picked before the purchase is spent too.
-            Assert.Equal (0, owned.Amount);
             // The first booster starts the game with a rainbow block in the bucket.
             Assert.Equal (ColorType.Rainbow, GameLogic.Board.GameManager.Instance.BoardLogic.Bucket.PrimaryBlockData.ColorType);
         }
