@@ -67,8 +67,9 @@ namespace Renrebex.ColorSwitch.GameLogic.Block
 
             // U is divided by the texture width and V by its height. For a rect at x 64, width 32
             // on a 256-wide texture, the U range is 0.25 to 0.375.
-            var scale = 1f / BlockTextures.GetSpriteTexture(sprite, glow).width;
-            var scaleY = 1f / BlockTextures.GetSpriteTexture(sprite, glow).height;
+            var texture = BlockTextures.GetSpriteTexture(sprite, glow);
+            var scale = 1f / texture.width;
+            var scaleY = 1f / texture.height;
             
             var x = sprite.rect.x;
             var y = sprite.rect.y;
