@@ -34,7 +34,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 17: the grid names the server's config at start; a level opened from the tree
+        /// The grid names the server's config at start; a level opened from the tree
         /// plays with that config's moves, star scores and trash reactivity for the player's
         /// segment, and starting it sends the user-features event.
         /// </summary>
@@ -137,7 +137,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 16: a level's stats keep the difficulty level it was played under through user
+        /// A level's stats keep the difficulty level it was played under through user
         /// prefs, and a saved level record reads back what it wrote.
         /// </summary>
         [Fact]

@@ -43,7 +43,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 3: an unowned booster opens the booster purchase dialog (too few coins open the shop);
+        /// An unowned booster opens the booster purchase dialog (too few coins open the shop);
         /// bought for coins it is picked back in the pre-game of the same level and spent when the
         /// game starts.
         /// </summary>
@@ -79,7 +79,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 9: offline the shop shows the no-connection panel; online the coin packs and the bundle
+        /// Offline the shop shows the no-connection panel; online the coin packs and the bundle
         /// card; a coin pack or the bundle bought through the store stays unpaid and the shop stays
         /// open.
         /// </summary>
@@ -114,7 +114,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 10: the life dialog refills lives for coins.
+        /// The life dialog refills lives for coins.
         /// </summary>
         [Fact]
         public void LifeDialogRefillsLivesForCoins ()
@@ -213,7 +213,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 11: boosters are granted and spent through their currency balance.
+        /// Boosters are granted and spent through their currency balance.
         /// </summary>
         [Fact]
         public void BoosterManagerSpendsAndGrantsThroughTheCurrencyBalance ()

@@ -69,7 +69,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 4: a touch places the bucket's block, but not under an open dialog; a power-up
+        /// A touch places the bucket's block, but not under an open dialog; a power-up
         /// removes the touched block and is spent, a match bursts and fills the power bar, and the
         /// next move ends the level in a win.
         /// </summary>
@@ -107,7 +107,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 5: a won level plays its end, resolves the moves left (back skips ahead), shows
+        /// A won level plays its end, resolves the moves left (back skips ahead), shows
         /// post-game and continues to the level tree with the next level unlocked and the star
         /// rewards paid.
         /// </summary>
@@ -151,7 +151,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 6: a lost level shows game lost and costs a life; quit through the exit dialog
+        /// A lost level shows game lost and costs a life; quit through the exit dialog
         /// returns to the level tree at no further cost; retry plays it again, and back returns to
         /// the level tree.
         /// </summary>
@@ -183,7 +183,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 16: a win records the best score and stars, a loss the failure, and both are read
+        /// A win records the best score and stars, a loss the failure, and both are read
         /// back from user prefs by a new level stats manager.
         /// </summary>
         [Fact]
@@ -207,7 +207,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 18: a player of test group B plays the stage's level variant where it has one and
+        /// A player of test group B plays the stage's level variant where it has one and
         /// the main level elsewhere.
         /// </summary>
         [Fact]
@@ -236,7 +236,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 24: a touch raises the board events in order: the placed block moves in from the
+        /// A touch raises the board events in order: the placed block moves in from the
         /// bucket, then the match's blocks burst with their scores and the timing configs'
         /// durations.
         /// </summary>

@@ -27,7 +27,7 @@ namespace Renrebex.ColorSwitch.Tests
         static SceneStateBehaviour Dialog => Shown (SceneStateManager.StateStackValues.DIALOGS);
 
         /// <summary>
-        /// Job 1: the menu shows its version; back asks to exit, no keeps the menu; play opens the
+        /// The menu shows its version; back asks to exit, no keeps the menu; play opens the
         /// level tree, and the messages button the messages.
         /// </summary>
         [Fact]
@@ -51,7 +51,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 1: the menu's links open only when online.
+        /// The menu's links open only when online.
         /// </summary>
         [Fact]
         public void MenuLinksOpenOnlyOnline ()
@@ -66,7 +66,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 2: a locked level's button does nothing; an unlocked one opens that level's
+        /// A locked level's button does nothing; an unlocked one opens that level's
         /// pre-game, or without lives the life dialog; the worlds page; the menu dialog opens and
         /// closes.
         /// </summary>
@@ -105,7 +105,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 2: news and the roulette need the network; offline they show the no-internet
+        /// News and the roulette need the network; offline they show the no-internet
         /// notification, which closes.
         /// </summary>
         [Fact]
@@ -125,7 +125,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 7: the move reward animation plays; back skips it to its end, which posts the end.
+        /// The move reward animation plays; back skips it to its end, which posts the end.
         /// </summary>
         [Fact]
         public void MoveRewardAnimationCanBeSkipped ()
@@ -145,7 +145,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 8: the menu dialog's music and sound toggles, which show the player's settings when
+        /// The menu dialog's music and sound toggles, which show the player's settings when
         /// it opens again; the exit dialog mutes the music while open and yes sends the app to the
         /// background.
         /// </summary>
@@ -182,7 +182,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 8: a ready restore opens the restore dialog; each choice waits for its
+        /// A ready restore opens the restore dialog; each choice waits for its
         /// confirmation (no and back return to the choice); starting new keeps the current results
         /// and drops the offer.
         /// </summary>

@@ -36,7 +36,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 12: past level 7 and online, the level tree offers the login once; a login pays the
+        /// Past level 7 and online, the level tree offers the login once; a login pays the
         /// login pack's coins in the reward pop-up and closes the dialog.
         /// </summary>
         [Fact]
@@ -140,7 +140,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 13: the messages list from the server; accepting a life below the maximum takes it
+        /// The messages list from the server; accepting a life below the maximum takes it
         /// and the screen's lives count shows it once the accept animation ends, sending a life
         /// answers a request, both leave the server; invite asks the social network.
         /// </summary>
@@ -209,7 +209,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 14: news opened from the level tree has nothing to show and closes, leaving the music
+        /// News opened from the level tree has nothing to show and closes, leaving the music
         /// as it was; each kind of reward queued shows in turn in the reward pop-up until it is closed.
         /// </summary>
         [Fact]
@@ -237,7 +237,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 15: the menu's settings open settings, whose cell opens legal terms on its options
+        /// The menu's settings open settings, whose cell opens legal terms on its options
         /// list; links open only when online (else the no-internet notification), back leaves a
         /// sub-screen first, then returns to settings and from there to the menu.
         /// </summary>

@@ -29,7 +29,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 19: Main fills the pools (hidden after they were rendered once), the board borrows
+        /// Main fills the pools (hidden after they were rendered once), the board borrows
         /// a block controller for each block and leaving the game takes them all back and hides
         /// its bottom panel, as a win or a loss does.
         /// </summary>
@@ -70,7 +70,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 20: a block shows its sprite's UVs, a placed block moves and lands, and a button
+        /// A block shows its sprite's UVs, a placed block moves and lands, and a button
         /// that reaches the bottom flies out and goes back to the pool.
         /// </summary>
         [Fact]
@@ -140,7 +140,7 @@ namespace Renrebex.ColorSwitch.Tests
         }
 
         /// <summary>
-        /// Job 21: a move that bursts shows in the HUD: score, moves, goal, the next bucket block,
+        /// A move that bursts shows in the HUD: score, moves, goal, the next bucket block,
         /// the power bar's progress (the bar itself shows from level 7) and a board score effect;
         /// a picked power-up shows its hint until it is dropped; the power-up counts show the
         /// amounts owned at the start and after a use.
