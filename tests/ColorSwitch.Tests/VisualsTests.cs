@@ -50,7 +50,7 @@ namespace Renrebex.ColorSwitch.Tests
             Assert.IsType<LevelTreeSceneStateController> (Scene);
             Assert.True (block.InPool);
             Assert.False (block.gameObject.activeSelf);
-            Assert.False (GameUiController.Instance.BottomPanelController.PannelShown);
+            Assert.False (GameUiController.Instance.BottomPanelController.PanelShown);
         }
 
         /// <summary>

@@ -37,7 +37,7 @@ namespace Renrebex.ColorSwitch.UI
 		private BucketData BucketData;
 		private BottomPanelData PanelData = new BottomPanelData();
 
-		public bool PannelShown { get; private set; }
+		public bool PanelShown { get; private set; }
 
 		protected override void Awake()
 		{
@@ -55,7 +55,7 @@ namespace Renrebex.ColorSwitch.UI
 
 		public void ShowBottomPanel(bool show, bool instant)
 		{
-			PannelShown = show;
+			PanelShown = show;
 			Panel.SetActive(show);
 			if (MeshGo != null)
 			{

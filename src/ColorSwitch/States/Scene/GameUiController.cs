@@ -180,8 +180,7 @@ namespace Renrebex.ColorSwitch.States.Scene
         {
             // Acts only when the requested state differs from the current one, so repeated calls
             // do not replay the show or hide.
-            bool shouldShow = BottomPanelController.PannelShown != show;
-            if (shouldShow)
+            if (BottomPanelController.PanelShown != show)
             {
                 BottomPanelController.ShowBottomPanel(show, false);
                 // Power-ups are shown only when showing the panel and the display level has
