@@ -61,7 +61,7 @@ namespace Renrebex.ColorSwitch.States
 			switch (msgEvent.EventId)
 			{
 				case MessageId.BACK_BUTTON:
-					Manager<SceneStateManager>.Instance.SetParameterIntTrigger((int)MainSmController.Type, (int)MainSmController.MainSmTriggerType.LevelTree, null);
+					Manager<SceneStateManager>.Instance.SetParameterIntTrigger(MainSmController.Type, (int)MainSmController.MainSmTriggerType.LevelTree, null);
 					return true;
 
 				case MessageId.MESSAGES_ACCEPT:
@@ -108,14 +108,12 @@ namespace Renrebex.ColorSwitch.States
 
 		void GetAndPopulateMessageList()
 		{
-			IList<CsMessage> messages = Main.Instance.MessagingManager.Messages;
-			PopulateMessageList(messages);
+			PopulateMessageList(Main.Instance.MessagingManager.Messages);
 		}
 
 		void ReceivedMessages(object receivedMessages)
 		{
-			IList<CsMessage> messages = receivedMessages as IList<CsMessage>;
-			PopulateMessageList(messages);
+			PopulateMessageList(receivedMessages as IList<CsMessage>);
 		}
 
 		void PopulateMessageList(IList<CsMessage> messages)
@@ -177,12 +175,12 @@ namespace Renrebex.ColorSwitch.States
 			if (!hasInternetConnection)
 			{
 				NotificationDialogStateData data = new NotificationDialogStateData(NotificationDialogStateData.NotificationDialogType.NoInternetConnection, this);
-				Manager<SceneStateManager>.Instance.SetParameterIntTrigger(19, 3, data);
+				Manager<SceneStateManager>.Instance.SetParameterIntTrigger((int)SceneStatePublicProperty.NOTIFICATION_DIALOG_STATE_SWITCH_EVENT, (int)DialogStateSwitchEvent.OPEN_NOTIFICATION_DIALOG, data);
 			}
 			return hasInternetConnection;
 		} 
 
-		public void OnLivesUpdated(int lifeIndex)
+		public void OnLivesUpdated(int lives)
 		{
 			GetAndPopulateMessageList();
 		}

@@ -116,7 +116,7 @@ namespace Renrebex.ColorSwitch.States
                     break;
             }
 
-            Manager<SceneStateManager>.Instance.SetParameterIntTrigger(StateMachineParameters.CURRENT_POPUP.GetHashCode(), (int)StateMachineParameters.CurrentPopUp.None);
+            Manager<SceneStateManager>.Instance.SetParameterIntTrigger(StateMachineParameters.CURRENT_POPUP, (int)StateMachineParameters.CurrentPopUp.None);
 
         }
 

@@ -132,7 +132,7 @@ namespace Renrebex.ColorSwitch.States
         {
             Manager<Main>.Instance.EventBus.FireEvent(GameEvents.REWARD_POPUP_CLOSED, Reward);
 
-            Manager<SceneStateManager>.Instance.SetParameterIntTrigger(StateMachineParameters.CURRENT_POPUP.GetHashCode(), (int)StateMachineParameters.CurrentPopUp.None);
+            Manager<SceneStateManager>.Instance.SetParameterIntTrigger(StateMachineParameters.CURRENT_POPUP, (int)StateMachineParameters.CurrentPopUp.None);
             Manager<Main>.Instance.RewardDataQueue.ShowNext();
         }
 

@@ -59,7 +59,7 @@ namespace Renrebex.ColorSwitch.States.Dialogs
 
 		private void CloseIapDialog()
 		{
-			Manager<SceneStateManager>.Instance.SetParameterIntTrigger(24, 2, null);
+			Manager<SceneStateManager>.Instance.SetParameterIntTrigger((int)SceneStatePublicProperty.IAP_DIALOG_STATE_SWITCH_EVENT, 2, null);
 
 			// When a triggering event was supplied, the previous scene data is posted back with
 			// the pause command so the caller can resume its own flow.
@@ -73,7 +73,7 @@ namespace Renrebex.ColorSwitch.States.Dialogs
 			if (CanOpenPromoNews()) 
 			{
 				NewsPopUpData popUpData = new NewsPopUpData(NewsPopUpMode.Manual, ManualNewsPlacementType.END);
-				Manager<SceneStateManager>.Instance.SetParameterIntTrigger((int)NewsPopUpSmController.NewsPopupSmType, (int)NewsPopUpSmController.NewsPopupSmTriggerType.MANUAL_NEWS, popUpData);
+				Manager<SceneStateManager>.Instance.SetParameterIntTrigger(NewsPopUpSmController.NewsPopupSmType, (int)NewsPopUpSmController.NewsPopupSmTriggerType.MANUAL_NEWS, popUpData);
 			}
 		}
 

@@ -56,13 +56,13 @@ namespace Renrebex.ColorSwitch.States.Dialogs
 			switch (msgEvent.EventId)
 			{
 				// Back button/event pressed
-				case (int)MessageEventIds.BACK_BUTTON_PRESS:
-				case (int)MessageEventIds.NO_INTERNET_DIALOG_CLOSE:
+				case MessageEventIds.BACK_BUTTON_PRESS:
+				case MessageEventIds.NO_INTERNET_DIALOG_CLOSE:
 				{
 					Manager<SceneStateManager>.Instance.SetParameterIntTrigger((int)SceneStatePublicProperty.DIALOG_STATE_SWITCH_EVENT, (int)DialogStateSwitchEvent.EXIT, null);
 					return true;
 				}
-				case (int)MessageEventIds.INVITE_FRIENDS:
+				case MessageEventIds.INVITE_FRIENDS:
 				{
 					// A false result means the no-internet notification has already been
 					// requested, so the event is only consumed.

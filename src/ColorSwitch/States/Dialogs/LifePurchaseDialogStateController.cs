@@ -67,7 +67,7 @@ namespace Renrebex.ColorSwitch.States.Dialogs
 			if (nextStateType == null)
 			{
 				// Skip to next Dialog message event
-				Manager<MessageEventManager>.Instance.Post((int)MessageEventIds.DIALOG_STATE_SKIP_TO_NEXT, 0);
+				Manager<MessageEventManager>.Instance.Post(MessageEventIds.DIALOG_STATE_SKIP_TO_NEXT, 0);
 			}
 
 			UiController.StopUpdatingEnergyText();
@@ -86,8 +86,8 @@ namespace Renrebex.ColorSwitch.States.Dialogs
 			switch (msgEvent.EventId)
 			{
 			// Back button/event pressed
-			case (int)MessageEventIds.BACK_BUTTON_PRESS:
-			case (int)MessageEventIds.NO_INTERNET_DIALOG_CLOSE:
+			case MessageEventIds.BACK_BUTTON_PRESS:
+			case MessageEventIds.NO_INTERNET_DIALOG_CLOSE:
 				{
 					Manager<SceneStateManager>.Instance.SetParameterIntTrigger((int)SceneStatePublicProperty.DIALOG_STATE_SWITCH_EVENT, (int)DialogStateSwitchEvent.EXIT, null);
 
@@ -103,7 +103,7 @@ namespace Renrebex.ColorSwitch.States.Dialogs
 
 					return true;
 				}
-			case (int)MessageEventIds.LIFE_PURCHASE_OPTION_SELECTED:
+			case MessageEventIds.LIFE_PURCHASE_OPTION_SELECTED:
 				{
 					// IntData0 is cast without a check. Values other than 0 or 1 match no branch
 					// in ProcessLifePurchase, so nothing is bought.
@@ -111,14 +111,14 @@ namespace Renrebex.ColorSwitch.States.Dialogs
 					ProcessLifePurchase(purchaseOption);
 					return true;
 				}
-			case (int)MessageEventIds.IAP_OPEN_LIFE_DIALOG:
+			case MessageEventIds.IAP_OPEN_LIFE_DIALOG:
 				{
 					// We got here from another dialog, with different data, retry to register the data 
 					TryToGetData(msgEvent.ObjectData1);
 					return true;
 				}
 				// Ask Friends Button clicked
-			case (int)MessageEventIds.SOCIAL_INVITE:
+			case MessageEventIds.SOCIAL_INVITE:
 				{
 					if (!OpenNoConnectionDialogIfNeeded())
 					{
@@ -143,7 +143,7 @@ namespace Renrebex.ColorSwitch.States.Dialogs
 					// The dialog will be closed once the hand shake sequence will end or when the invite process will fail 
 					return true;
 				}
-			case (int)MessageEventIds.SOCIAL_CONNECT:
+			case MessageEventIds.SOCIAL_CONNECT:
 				{
 					if (!OpenNoConnectionDialogIfNeeded())
 					{
@@ -154,7 +154,7 @@ namespace Renrebex.ColorSwitch.States.Dialogs
 					Manager<Main>.Instance.FacebookHelper.LogIn();
 					return true;
 				}
-			case (int)MessageEventIds.IAP_REFRESH_STATE:
+			case MessageEventIds.IAP_REFRESH_STATE:
 				{
 					UiController.SetContentVisibility(true);
 					return true;
@@ -252,7 +252,7 @@ namespace Renrebex.ColorSwitch.States.Dialogs
 		public void CloseDialogAnimatedFromRestart()
 		{
 			// Restart level on next level play event
-			Manager<MessageEventManager>.Instance.PostNow((int)MessageEventIds.RESET_LEVEL, 0);
+			Manager<MessageEventManager>.Instance.PostNow(MessageEventIds.RESET_LEVEL, 0);
 
 			// RESET_LEVEL is posted immediately, before the exit trigger is set.
 			CloseDialogAnimated();

@@ -109,13 +109,11 @@ namespace Renrebex.ColorSwitch.States.Dialogs
 		{
 			get
 			{
-				bool animating = MaxLivesSequence.Playing
+				return MaxLivesSequence.Playing
 					|| RefillLivesSequence.Playing
 					|| UnlimitedRefillLivesSequence.Playing
 					|| GameBoardRefillLivesSequence.Playing
 					|| GameBoardFriendsRefillLivesSequence.Playing;
-
-				return animating;
 			}
 		}
 

@@ -40,22 +40,22 @@ namespace Renrebex.ColorSwitch.States.Dialogs
         {
             switch (msgEvent.EventId)
             {
-            case (int)MessageEventIds.MENU_EVENT_MUSIC_ON:
+            case MessageEventIds.MENU_EVENT_MUSIC_ON:
                 UiController.ToggleMusic(true);
                 return true;
-            case (int)MessageEventIds.MENU_EVENT_MUSIC_OFF:
+            case MessageEventIds.MENU_EVENT_MUSIC_OFF:
                 UiController.ToggleMusic(false);
                 return true;
-            case (int)MessageEventIds.MENU_EVENT_SFX_ON:
+            case MessageEventIds.MENU_EVENT_SFX_ON:
                 UiController.ToggleSFX(true);
                 return true;
-            case (int)MessageEventIds.MENU_EVENT_SFX_OFF:
+            case MessageEventIds.MENU_EVENT_SFX_OFF:
                 UiController.ToggleSFX(false);
                 return true;
-            case (int)MessageEventIds.MENU_EVENT_HELP:
+            case MessageEventIds.MENU_EVENT_HELP:
                 ExitDialog();
                 return true;
-            case (int)MessageEventIds.QUIT_TO_TREE:
+            case MessageEventIds.QUIT_TO_TREE:
                 // The scene switch is triggered first. The instant transition then closes the
                 // dialog without its exit animation.
                 Manager<SceneStateManager>.Instance.SetParameterIntTrigger((int)ScenePublicProperty.STATE_SWITCH_EVENT, (int)SceneStateSwitchEvent.PAUSE_TO_TREE);
@@ -63,7 +63,7 @@ namespace Renrebex.ColorSwitch.States.Dialogs
                 UiController.TransitionType = StateSequencerUiBehaviour.SequenceMode.Instant;
                 ExitDialog();
                 return true;
-            case (int)MessageEventIds.BACK_BUTTON_PRESS:
+            case MessageEventIds.BACK_BUTTON_PRESS:
                 // INFO Closes the news first in here in case back button is pressed before the
                 // news sequence completes
                 if(IsNewsOpened)
@@ -77,7 +77,7 @@ namespace Renrebex.ColorSwitch.States.Dialogs
                 }
 
                 return true;
-            case (int)MessageEventIds.NEWS_CLOSED:
+            case MessageEventIds.NEWS_CLOSED:
                 // INFO In case the news was opened from resuming from background
                 // and the sequence was already complete
                 if(!IsNewsOpened)

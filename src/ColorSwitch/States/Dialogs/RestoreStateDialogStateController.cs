@@ -33,14 +33,14 @@ namespace Renrebex.ColorSwitch.States.Dialogs
             {
                 // Back press first returns from a pending warning to the initial choice, and only
                 // closes the dialog when nothing is selected.
-                case 1645773134:
+                case MessageEventIds.BACK_BUTTON_PRESS:
                     if (SelectedOption != SelectedState.None)
                     {
                         UiController.ResetDialog(StateData);
                         SelectedOption = SelectedState.None;
                         return true;
                     }
-                    Manager<SceneStateManager>.Instance.SetParameterIntTrigger(16, 7, null);
+                    Manager<SceneStateManager>.Instance.SetParameterIntTrigger(DialogStates.STATES_PREFIX, 7, null);
                     return true;
                 case MessageId.RESTORE_BUTTON:
                     // Once an option is picked, further option presses are ignored until the
@@ -68,12 +68,12 @@ namespace Renrebex.ColorSwitch.States.Dialogs
                             // Restore state before firing the close and menu triggers, so the menu
                             // entered afterwards sees the restored progress.
                             Manager<Main>.Instance.UserStateRestoreHelper.RestoreState();
-                            Manager<SceneStateManager>.Instance.SetParameterIntTrigger(16, (int)NotificationDialogStateController.NotificationDialogTriggerType.Close, null);
-                            Manager<SceneStateManager>.Instance.SetParameterIntTrigger(14, (int)MainSmController.MainSmTriggerType.Menu, null);
+                            Manager<SceneStateManager>.Instance.SetParameterIntTrigger(DialogStates.STATES_PREFIX, (int)NotificationDialogStateController.NotificationDialogTriggerType.Close, null);
+                            Manager<SceneStateManager>.Instance.SetParameterIntTrigger(MainSmController.Type, (int)MainSmController.MainSmTriggerType.Menu, null);
                             return true;
                         case SelectedState.ContinueState:
                             Manager<Main>.Instance.UserStateRestoreHelper.DiscardRestore();
-                            Manager<SceneStateManager>.Instance.SetParameterIntTrigger(16, (int)NotificationDialogStateController.NotificationDialogTriggerType.Close, null);
+                            Manager<SceneStateManager>.Instance.SetParameterIntTrigger(DialogStates.STATES_PREFIX, (int)NotificationDialogStateController.NotificationDialogTriggerType.Close, null);
                             return true;
                         default:
                             return true;

@@ -62,12 +62,12 @@ namespace Renrebex.ColorSwitch.States.Scene
 
             // These six languages share a separate title atlas. All other languages use their own
             // alpha texture for both the title and the text materials.
-            bool isEnglishLanguage = language == "en" ||
-                                     language == "de" ||
-                                     language == "it" ||
-                                     language == "fr" ||
-                                     language == "es" ||
-                                     language == "pt";
+            bool usesEnglishTitleAtlas = language == "en" ||
+                                         language == "de" ||
+                                         language == "it" ||
+                                         language == "fr" ||
+                                         language == "es" ||
+                                         language == "pt";
 
             Texture colorTitleAlphaTexture;
             Texture textAlphaTexture;
@@ -77,26 +77,19 @@ namespace Renrebex.ColorSwitch.States.Scene
             List<Sprite> sprites =
                 new List<Sprite>(Resources.LoadAll<Sprite>(assetPath + atlasRGBTitleName));
 
-            if (isEnglishLanguage)
+            if (usesEnglishTitleAtlas)
             {
-                var textAlphaTextureRaw = Resources.Load(assetPath + atlasATitleName) as Texture;
-                textAlphaTexture = textAlphaTextureRaw; //loaded directly because of use of AlphaTex
+                textAlphaTexture = Resources.Load(assetPath + atlasATitleName) as Texture; //loaded directly because of use of AlphaTex
 
-                var colorTitleAlphaTextureRaw
-                    = Resources.Load("UI/BeautifulTexts/" + "BoardEventTexts_EN_title_ATL_A") as Texture;
+                colorTitleAlphaTexture
+                    = Resources.Load("UI/BeautifulTexts/" + "BoardEventTexts_EN_title_ATL_A") as Texture; //loaded directly because of use of AlphaTex
 
-                colorTitleAlphaTexture = colorTitleAlphaTextureRaw; //loaded directly because of use of AlphaTex
-
-                var colorTitleSprites = new List<Sprite>(
-                    Resources.LoadAll<Sprite>("UI/BeautifulTexts/" + "BoardEventTexts_EN_title_ATL_RGB")
-                    );
-                sprites.AddRange(colorTitleSprites);
+                sprites.AddRange(Resources.LoadAll<Sprite>("UI/BeautifulTexts/" + "BoardEventTexts_EN_title_ATL_RGB"));
             }
             else
             {
-                var alphaTextureRaw = Resources.Load(assetPath + atlasATitleName) as Texture;
                 // A single texture serves as the alpha for every material.
-                textAlphaTexture = colorTitleAlphaTexture = alphaTextureRaw; //loaded directly because of use of AlphaTex
+                textAlphaTexture = colorTitleAlphaTexture = Resources.Load(assetPath + atlasATitleName) as Texture; //loaded directly because of use of AlphaTex
             }
 
             BeautifulTitleMaterialColor.SetTexture("_AlphaTex", colorTitleAlphaTexture);

@@ -18,29 +18,28 @@ namespace Renrebex.ColorSwitch.States.Scene
 		{
 			switch (msgEvent.EventId)
 			{
-			case 607335648:
+			case MessageEvents.Menu.ExitGame:
 				BackToLevelTree(true);
 				return false;
-			case -1335339684:
-				Manager<SceneStateManager>.Instance.SetParameterIntTrigger(16, 12, new MenuDialogStateData(true));
+			case MessageEvents.Game.Menu:
+				Manager<SceneStateManager>.Instance.SetParameterIntTrigger(DialogStates.STATES_PREFIX, DialogStates.MENU_DIALOG, new MenuDialogStateData(true));
 				return true;
-			case -1335205300:
+			case MessageEvents.Game.Quit:
 			{
-				bool flag = GameManager.OnGameQuit();
-				if (flag)
+				if (GameManager.OnGameQuit())
 				{
 					// The quit trigger fires only if GameManager.OnGameQuit returns true; the
 					// event still counts as handled either way.
-					Manager<SceneStateManager>.Instance.SetParameterIntTrigger(14, 5, msgEvent.UserData);
+					Manager<SceneStateManager>.Instance.SetParameterIntTrigger(MainSmController.Type, (int)MainSmController.MainSmTriggerType.LevelTree, msgEvent.UserData);
 				}
 				return true;
 			}
-			case 97232849:
-			case 933907312:
-			case 1184338539:
+			case MessageEvents.Game.DialogClosed:
+			case MessageEvents.Devel.NextBucket:
+			case MessageEvents.Game.Powerbar:
 				return true;
-			case -266730294:
-			case 1545117083:
+			case MessageEvents.Scene.Back:
+			case MessageEvents.Game.Close:
 				BackToLevelTree();
 				return true;
 			default:
@@ -78,12 +77,12 @@ namespace Renrebex.ColorSwitch.States.Scene
 			}
 			else if (fromMenu)
 			{
-				Manager<SceneStateManager>.Instance.SetParameterIntTrigger(16, 1, null);
+				Manager<SceneStateManager>.Instance.SetParameterIntTrigger(DialogStates.STATES_PREFIX, (int)DialogsStates.NO_DIALOG, null);
 				StartCoroutine(ShowContinueToPlayAfterDelay(levelTreeData));
 			}
 			else
 			{
-				Manager<SceneStateManager>.Instance.SetParameterIntTrigger(16, 7, levelTreeData);
+				Manager<SceneStateManager>.Instance.SetParameterIntTrigger(DialogStates.STATES_PREFIX, 7, levelTreeData);
 			}
 		}
 
@@ -98,7 +97,7 @@ namespace Renrebex.ColorSwitch.States.Scene
 		private IEnumerator ShowContinueToPlayAfterDelay(LevelTreeSceneStateControllerData levelTreeData)
 		{
 			yield return new WaitForSeconds(0.1f);
-			Manager<SceneStateManager>.Instance.SetParameterIntTrigger(16, 7, levelTreeData);
+			Manager<SceneStateManager>.Instance.SetParameterIntTrigger(DialogStates.STATES_PREFIX, 7, levelTreeData);
 		}
 	}
 }

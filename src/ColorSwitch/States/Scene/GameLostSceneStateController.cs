@@ -85,7 +85,7 @@ namespace Renrebex.ColorSwitch.States.Scene {
                     // content is hidden first and the purchase dialog opens from the hide
                     // callback.
                     if (Manager<Main>.Instance.MainGameLogic.HasLives) {
-                        Manager<SceneStateManager>.Instance.SetParameterIntTrigger(15, 8, Data.GameData);
+                        Manager<SceneStateManager>.Instance.SetParameterIntTrigger(SceneState.Game, 8, Data.GameData);
                     } else {
                         ShowLifePurchaseDialog();
                     }

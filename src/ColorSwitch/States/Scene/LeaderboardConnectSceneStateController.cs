@@ -40,14 +40,14 @@ namespace Renrebex.ColorSwitch.States.Scene {
             }
             // When FacebookLoginRewarded is set, the gold label is hidden and no amount is
             // computed.
-            bool facebookPluginGoldNotClaimed = Manager<Main>.Instance.CurrencyManager.CurrencyState.FacebookLoginRewarded;
-            UiController.SetGoldLabelVisibility(!facebookPluginGoldNotClaimed);
-            if (facebookPluginGoldNotClaimed) {
+            bool facebookLoginRewarded = Manager<Main>.Instance.CurrencyManager.CurrencyState.FacebookLoginRewarded;
+            UiController.SetGoldLabelVisibility(!facebookLoginRewarded);
+            if (facebookLoginRewarded) {
                 return;
             }
             // The label shows the currency amount of the FacebookLogin pack.
-            GridIapPack twitterLoginPack = Manager<Main>.Instance.GridIapPackManager.GetPack(IapPacks.FacebookLogin.Id);
-            int currencyAmountFacebookLoginPack = CsPurchaseHelper.GetCurrencyAmount(IapPacks.FacebookLogin, twitterLoginPack);
+            GridIapPack facebookLoginPack = Manager<Main>.Instance.GridIapPackManager.GetPack(IapPacks.FacebookLogin.Id);
+            int currencyAmountFacebookLoginPack = CsPurchaseHelper.GetCurrencyAmount(IapPacks.FacebookLogin, facebookLoginPack);
             UiController.SetGoldLabelText(currencyAmountFacebookLoginPack);
         }
         private void InitInviteFriends(bool facebookAvailable) {
@@ -86,8 +86,8 @@ namespace Renrebex.ColorSwitch.States.Scene {
         protected void RefreshFacebookUi(object eventData) {
             // The social panel appears only from displayed level 6 on. Below that, the offset is
             // cleared and the panel hidden.
-            bool isCountAllowed = GameData.DisplayLevel >= 6;
-            if (isCountAllowed) {
+            bool socialPanelAllowed = GameData.DisplayLevel >= 6;
+            if (socialPanelAllowed) {
                 bool facebookAvailable = Manager<Main>.Instance.FacebookHelper.Available;
 
                 bool loggedIn = Manager<Main>.Instance.FacebookHelper.LoggedIn;
@@ -96,12 +96,12 @@ namespace Renrebex.ColorSwitch.States.Scene {
                 // This returns true whenever a social user exists, even if no cell has a score.
                 // The offset is applied when the network is available and the player is either
                 // logged out or has a social user.
-                bool anyFriendHasScore = PopulateUserList();
-                UiController.SetContentOffset(facebookAvailable && (!loggedIn || anyFriendHasScore));
+                bool leaderboardShown = PopulateUserList();
+                UiController.SetContentOffset(facebookAvailable && (!loggedIn || leaderboardShown));
             } else {
                 UiController.SetContentOffset(false);
             }
-            UiController.SetVisibilityForFacebookPanel(isCountAllowed);
+            UiController.SetVisibilityForFacebookPanel(socialPanelAllowed);
             // Applied after both setters, so it uses their final values.
             UiController.ApplyContentOffset();
         }
@@ -109,7 +109,7 @@ namespace Renrebex.ColorSwitch.States.Scene {
             bool hasConnection = AppPlugin.IsNetworkAvailable;
             if (!hasConnection) {
                 NotificationDialogStateData notificationDialogData = new NotificationDialogStateData(NotificationDialogStateData.NotificationDialogType.NoInternetConnection, this);
-                Manager<SceneStateManager>.Instance.SetParameterIntTrigger(19, 3, notificationDialogData);
+                Manager<SceneStateManager>.Instance.SetParameterIntTrigger((int)SceneStatePublicProperty.NOTIFICATION_DIALOG_STATE_SWITCH_EVENT, (int)DialogStateSwitchEvent.OPEN_NOTIFICATION_DIALOG, notificationDialogData);
             }
             return hasConnection;
         }

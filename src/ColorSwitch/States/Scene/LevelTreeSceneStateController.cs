@@ -96,9 +96,8 @@ namespace Renrebex.ColorSwitch.States.Scene {
         /// </summary>
         public override void OnPreUpdate(float deltaTime) {
             base.OnPreUpdate(deltaTime);
-            SceneStateBehaviour sceneStateBehaviour = Manager<SceneStateManager>.Instance.GetActiveStateBehaviour(MenuSceneStates.DialogStates);
             // While the restore dialog is active, nothing else is queued on top of it.
-            if(sceneStateBehaviour is RestoreStateDialogStateController) {
+            if(Manager<SceneStateManager>.Instance.GetActiveStateBehaviour(MenuSceneStates.DialogStates) is RestoreStateDialogStateController) {
                 return;
             }
             // Restore data is requested only when no dialog is open. Returning after the trigger
@@ -130,8 +129,7 @@ namespace Renrebex.ColorSwitch.States.Scene {
             }
         }
         public override bool OnMessageEvent(MessageEvent msgEvent) {
-            int eventId = msgEvent.EventId;
-            switch (eventId) {
+            switch (msgEvent.EventId) {
                 case GUIMessages.BACK_TO_PREV_WORLD: {
                         UiController.Previous();
                         return true;
@@ -166,7 +164,7 @@ namespace Renrebex.ColorSwitch.States.Scene {
                         return true;
                     }
                 case CSGUIMessages.SHOW_LIFE_PURCHASE_OPTIONS_MSG: {
-                        Manager<SceneStateManager>.Instance.SetParameterIntTrigger(24, 1, new IapDialogStateController.IapDialogData(null, null));
+                        Manager<SceneStateManager>.Instance.SetParameterIntTrigger((int)SceneStatePublicProperty.IAP_DIALOG_STATE_SWITCH_EVENT, (int)DialogStateSwitchEvent.OPEN_IAP_DIALOG, new IapDialogStateController.IapDialogData(null, null));
                         return true;
                     }
                 case CSGUIMessages.NEXT_ROULETTE: {
@@ -192,7 +190,7 @@ namespace Renrebex.ColorSwitch.States.Scene {
                         // Players who are not logged in are sent to the login dialog instead of
                         // the messages view.
                         if (Manager<Main>.Instance.SocialNetwork.SocialHelper.LoggedIn) {
-                            Manager<SceneStateManager>.Instance.SetParameterIntTrigger(LevelTreeSceneStates.STATES_PREFIX, 12);
+                            Manager<SceneStateManager>.Instance.SetParameterIntTrigger(LevelTreeSceneStates.STATES_PREFIX, (int)MainSmController.MainSmTriggerType.Messages);
                         } else {
                             Manager<SceneStateManager>.Instance.SetParameterIntTrigger(DialogStates.STATES_PREFIX, DialogStates.FB_LOGIN_DIALOG, true);
                         }
@@ -204,12 +202,12 @@ namespace Renrebex.ColorSwitch.States.Scene {
                         return true;
                     }
                 case SceneMessages.TO_INTRO: {
-                        Manager<SceneStateManager>.Instance.SetParameterIntTrigger(LevelTreeSceneStates.STATES_PREFIX, 1);
+                        Manager<SceneStateManager>.Instance.SetParameterIntTrigger(LevelTreeSceneStates.STATES_PREFIX, (int)MainSmController.MainSmTriggerType.Menu);
                         return true;
                     }
                 // Returns false, so the message is reported as unhandled and the base handler is
                 // skipped.
-                case -129878317: {
+                case MessageEvents.Menu.Settings: {
                         return false;
                     }
                 case LevelTreeSceneMessages.BTN_VOTE_CLICKED: {
@@ -267,7 +265,7 @@ namespace Renrebex.ColorSwitch.States.Scene {
             bool hasConnection = AppPlugin.IsNetworkAvailable;
             if (!hasConnection) {
                 NotificationDialogStateData notificationDialogData = new NotificationDialogStateData(NotificationDialogStateData.NotificationDialogType.NoInternetConnection, this);
-                Manager<SceneStateManager>.Instance.SetParameterIntTrigger(19, 3, notificationDialogData);
+                Manager<SceneStateManager>.Instance.SetParameterIntTrigger((int)SceneStatePublicProperty.NOTIFICATION_DIALOG_STATE_SWITCH_EVENT, (int)DialogStateSwitchEvent.OPEN_NOTIFICATION_DIALOG, notificationDialogData);
             }
             return hasConnection;
         }

@@ -31,7 +31,7 @@ namespace Renrebex.ColorSwitch.States.Scene
 		protected override void OnStateEnter(Type previousStateType, object userData)
 		{
 			// The music trigger fires before the base enter runs.
-			Manager<GameAudioManager>.Instance.MusicStateMachine.SetIntTriggerParameter((int)MusicManager.Enum.ParamNameEnum, (int)MusicManager.Enum.PARAM_VALUES.ENTER_LEVEL, null);
+			Manager<GameAudioManager>.Instance.MusicStateMachine.SetIntTriggerParameter(MusicManager.Enum.ParamNameEnum, (int)MusicManager.Enum.PARAM_VALUES.ENTER_LEVEL, null);
 
 			base.OnStateEnter(previousStateType, userData);
 		}
@@ -52,7 +52,7 @@ namespace Renrebex.ColorSwitch.States.Scene
 				RestoreDialogStateData stateData = Main.Instance.UserStateRestoreHelper.GetRestoreDialogStateData();
 				if (stateData != null)
 				{
-					Manager<SceneStateManager>.Instance.SetParameterIntTrigger((int)NotificationDialogStateController.Type,
+					Manager<SceneStateManager>.Instance.SetParameterIntTrigger(NotificationDialogStateController.Type,
 						(int)NotificationDialogStateController.NotificationDialogTriggerType.ShowRestore, stateData);
 					// Skip the custom level check this frame, so the restore prompt is handled
 					// first.
@@ -63,7 +63,7 @@ namespace Renrebex.ColorSwitch.States.Scene
 			// Fires the custom level trigger on every frame while CustomLevel is non-null.
 			if (CustomLevel != null) {
 				GameData gameData = new GameData(CustomLevel);
-				Manager<SceneStateManager>.Instance.SetParameterIntTrigger((int)MainSmController.Type, (int)MainSmController.MainSmTriggerType.CustomLevel, gameData);
+				Manager<SceneStateManager>.Instance.SetParameterIntTrigger(MainSmController.Type, (int)MainSmController.MainSmTriggerType.CustomLevel, gameData);
 			}
 		}
 
@@ -71,16 +71,16 @@ namespace Renrebex.ColorSwitch.States.Scene
 		{
 			switch (msgEvent.EventId)
 			{
-			case (int)MessageId.BACK_BUTTON:
-				Manager<SceneStateManager>.Instance.SetParameterIntTrigger((int)NotificationDialogStateController.Type, 7, null);
+			case MessageId.BACK_BUTTON:
+				Manager<SceneStateManager>.Instance.SetParameterIntTrigger(NotificationDialogStateController.Type, 7, null);
 				return true;
 
-			case (int)MessageId.PLAY_BUTTON_PRESSED:
-				Manager<SceneStateManager>.Instance.SetParameterIntTrigger((int)MainSmController.Type, (int)MainSmController.MainSmTriggerType.LevelTree, null);
+			case MessageId.PLAY_BUTTON_PRESSED:
+				Manager<SceneStateManager>.Instance.SetParameterIntTrigger(MainSmController.Type, (int)MainSmController.MainSmTriggerType.LevelTree, null);
 				return true;
 
-			case (int)MessageId.MORE_GAMES_BUTTON_PRESSED:
-				Manager<SceneStateManager>.Instance.SetParameterIntTrigger((int)MainSmController.Type, (int)MainSmController.MainSmTriggerType.Messages, null);
+			case MessageId.MORE_GAMES_BUTTON_PRESSED:
+				Manager<SceneStateManager>.Instance.SetParameterIntTrigger(MainSmController.Type, (int)MainSmController.MainSmTriggerType.Messages, null);
 				return true;
 			}
 

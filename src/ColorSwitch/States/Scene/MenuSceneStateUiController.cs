@@ -56,8 +56,7 @@ namespace Renrebex.ColorSwitch.States.Scene
 		/// </summary>
 		private bool HasInternetConnection()
 		{
-			bool hasInternetConnection = AppPlugin.IsNetworkAvailable;
-			return hasInternetConnection;
+			return AppPlugin.IsNetworkAvailable;
 		}
 
 		public void OpenEULA()

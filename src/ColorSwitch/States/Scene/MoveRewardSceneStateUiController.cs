@@ -49,7 +49,7 @@ namespace Renrebex.ColorSwitch.States.Scene
         {
             // Cleared first so the reward-ready message is posted only once per run.
             MoveRewardSequence.e_OnEndDelegate = null;
-            Manager<MessageEventManager>.Instance.Post(1489224844, 0, 0);
+            Manager<MessageEventManager>.Instance.Post(MessageEvents.MoveReward.OnSequenceEnd, 0, 0);
         }
 
         public void FastForwardSequence()

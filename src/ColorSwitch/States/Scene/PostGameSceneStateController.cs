@@ -23,7 +23,7 @@ namespace Renrebex.ColorSwitch.States.Scene
 			// Data must be a PostGameDialogStateData; otherwise the field reads below throw.
 			Data = userData as PostGameDialogStateData;
 
-			GameDialogSceneStateData gameDialogSceneStateData = default(GameDialogSceneStateData);
+			GameDialogSceneStateData gameDialogSceneStateData = new GameDialogSceneStateData();
 			gameDialogSceneStateData.Score = Data.Score;
 			gameDialogSceneStateData.Stars = Data.Stars;
 			gameDialogSceneStateData.DisplayLevel = Data.GameData.DisplayLevel;
@@ -58,8 +58,7 @@ namespace Renrebex.ColorSwitch.States.Scene
 			{
 				case MessageId.CONTINUE_BUTTON:
 				case MessageId.BACK_BUTTON:
-					MainSmController.MainSmTriggerType triggerType = MainSmController.MainSmTriggerType.LevelTree;
-					Manager <SceneStateManager>.Instance.SetParameterIntTrigger((int)MainSmController.Type, (int)triggerType, Data.LevelTreeData);
+					Manager <SceneStateManager>.Instance.SetParameterIntTrigger(MainSmController.Type, (int)MainSmController.MainSmTriggerType.LevelTree, Data.LevelTreeData);
 					Manager<TutorialManager>.Instance.OnTutorialTrigger(Renrebex.Logic.TutorialSM.Enum.TutorialTriggerTypeEnum.OnContinuePress, null);
 					return true;
 			}

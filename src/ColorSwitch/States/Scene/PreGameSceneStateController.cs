@@ -138,9 +138,8 @@ namespace Renrebex.ColorSwitch.States.Scene
 
 			RefreshFacebookUi(null);
 
-			int level = GameManager.PlayingLevelNumber;
 			// Level 1 hides the moves counter.
-			if (level == 1)
+			if (GameManager.PlayingLevelNumber == 1)
 			{
 				GameUiController.Instance.TopPanelController.MovesSetActive(false);
 			}
