@@ -1,5 +1,6 @@
 using System;
 using Renrebex.ColorSwitch.GameLogic;
+using Renrebex.ColorSwitch.GameLogic.Board;
 using Renrebex.ColorSwitch.Model;
 using Renrebex.Purchase;
 using Renrebex.Util;
@@ -39,22 +40,22 @@ namespace Renrebex.ColorSwitch
             // finds. Ids must stay unique within a list, because the first match wins.
             PreGameBoosters = new System.Collections.Generic.List<BoosterData>(3)
             {
-                new BoosterData(2, BoosterType.Booster, CsProductIds.Booster3,
+                new BoosterData((int)GameBoosterType.RainbowBlock, BoosterType.Booster, CsProductIds.Booster3,
                     BoosterRainbowTextureName, CsAnalytics.OriginBooster3Purchase),
-                new BoosterData(0, BoosterType.Booster, CsProductIds.Booster1,
+                new BoosterData((int)GameBoosterType.TwoDirectionalRemover, BoosterType.Booster, CsProductIds.Booster1,
                     BoosterTwoDirectionalRemoverTextureName, CsAnalytics.OriginBooster1Purchase),
-                new BoosterData(1, BoosterType.Booster, CsProductIds.Booster2,
+                new BoosterData((int)GameBoosterType.CrossRemover, BoosterType.Booster, CsProductIds.Booster2,
                     BoosterCrossRemoverTextureName, CsAnalytics.OriginBooster2Purchase)
             };
             // Ids only mean something together with the type. Id 2 exists in both lists, and this
             // list has no id 0.
             PowerUps = new System.Collections.Generic.List<BoosterData>(2)
             {
-                new BoosterData(2, BoosterType.PowerUp, CsProductIds.PowerUp3, 
+                new BoosterData((int)PowerUpType.BlockRemover, BoosterType.PowerUp, CsProductIds.PowerUp3, 
                     PowerUpBlockRemoverTextureName, CsAnalytics.OriginPowerUp1Purchase, 
                     // SpowerUps become boosters they are no longer locked
                     isLocked: false),
-                new BoosterData(1, BoosterType.PowerUp, CsProductIds.PowerUp2,
+                new BoosterData((int)PowerUpType.ColorRemover, BoosterType.PowerUp, CsProductIds.PowerUp2,
                     PowerUpColorRemoverTextureName, CsAnalytics.OriginPowerUp2Purchase,
                     // SpowerUps become boosters they are no longer locked
                     isLocked: false)
@@ -72,7 +73,7 @@ namespace Renrebex.ColorSwitch
             // Category strings must match the ones in RewardedBoostersWithId so spends and grants
             // fall under the same category.
             string category = type == BoosterType.Booster ?   "boosters":"powerups";
-            int currencyBalanceAfter = CurrencyManager.TakeCurrency(booster.CurrencyId, amount,
+            CurrencyManager.TakeCurrency(booster.CurrencyId, amount,
                 category: category, 
                 reason: "use");
         }
@@ -85,7 +86,7 @@ namespace Renrebex.ColorSwitch
             BoosterData booster = GetBoosterWithId(id, type);
             Assert.NotNull(booster, Tag, "Booster with id {0} does not exist!", id);
             string category = type == BoosterType.Booster ? "boosters":"powerups";
-            int currencyBalanceAfter = CurrencyManager.GotFreeCurrency(booster.CurrencyId, amount, 
+            CurrencyManager.GotFreeCurrency(booster.CurrencyId, amount, 
                 category: category, reason: rewardType);
             
         }

@@ -78,7 +78,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 
 		public const int MinRainbowInTrash = 0;
 
-		public const int MaxRanbowInTrash = 100;
+		public const int MaxRainbowInTrash = 100;
 
 		public const int MinRainbowInBucket = 0;
 
@@ -135,10 +135,8 @@ namespace Renrebex.ColorSwitch.GameLogic
 		{
 			get
 			{
-				int num = 0;
 				// Counts Button blocks on the board plus the buttons listed for the trash.
-				num += BlockData.GetNumberOfBlockType(BlockType.Button);
-				return num + TrashButons.Count;
+				return BlockData.GetNumberOfBlockType(BlockType.Button) + TrashButons.Count;
 			}
 		}
 
@@ -175,7 +173,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 			{
 				if (rows != value)
 				{
-					value = Mathf.Clamp(value, 1, 12);
+					value = Mathf.Clamp(value, MinRows, MaxRows);
 					// A board of at least 3 in one direction is required: if both sides would be
 					// below 3, this side is raised to 3. Example: with 2 columns, setting 1 row
 					// stores 3.
@@ -202,7 +200,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 			{
 				if (columns != value)
 				{
-					value = Mathf.Clamp(value, 1, 9);
+					value = Mathf.Clamp(value, MinColumns, MaxColumns);
 					if (value < 3 && Rows < 3)
 					{
 						value = 3;
@@ -221,7 +219,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 			}
 			set
 			{
-				colors = Mathf.Clamp(value, 3, 7);
+				colors = Mathf.Clamp(value, MinColors, MaxColors);
 			}
 		}
 
@@ -233,7 +231,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 			}
 			set
 			{
-				customTrashFrom = Mathf.Clamp(value, 0, 15);
+				customTrashFrom = Mathf.Clamp(value, MinCustomTrashFrom, MaxCustomTrashFrom);
 				// The two setters call each other to keep From not above To. To is capped at 10
 				// while From may reach 15, so a From above 10 ends up lowered to To's cap.
 				// Example: From = 14 gives To = 10, then From = 10.
@@ -253,7 +251,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 			}
 			set
 			{
-				customTrashTo = Mathf.Clamp(value, 0, 10);
+				customTrashTo = Mathf.Clamp(value, MinCustomTrashTo, MaxCustomTrashTo);
 				// Calling the From setter here cannot recurse back, since From is only pushed down
 				// to an already valid To.
 				if (customTrashTo < customTrashFrom)
@@ -274,7 +272,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 			}
 			set
 			{
-				gridFillRate = Mathf.Clamp(value, 0, 100);
+				gridFillRate = Mathf.Clamp(value, MinGridFillRate, MaxGridFillRate);
 			}
 		}
 
@@ -282,7 +280,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 		/// Rounds up, so any non-zero rate fills at least one cell. Example: 9×9 = 81 cells at 10%
 		/// gives ceil(8.1) = 9.
 		/// </summary>
-		public int GridFillBlockCount => Mathf.CeilToInt((float)BlockCount * (float)GridFillRate * 0.01f);
+		public int GridFillBlockCount => Mathf.CeilToInt((float)BlockCount * GridFillRate * 0.01f);
 
 		public int Moves
 		{
@@ -299,7 +297,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 			}
 			set
 			{
-				moves = Mathf.Clamp(value, 1, 200);
+				moves = Mathf.Clamp(value, MinMoves, MaxMoves);
 				// Keeps the first moves entry of every bucket sequence equal to the move limit,
 				// creating a default sequence if the list is empty.
 				UpdateMovesRelatedValues();
@@ -314,7 +312,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 			}
 			set
 			{
-				rocksInTrash = Mathf.Clamp(value, 0, 100);
+				rocksInTrash = Mathf.Clamp(value, MinRocksInTrash, MaxRocksInTrash);
 			}
 		}
 
@@ -326,11 +324,11 @@ namespace Renrebex.ColorSwitch.GameLogic
 			}
 			set
 			{
-				rocksInBucket = Mathf.Clamp(value, 0, 100);
+				rocksInBucket = Mathf.Clamp(value, MinRocksInBucket, MaxRocksInBucket);
 			}
 		}
 
-		public float RocksInBucketPecentage => (float)rocksInBucket * 0.01f;
+		public float RocksInBucketPecentage => rocksInBucket * 0.01f;
 
 		public int VertTwineInBucket
 		{
@@ -340,11 +338,11 @@ namespace Renrebex.ColorSwitch.GameLogic
 			}
 			set
 			{
-				vertTwineInBucket = Mathf.Clamp(value, 0, 100);
+				vertTwineInBucket = Mathf.Clamp(value, MinVertTwineInBucket, MaxVertTwineInBucket);
 			}
 		}
 
-		public float VertTwineInBucketPecentage => (float)vertTwineInBucket * 0.01f;
+		public float VertTwineInBucketPecentage => vertTwineInBucket * 0.01f;
 
 		public int HorizTwineInBucket
 		{
@@ -354,11 +352,11 @@ namespace Renrebex.ColorSwitch.GameLogic
 			}
 			set
 			{
-				horizTwineInInBucket = Mathf.Clamp(value, 0, 100);
+				horizTwineInInBucket = Mathf.Clamp(value, MinHorizTwineInBucket, MaxHorizTwineInBucket);
 			}
 		}
 
-		public float HorizTwineInBucketPecentage => (float)horizTwineInInBucket * 0.01f;
+		public float HorizTwineInBucketPecentage => horizTwineInInBucket * 0.01f;
 
 		public int StarInBucket
 		{
@@ -368,13 +366,13 @@ namespace Renrebex.ColorSwitch.GameLogic
 			}
 			set
 			{
-				starInBucket = Mathf.Clamp(value, 0, 100);
+				starInBucket = Mathf.Clamp(value, MinStarInBucket, MaxStarInBucket);
 			}
 		}
 
-		public float StarInBucketPecentage => (float)starInBucket * 0.01f;
+		public float StarInBucketPecentage => starInBucket * 0.01f;
 
-		public float RocksInTrashPecentage => (float)rocksInTrash * 0.01f;
+		public float RocksInTrashPecentage => rocksInTrash * 0.01f;
 
 		public int RocksAtStart
 		{
@@ -384,11 +382,11 @@ namespace Renrebex.ColorSwitch.GameLogic
 			}
 			set
 			{
-				rocksAtStart = Mathf.Clamp(value, 0, 100);
+				rocksAtStart = Mathf.Clamp(value, MinRocksAtStart, MaxRocksAtStart);
 			}
 		}
 
-		public float RocksAtStartPercentage => (float)rocksAtStart * 0.01f;
+		public float RocksAtStartPercentage => rocksAtStart * 0.01f;
 
 		public int RainbowInTrash
 		{
@@ -398,7 +396,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 			}
 			set
 			{
-				rainbowInTrash = Mathf.Clamp(value, 0, 100);
+				rainbowInTrash = Mathf.Clamp(value, MinRainbowInTrash, MaxRainbowInTrash);
 			}
 		}
 
@@ -410,7 +408,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 			}
 			set
 			{
-				rainbowInBucket = Mathf.Clamp(value, 0, 100);
+				rainbowInBucket = Mathf.Clamp(value, MinRainbowInBucket, MaxRainbowInBucket);
 			}
 		}
 
@@ -422,7 +420,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 			}
 			set
 			{
-				rocketInTrash = Mathf.Clamp(value, 0, 100);
+				rocketInTrash = Mathf.Clamp(value, MinRocketInTrash, MaxRocketInTrash);
 			}
 		}
 
@@ -434,7 +432,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 			}
 			set
 			{
-				boxInTrash = Mathf.Clamp(value, 0, 100);
+				boxInTrash = Mathf.Clamp(value, MinBoxInTrash, MaxBoxInTrash);
 			}
 		}
 
@@ -446,7 +444,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 			}
 			set
 			{
-				inkSpreadRate = Mathf.Clamp(value, 1, 10);
+				inkSpreadRate = Mathf.Clamp(value, MinInkSpreadRate, MaxInkSpreadRate);
 			}
 		}
 
@@ -458,7 +456,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 			}
 			set
 			{
-				constructorRollback = Mathf.Clamp(value, 0, 10);
+				constructorRollback = Mathf.Clamp(value, MinConstructorRollback, MaxConstructorRollback);
 			}
 		}
 
@@ -472,7 +470,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 			{
 				// Upper bound is the number of Shifter blocks on the board, but at least 1, so a
 				// board with no shifters still allows 1. Needs BlockData to be non-null.
-				movingShiftersFrom = Mathf.Clamp(value, 0, Mathf.Max(BlockData.GetNumberOfBlockType(BlockType.Shifter), 1));
+				movingShiftersFrom = Mathf.Clamp(value, MinMovingShifters, Mathf.Max(BlockData.GetNumberOfBlockType(BlockType.Shifter), 1));
 				if (movingShiftersFrom > movingShiftersTo)
 				{
 					movingShiftersTo = movingShiftersFrom;
@@ -488,7 +486,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 			}
 			set
 			{
-				movingShiftersTo = Mathf.Clamp(value, 0, Mathf.Max(BlockData.GetNumberOfBlockType(BlockType.Shifter), 1));
+				movingShiftersTo = Mathf.Clamp(value, MinMovingShifters, Mathf.Max(BlockData.GetNumberOfBlockType(BlockType.Shifter), 1));
 				if (movingShiftersTo < movingShiftersFrom)
 				{
 					movingShiftersFrom = movingShiftersTo;
@@ -514,7 +512,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 			{
 				for (int i = 0; i < scoreGoalsStar.Length; i++)
 				{
-					scoreGoalsStar[i] = Mathf.Clamp(value[i], 0, 1000000);
+					scoreGoalsStar[i] = Mathf.Clamp(value[i], MinScoreGoals, MaxScoreGoals);
 				}
 			}
 		}
@@ -529,7 +527,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 			{
 				for (int i = 0; i < boxToughnessRatio.Length; i++)
 				{
-					boxToughnessRatio[i] = Mathf.Clamp(value[i], 0, 1000);
+					boxToughnessRatio[i] = Mathf.Clamp(value[i], MinBoxToughness, MaxBoxToughness);
 				}
 			}
 		}
@@ -542,7 +540,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 			}
 			set
 			{
-				clearBlocksGoal = Mathf.Clamp(value, 0, 9999);
+				clearBlocksGoal = Mathf.Clamp(value, MinClearBlocksGoal, MaxClearBlocksGoal);
 			}
 		}
 
@@ -554,7 +552,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 			}
 			set
 			{
-				clearBoxesGoal = Mathf.Clamp(value, 0, 9999);
+				clearBoxesGoal = Mathf.Clamp(value, MinClearBoxesGoal, MaxClearBoxesGoal);
 			}
 		}
 
@@ -605,8 +603,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 				{
 					return PowerBarMaxProgress;
 				}
-				int? powerBarPoints = HrleLevel.DifficultyPackage.PowerBarPoints;
-				if (!powerBarPoints.HasValue)
+				if (!HrleLevel.DifficultyPackage.PowerBarPoints.HasValue)
 				{
 					return PowerBarMaxProgress;
 				}
@@ -657,7 +654,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 			}
 			set
 			{
-				if ((object)value != (object)hrleLevel)
+				if (value != hrleLevel)
 				{
 					// Both caches depend only on the level and are refreshed once per change; the
 					// reference comparison skips the refresh when the same instance is assigned
@@ -770,11 +767,11 @@ namespace Renrebex.ColorSwitch.GameLogic
 		/// </summary>
 		public object Clone()
 		{
-			CSLevelData obj = ScriptableObject.CreateInstance<CSLevelData>();
-			obj.Init(this);
-			obj.ClonedFrom = this;
-			obj.BlockData = BlockData;
-			return obj;
+			CSLevelData clone = ScriptableObject.CreateInstance<CSLevelData>();
+			clone.Init(this);
+			clone.ClonedFrom = this;
+			clone.BlockData = BlockData;
+			return clone;
 		}
 
 		public void Init(CSLevelData data)
@@ -845,9 +842,9 @@ namespace Renrebex.ColorSwitch.GameLogic
 			{
 				return false;
 			}
-			List<BucketSequenceMovesModel> list = new List<BucketSequenceMovesModel>();
-			list.Add(new BucketSequenceMovesModel(Moves, BucketSequence.RandomMax3));
-			BucketSequenceModelsList.Add(new BucketSequenceModel(0, list));
+			List<BucketSequenceMovesModel> movesModels = new List<BucketSequenceMovesModel>();
+			movesModels.Add(new BucketSequenceMovesModel(Moves, BucketSequence.RandomMax3));
+			BucketSequenceModelsList.Add(new BucketSequenceModel(0, movesModels));
 			return true;
 		}
 
@@ -865,8 +862,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 			CachedHrleScores = null;
 			if (HrleLevel != null)
 			{
-				int? firstStarScore = HrleLevel.FirstStarScore;
-				if (firstStarScore.HasValue)
+				if (HrleLevel.FirstStarScore.HasValue)
 				{
 					// A first-star score is taken as a sign that all three are present; the second
 					// and third are read with .Value, which throws if either is null.
@@ -906,7 +902,7 @@ namespace Renrebex.ColorSwitch.GameLogic
 
 		private void CheckDumperLine()
 		{
-			if (Rows == 12)
+			if (Rows == MaxRows)
 			{
 				for (int i = 0; i < Columns; i++)
 				{

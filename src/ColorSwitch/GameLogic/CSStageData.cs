@@ -101,12 +101,12 @@ namespace Renrebex.ColorSwitch.GameLogic
 			}
 
 			int variantIndex = variant - 1;
-			LevelVariant levelVarinat = LevelVariants[variantIndex];
-			while (levelVarinat.Levels.Count <= index)
+			LevelVariant levelVariant = LevelVariants[variantIndex];
+			while (levelVariant.Levels.Count <= index)
 			{
-				levelVarinat.Levels.Add(null);
+				levelVariant.Levels.Add(null);
 			}
-			levelVarinat.Levels[index] = level;
+			levelVariant.Levels[index] = level;
 		}
 
 		/// <summary>

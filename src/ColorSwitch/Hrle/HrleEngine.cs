@@ -318,14 +318,12 @@ namespace Renrebex.ColorSwitch.Hrle
                 return level;
             }
 
-            HrleLevel randomizedLevel = new HrleLevel(level.WorldIndex, level.StageIndex, level.LevelIndex,
+            return new HrleLevel(level.WorldIndex, level.StageIndex, level.LevelIndex,
                 level.MoveCount, level.FirstStarScore, level.SecondStarScore, level.ThirdStarScore,
                 level.Segment,
                 difficultyPackage,
                 true
             );
-
-            return randomizedLevel;
         }
 
         private HrleDifficultyPackage GetRandomDifficultyPackage()

@@ -35,10 +35,8 @@ namespace Renrebex.ColorSwitch.Pool
 		public void Init()
 		{
 			RenderToTextureCamera.gameObject.SetActive(true);
-			RenderTexture rt = new RenderTexture(32, 23, 16);
-			RenderToTextureCamera.targetTexture = rt;
+			RenderToTextureCamera.targetTexture = new RenderTexture(32, 23, 16);
 
-			float startTime = Time.realtimeSinceStartup;
 			// Preview pools
 			LevelButtons.Init(-1);
 			BlocksPoolManager.Init(-1);
@@ -46,8 +44,6 @@ namespace Renrebex.ColorSwitch.Pool
 			BoardScoreEffects.Init(-1);
 			PinsPool.Init(-1);
 			BoxesPool.Init(-1);
-
-			string str = ((Time.realtimeSinceStartup - startTime) * 1000f).ToString("f0");
 
 			Vector3 parentPosition = new Vector3(-999f, 0f, 0f);
 			Manager<Graphics.Util.Pool.PoolManager>.Instance.SetParentPosition(parentPosition);

@@ -65,8 +65,8 @@ namespace Renrebex.ColorSwitch.UI
 				ProgressValue = PanelData.PowerBarProgress;
 
 				// Progress as a percentage, e.g. 30 of 120 gives 25.
-				float val = 100f * ProgressValue / PanelData.PowerBarMaxProgress;
-				SeqPowerBarFill.SetFloatParameter("Progress", val);
+				float progressPercent = 100f * ProgressValue / PanelData.PowerBarMaxProgress;
+				SeqPowerBarFill.SetFloatParameter("Progress", progressPercent);
 
 				// Partial progress restarts the fill animation; full progress chains the full-bar
 				// sequence to the end of the fill.

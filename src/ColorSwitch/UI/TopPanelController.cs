@@ -202,9 +202,9 @@ namespace Renrebex.ColorSwitch.UI
 			GameModeUIController.GameModeUiData.UpdateGoalValue(type, value);
 
 			// Marked achieved only when the shown value reaches the goal's achieved value exactly.
-			int value1 = GameModeUIController.GameModeUiData.GetGoalValue(type);
-			int value2 = GameManager.Instance.BoardLogic.GoalManager.GoalAchivedConditionValue(type);
-			if (value1 == value2)
+			int shownValue = GameModeUIController.GameModeUiData.GetGoalValue(type);
+			int achievedValue = GameManager.Instance.BoardLogic.GoalManager.GoalAchivedConditionValue(type);
+			if (shownValue == achievedValue)
 			{
 				UpdateGoalAchieved(type, achieved);
 			}
@@ -238,7 +238,7 @@ namespace Renrebex.ColorSwitch.UI
 
 			// The avatar is hidden when the pre/post screen is the active state on layer 0.
 			if(Manager<SceneStateManager>.Instance
-				.GetActiveStateBehaviour(0).GetType() == typeof(PrePostSceneStateUiController))
+				.GetActiveStateBehaviour((int)SceneStateManager.StateStackValues.SCENE).GetType() == typeof(PrePostSceneStateUiController))
 			{
 				HideAngela();
 			}

@@ -64,12 +64,12 @@ namespace Renrebex.ColorSwitch.User
 		/// </summary>
 		public JSONClass ToJson()
 		{
-			JSONClass jSONClass = new JSONClass();
-			jSONClass["l"] = PersistentUserData.EncodeLevel(WorldIndex, StageIndex, LevelIndex);
-			jSONClass["hS"].AsInt = HighScore;
-			jSONClass["sA"].AsInt = AchievedStarCount;
-			jSONClass["nRs"].AsInt = FailCount;
-			return jSONClass;
+			JSONClass levelJ = new JSONClass();
+			levelJ["l"] = PersistentUserData.EncodeLevel(WorldIndex, StageIndex, LevelIndex);
+			levelJ["hS"].AsInt = HighScore;
+			levelJ["sA"].AsInt = AchievedStarCount;
+			levelJ["nRs"].AsInt = FailCount;
+			return levelJ;
 		}
 
 		public override string ToString()

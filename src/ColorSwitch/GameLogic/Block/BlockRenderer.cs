@@ -68,7 +68,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Block
             // U is divided by the texture width and V by its height. For a rect at x 64, width 32
             // on a 256-wide texture, the U range is 0.25 to 0.375.
             var texture = BlockTextures.GetSpriteTexture(sprite, glow);
-            var scale = 1f / texture.width;
+            var scaleX = 1f / texture.width;
             var scaleY = 1f / texture.height;
             
             var x = sprite.rect.x;
@@ -76,8 +76,8 @@ namespace Renrebex.ColorSwitch.GameLogic.Block
             var width = sprite.rect.width;
             var height = sprite.rect.height;
 
-            var minX = x * scale;
-            var maxX = (x + width) * scale;
+            var minX = x * scaleX;
+            var maxX = (x + width) * scaleX;
             var minY = y * scaleY;
             var maxY = (y + height) * scaleY;
 

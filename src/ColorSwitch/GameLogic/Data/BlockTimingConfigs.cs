@@ -124,8 +124,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Data
 			// What is the maximum speed used in burst animation.
 			get
 			{
-				var t = 1.0f;
-				return t / MoveOneBlockDuration;
+				return 1.0f / MoveOneBlockDuration;
 			}
 		}
 

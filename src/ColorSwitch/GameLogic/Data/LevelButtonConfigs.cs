@@ -36,12 +36,12 @@ namespace Renrebex.ColorSwitch.GameLogic.Data
 			loaded.Set(conf);
 		}
 
-		private LevelButtonConfig GetConfigsPvt(int diplayLevel)
+		private LevelButtonConfig GetConfigsPvt(int displayLevel)
 		{
 			for (int i = 0; i < Configs.Count; i++)
 			{
 				LevelButtonConfig element = Configs[i];
-				if (element.DisplayLevel == diplayLevel)
+				if (element.DisplayLevel == displayLevel)
 				{
 					return element;
 				}

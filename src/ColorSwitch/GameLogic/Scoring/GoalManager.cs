@@ -140,8 +140,7 @@ namespace Renrebex.ColorSwitch.GameLogic.Scoring
         /// </summary>
         public bool IsGluedToCeiling {
             get {
-                bool glueGoal = LevelData.IsGoal (GoalType.Glue);
-                return DidReachGameOverLine && glueGoal;
+                return DidReachGameOverLine && LevelData.IsGoal (GoalType.Glue);
             }
         }
 

@@ -1,3 +1,4 @@
+using Renrebex.ColorSwitch.GameLogic;
 using Renrebex.Util;
 
 namespace Renrebex.ColorSwitch.Hrle.Data {
@@ -14,7 +15,7 @@ namespace Renrebex.ColorSwitch.Hrle.Data {
 			if (moveCount != null) {
 				// Move limit, when given, is 1 to 200 inclusive; null leaves the level without a
 				// move limit here.
-				Assert.IsTrue(moveCount != null && moveCount > 0 && moveCount <= 200, "moveCount must be > 0 and <= {0}", 200);
+				Assert.IsTrue(moveCount != null && moveCount > 0 && moveCount <= CSLevelData.MaxMoves, "moveCount must be > 0 and <= {0}", CSLevelData.MaxMoves);
 			}
 
 			// Setting any one star score makes all three required.
@@ -69,8 +70,8 @@ namespace Renrebex.ColorSwitch.Hrle.Data {
 				FirstStarScore,
 				SecondStarScore,
 				ThirdStarScore,
-				Segment == null ? (string)null : Segment.Id,
-				DifficultyPackage == null ? (string)null : DifficultyPackage.Id,
+				Segment == null ? null : Segment.Id,
+				DifficultyPackage == null ? null : DifficultyPackage.Id,
 				IsDifficultyPackageRandomized
 			);
 		}
