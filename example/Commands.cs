@@ -108,11 +108,11 @@ namespace Renrebex.ColorSwitch.Host
                 }
                 return n == null ? null : Manager<Main>.Instance.PurchaseHelper.CoinPacks[n.Value];
             }
-            if (n == null || LayerNames.Where ((name, layer) => layer != 0 && states.IsLayerActive (layer)).Any ()) {
+            if (n == null || LayerNames.Where ((name, layer) => layer != (int) SceneStateManager.StateStackValues.SCENE && states.IsLayerActive (layer)).Any ()) {
                 return null;
             }
             BoosterManager boosters = Manager<Main>.Instance.BoosterManager;
-            SceneStateBehaviour scene = states.GetActiveStateBehaviour (0);
+            SceneStateBehaviour scene = states.GetActiveStateBehaviour ((int) SceneStateManager.StateStackValues.SCENE);
             if (scene is PreGameSceneStateController) {
                 return boosters.PreGameBoosters[n.Value];
             }
@@ -227,11 +227,11 @@ namespace Renrebex.ColorSwitch.Host
             if (Application.OpenedURLs.Count > 0) {
                 values["opened"] = string.Join (" ", Application.OpenedURLs);
             }
-            var legal = states.GetActiveStateBehaviour (0) as LegalTermsSceneStateController;
+            var legal = states.GetActiveStateBehaviour ((int) SceneStateManager.StateStackValues.SCENE) as LegalTermsSceneStateController;
             if (legal != null) {
                 values["legal terms"] = string.Join (" ", new[] { "LegalOptionsScreen", "PrivoScreen", "EPrivacyScreen" }.Where (screen => Field<GameObject> (legal.UiController, screen).activeSelf));
             }
-            var messages = states.GetActiveStateBehaviour (0) as MessagesSceneStateController;
+            var messages = states.GetActiveStateBehaviour ((int) SceneStateManager.StateStackValues.SCENE) as MessagesSceneStateController;
             if (messages != null) {
                 values["messages screen lives"] = Field<UnityEngine.UI.Text> (Field<EnergyTextController> (messages.UiController, "EnergyTextController"), "LivesText").text;
             }
@@ -239,7 +239,7 @@ namespace Renrebex.ColorSwitch.Host
             if (menuDialog != null) {
                 values["menu dialog"] = string.Join (", ", new[] { "MusicToggle", "SfxToggle" }.Select (toggle => toggle + (Field<Renrebex.ColorSwitch.Ui.SequenceMessageEventActionToggle> (menuDialog.UiController, toggle).IsToggleActive ? " on" : " off")));
             }
-            var preGame = states.GetActiveStateBehaviour (0) as PreGameSceneStateController;
+            var preGame = states.GetActiveStateBehaviour ((int) SceneStateManager.StateStackValues.SCENE) as PreGameSceneStateController;
             if (preGame != null) {
                 values["pre-game level"] = Field<UnityEngine.UI.Text> (preGame.UiController, "LevelText").text;
             }

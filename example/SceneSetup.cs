@@ -153,8 +153,8 @@ namespace Renrebex.ColorSwitch.Host
             }
 
             scene.SetActive (true);
-            for (int i = 0; i < 10 && !(Manager<SceneStateManager>.Instance.GetActiveStateBehaviour (0) is MenuSceneStateController); i++) {
-                EngineHost.RunFrame (1f / 30f);
+            for (int i = 0; i < 10 && !(Manager<SceneStateManager>.Instance.GetActiveStateBehaviour ((int) SceneStateManager.StateStackValues.SCENE) is MenuSceneStateController); i++) {
+                EngineHost.RunFrame (Commands.FrameTime);
             }
             // The level tree pages through every world of the universe that Main loaded.
             Set (managers.GetComponentInChildren<LevelTreeSceneStateUiController> (true), "WorldCount", Manager<Main>.Instance.LevelManager.Universe.Worlds.Count);
