@@ -140,11 +140,6 @@ namespace Renrebex.ColorSwitch.GameLogic.Data
 				return Combo2PreBurstDuration;
 			}
 
-			if (comboSequence == 2)
-			{
-				return Combo3PreBurstDuration;
-			}
-
 			return Combo3PreBurstDuration;
 
 		}
