@@ -220,6 +220,7 @@ namespace Renrebex.ColorSwitch.Host
                     text.Append (text.Length > 0 ? "  " : "").Append (LayerNames[layer]).Append (": ").Append (states.GetActiveStateBehaviour (layer).GetType ().Name);
                 }
             }
+            SceneStateBehaviour scene = states.GetActiveStateBehaviour ((int) SceneStateManager.StateStackValues.SCENE);
             var values = new Dictionary<string, string> ();
             values["lives"] = Manager<Main>.Instance.MainGameLogic.Lives.ToString ();
             values["coins"] = CSCurrencyManager.GetBalance ("gc").ToString ();
@@ -227,11 +228,11 @@ namespace Renrebex.ColorSwitch.Host
             if (Application.OpenedURLs.Count > 0) {
                 values["opened"] = string.Join (" ", Application.OpenedURLs);
             }
-            var legal = states.GetActiveStateBehaviour ((int) SceneStateManager.StateStackValues.SCENE) as LegalTermsSceneStateController;
+            var legal = scene as LegalTermsSceneStateController;
             if (legal != null) {
                 values["legal terms"] = string.Join (" ", new[] { "LegalOptionsScreen", "PrivoScreen", "EPrivacyScreen" }.Where (screen => Field<GameObject> (legal.UiController, screen).activeSelf));
             }
-            var messages = states.GetActiveStateBehaviour ((int) SceneStateManager.StateStackValues.SCENE) as MessagesSceneStateController;
+            var messages = scene as MessagesSceneStateController;
             if (messages != null) {
                 values["messages screen lives"] = Field<UnityEngine.UI.Text> (Field<EnergyTextController> (messages.UiController, "EnergyTextController"), "LivesText").text;
             }
@@ -239,7 +240,7 @@ namespace Renrebex.ColorSwitch.Host
             if (menuDialog != null) {
                 values["menu dialog"] = string.Join (", ", new[] { "MusicToggle", "SfxToggle" }.Select (toggle => toggle + (Field<Renrebex.ColorSwitch.Ui.SequenceMessageEventActionToggle> (menuDialog.UiController, toggle).IsToggleActive ? " on" : " off")));
             }
-            var preGame = states.GetActiveStateBehaviour ((int) SceneStateManager.StateStackValues.SCENE) as PreGameSceneStateController;
+            var preGame = scene as PreGameSceneStateController;
             if (preGame != null) {
                 values["pre-game level"] = Field<UnityEngine.UI.Text> (preGame.UiController, "LevelText").text;
             }

@@ -47,7 +47,7 @@ namespace Renrebex.ColorSwitch.Tests
             LevelManager levels = Manager<Main>.Instance.LevelManager;
 
             Commands.Run ("Menu.Play");
-            var tree = Manager<SceneStateManager>.Instance.GetActiveStateBehaviour ((int) SceneStateManager.StateStackValues.SCENE).GetComponent<LevelTreeSceneStateUiController> ();
+            var tree = GameplayTests.Scene.GetComponent<LevelTreeSceneStateUiController> ();
             Assert.Equal (1, tree.CurrentDisplayLevel);
             Assert.Equal (AppPlugin.AppVersion + " AB: A", label.text);
 
